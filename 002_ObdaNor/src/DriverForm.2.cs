@@ -12,6 +12,7 @@ using System.Media;
 using System.Windows.Forms;
 using WindowsFormsUI;
 
+namespace ObdaNor {
 public partial class DriverForm : Form
 {
     #region Form Event & Btn click
@@ -803,4 +804,5 @@ public partial class DriverForm : Form
 
     }
 
+}
 }

@@ -12,6 +12,7 @@ using System.Management;
 using ObdaNor;
 
 //主框架
+namespace ObdaNor {
 public partial class DriverForm : Form {
     private void previewform_btn_Exit_Click(object sender, EventArgs e)
     {
@@ -1005,4 +1006,5 @@ public partial class DriverForm : Form {
             }
         }
     }
+}
 }
