@@ -5,12 +5,9 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using WindowsFormsUI;
 using System.Threading;
-using TouchCalibration.Properties;
-using WindowsFormsApplication;
 using AForge.Video;
 using AForge.Video.DirectShow;
 using AForge.Controls;
-using TouchCalibration;
 using System.IO;
 
 namespace ObdaNor

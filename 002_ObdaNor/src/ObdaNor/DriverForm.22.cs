@@ -6,10 +6,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Windows.Input;
 
-using SPhid.SvcHost;
-using SPhid.SvcHost.Messages;
-using SPhid.Config;
-using SPhid.Device;
 using System.Runtime.Remoting.Lifetime;
 using System.ComponentModel.Design;
 using System.Management;
@@ -19,7 +15,6 @@ using AForge.Video;
 using AForge.Video.DirectShow;
 using System.IO.Ports;
 using System.Runtime.InteropServices.ComTypes;
-using BFSE;
 
 
 

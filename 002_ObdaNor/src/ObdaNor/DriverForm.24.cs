@@ -4,7 +4,6 @@ using System.Threading;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Management;
-using ObdaNor.Tools.USB;
 using System.Security.Principal;
 using AForge.Controls;
 using AForge.Video;

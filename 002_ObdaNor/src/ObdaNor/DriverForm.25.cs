@@ -8,11 +8,7 @@ using System.Threading;
 using System.Globalization;
 using System.Diagnostics;
 
-using Win32;
-using MultiTouchDriver;
-using HIDTouch;
 using Microsoft.Win32;
-using MaskSet;
 
 using AForge.Video;
 using AForge.Video.DirectShow;

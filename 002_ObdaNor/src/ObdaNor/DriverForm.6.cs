@@ -1,9 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using NATIVECALL;
-using NATIVECALLSTRUCT;
-using TOUCHSPTOOLAMOUNT;
 using ObdaNor.Properties;
 using System.Management;
 
