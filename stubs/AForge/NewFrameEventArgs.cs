@@ -1,0 +1,18 @@
+// Stands in for AForge.NET's AForge.Video new-frame event types.
+using System;
+using System.Drawing;
+
+namespace AForge.Video
+{
+    public delegate void NewFrameEventHandler(object sender, NewFrameEventArgs eventArgs);
+
+    public class NewFrameEventArgs : EventArgs
+    {
+        public NewFrameEventArgs(Bitmap frame)
+        {
+            Frame = frame;
+        }
+
+        public Bitmap Frame { get; private set; }
+    }
+}
