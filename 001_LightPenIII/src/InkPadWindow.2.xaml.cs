@@ -93,7 +93,7 @@ namespace LightPenIII
                 strBufferCopy = inkCanv_draw.Strokes.Clone();
             inkCanv_draw.Strokes.Clear();
             GetOsInfo osInfo = new GetOsInfo();
-            IntPtr Handle = FindWindow("Dual Pen White Board", null);
+            IntPtr Handle = FindWindow(null, "Dual Pen White Board");
             timer1.Enabled = true;
             if (Handle == System.IntPtr.Zero)
             {
@@ -116,7 +116,7 @@ namespace LightPenIII
                 strBufferCopy = inkCanv_draw.Strokes.Clone();
             inkCanv_draw.Strokes.Clear();
             GetOsInfo osInfo = new GetOsInfo();
-            IntPtr Handle = FindWindow("Dual Pen White Board", null);
+            IntPtr Handle = FindWindow(null, "Dual Pen White Board");
             timer1.Enabled = true;
             if (Handle == System.IntPtr.Zero)
             {
@@ -218,7 +218,7 @@ namespace LightPenIII
             PenActive = true;
             oldPos = btn_PlayHor.PointToScreen(new System.Windows.Point(0, 0));
             GetOsInfo osInfo = new GetOsInfo();
-            IntPtr Handle = FindWindow("Dual Pen White Board", null);
+            IntPtr Handle = FindWindow(null, "Dual Pen White Board");
             timer1.Enabled = true;
             if (Handle == System.IntPtr.Zero)
             {
@@ -251,7 +251,7 @@ namespace LightPenIII
                 strBufferCopy = inkCanv_draw.Strokes.Clone();
             inkCanv_draw.Strokes.Clear();
             GetOsInfo osInfo = new GetOsInfo();
-            IntPtr Handle = FindWindow("Dual Pen White Board", null);
+            IntPtr Handle = FindWindow(null, "Dual Pen White Board");
             timer1.Enabled = true;
             if (Handle == System.IntPtr.Zero)
             {

@@ -19,7 +19,6 @@ namespace LightPenIII
     using Microsoft.Win32;
     using System.Windows.Automation.Peers;
     using System.Windows.Automation.Provider;
-    using PowerPointLabs.AutomationUtil;
     using System.Windows.Input.Manipulations;
     using System.Windows.Input.StylusPlugIns;
     using System.Diagnostics;
