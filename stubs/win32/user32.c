@@ -1,18 +1,72 @@
 /*
- * Stand-in for user32's window functions on Linux, as if no other window existed: FindWindow
- * finds nothing, messages go nowhere (0), window placement and hot-key registration succeed.
+ * Stand-in for user32's window functions on Linux, as if no other program's window existed:
+ * FindWindow finds only a window of the X display with that title (the program's own, under
+ * Xvfb), messages go nowhere (0), window placement and hot-key registration succeed.
  * GetSystemMetrics gives the X screen size for SM_CXSCREEN/SM_CYSCREEN (1024x768 without X)
  * and 0 otherwise (no digitizer, no touches).
  */
 #include <dlfcn.h>
+#include <stdint.h>
+#include <string.h>
 #include "win32.h"
 
 #define SM_CXSCREEN 0
 #define SM_CYSCREEN 1
 
+/* libX11 entry points, loaded once; NULL without X */
+static void *x11_display;
+static int (*x11_query_tree)(void *, unsigned long, unsigned long *, unsigned long *, unsigned long **, unsigned int *);
+static int (*x11_fetch_name)(void *, unsigned long, char **);
+static int (*x11_free)(void *);
+static unsigned long (*x11_root)(void *);
+
+static void *x11(void)
+{
+    static int tried;
+    if (!tried) {
+        void *lib = dlopen("libX11.so.6", RTLD_LAZY);
+        void *(*open_display)(const char *) = lib ? (void *(*)(const char *))dlsym(lib, "XOpenDisplay") : NULL;
+        tried = 1;
+        x11_query_tree = lib ? dlsym(lib, "XQueryTree") : NULL;
+        x11_fetch_name = lib ? dlsym(lib, "XFetchName") : NULL;
+        x11_free = lib ? dlsym(lib, "XFree") : NULL;
+        x11_root = lib ? dlsym(lib, "XDefaultRootWindow") : NULL;
+        if (open_display && x11_query_tree && x11_fetch_name && x11_free && x11_root)
+            x11_display = open_display(NULL);
+    }
+    return x11_display;
+}
+
+/* depth-first search of the window tree for the title */
+static unsigned long find_titled(void *display, unsigned long window, const char *title)
+{
+    unsigned long root, parent, *children = NULL, found = 0;
+    unsigned int count = 0, i;
+    char *name = NULL;
+    if (x11_fetch_name(display, window, &name) && name) {
+        found = strcmp(name, title) == 0 ? window : 0;
+        x11_free(name);
+        if (found)
+            return found;
+    }
+    if (!x11_query_tree(display, window, &root, &parent, &children, &count))
+        return 0;
+    for (i = 0; i < count && !found; i++)
+        found = find_titled(display, children[i], title);
+    if (children)
+        x11_free(children);
+    return found;
+}
+
 HWND FindWindow(const char *class_name, const char *window_name)
 {
-    return NULL;
+    static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
+    unsigned long found = 0;
+    pthread_mutex_lock(&lock);
+    if (window_name && x11())
+        found = find_titled(x11_display, x11_root(x11_display), window_name);
+    pthread_mutex_unlock(&lock);
+    return (HWND)(uintptr_t)found;
 }
 
 intptr_t SendMessage(HWND hwnd, DWORD msg, intptr_t wparam, intptr_t lparam)
