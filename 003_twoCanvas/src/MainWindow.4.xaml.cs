@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
-using twoCanvas.UserControls;
 using System.IO;
 using System.IO.IsolatedStorage;
 
@@ -560,7 +559,7 @@ namespace twoCanvas
                         {
                             String pageImg = imgName + @"\" + intImg + ".png";
                             System.Drawing.Image img1 = System.Drawing.Image.FromFile(pageImg);
-                            iTextSharp.text.Image pic = iTextSharp.text.Image.GetInstance(img1, System.Drawing.Imaging.ImageFormat.Png);
+                            iTextSharp.text.Image pic = iTextSharp.text.Image.GetInstance(pageImg);
                             pic.Alignment = iTextSharp.text.Image.ALIGN_CENTER;
                             pic.ScaleToFit(document.Right, document.Top - document.TopMargin);
                             document.Add(pic);

@@ -17,7 +17,6 @@ using iTextSharp.text.pdf;
 using iTextSharp.text;
 using System.Net.Sockets;
 using System.Windows.Threading;
-using ColorNSpace;
 
 using WinFormsCursor = System.Windows.Forms.Cursor;
 using MediaColor = System.Windows.Media.Color;

@@ -8,7 +8,6 @@ namespace twoCanvas
     using System.Windows.Media.TextFormatting;
     using System.Windows.Shapes;
     using System.Collections.Generic;
-    using RaspberryPifunc;
     using System.Windows.Documents;
     using System.Windows.Media;
     using System.Windows.Media.Animation;
@@ -291,6 +290,7 @@ namespace twoCanvas
                         if (adornerlayer == null)
                         {
                             adorner = new MyAdorner(img_Ink1, 1);
+                            adornerlayer = AdornerLayer.GetAdornerLayer(img_Ink1);
                             adornerlayer.Add(adorner);
                         }
 
@@ -334,7 +334,7 @@ namespace twoCanvas
                     }
 
 
-                    if (ink1_Draw.EditingMode == InkCanvasEditingMode.Ink)
+                    if (ink2_Draw.EditingMode == InkCanvasEditingMode.Ink)
                     {
                         if (ePoint2.Count > Pencounter)
                         {
@@ -376,14 +376,15 @@ namespace twoCanvas
                             }
                         }
                     }
-                    else if (ink1_Draw.EditingMode == InkCanvasEditingMode.EraseByPoint && arrEraserUseFlag[0] == 0 && arrEraserUseFlag[1] == 1 && arrEraserUseFlag[2] == 0 && arrEraserUseFlag[3] == 0 && arrEraserUseFlag[4] == 0)
+                    else if (ink2_Draw.EditingMode == InkCanvasEditingMode.EraseByPoint && arrEraserUseFlag[0] == 0 && arrEraserUseFlag[1] == 1 && arrEraserUseFlag[2] == 0 && arrEraserUseFlag[3] == 0 && arrEraserUseFlag[4] == 0)
                     {
                         VirtualDraw2 = true;
-                        img_Ink1.Visibility = Visibility.Visible;
+                        img_Ink2.Visibility = Visibility.Visible;
 
                         if (adornerlayer == null)
                         {
                             adorner = new MyAdorner(img_Ink1, 1);
+                            adornerlayer = AdornerLayer.GetAdornerLayer(img_Ink1);
                             adornerlayer.Add(adorner);
                         }
 
@@ -391,9 +392,9 @@ namespace twoCanvas
                         Point getPoint = ePoint2[ePoint2.Count - 1];
                         Rect r = new Rect(getPoint.X - 20, getPoint.Y - 20, 40, 40);
 
-                        InkCanvas.SetLeft(img_Ink1, getPoint.X - 20);
-                        InkCanvas.SetTop(img_Ink1, getPoint.Y - 20);
-                        ink1_Draw.Strokes.Erase(r);              
+                        InkCanvas.SetLeft(img_Ink2, getPoint.X - 20);
+                        InkCanvas.SetTop(img_Ink2, getPoint.Y - 20);
+                        ink2_Draw.Strokes.Erase(r);              
                     }
                 }
             }
@@ -478,6 +479,7 @@ namespace twoCanvas
                         if (adornerlayer == null)
                         {
                             adorner = new MyAdorner(img_Ink1, 1);
+                            adornerlayer = AdornerLayer.GetAdornerLayer(img_Ink1);
                             adornerlayer.Add(adorner);
                         }
 
@@ -568,6 +570,7 @@ namespace twoCanvas
                         if (adornerlayer == null)
                         {
                             adorner = new MyAdorner(img_Ink1, 1);
+                            adornerlayer = AdornerLayer.GetAdornerLayer(img_Ink1);
                             adornerlayer.Add(adorner);
                         }
 
@@ -657,6 +660,7 @@ namespace twoCanvas
                         if (adornerlayer == null)
                         {
                             adorner = new MyAdorner(img_Ink1, 1);
+                            adornerlayer = AdornerLayer.GetAdornerLayer(img_Ink1);
                             adornerlayer.Add(adorner);
                         }
 
@@ -761,7 +765,7 @@ namespace twoCanvas
 
         private void drawStroke2(List<Point> pc, StrokeCollection sc)
         {
-            ink1_Draw.Strokes.Remove(sc);
+            ink2_Draw.Strokes.Remove(sc);
             Stroke m;
             StylusPointCollection spc = new StylusPointCollection(pc);
 
@@ -792,7 +796,7 @@ namespace twoCanvas
 
         private void drawStroke3(List<Point> pc, StrokeCollection sc)
         {
-            ink1_Draw.Strokes.Remove(sc);
+            ink3_Draw.Strokes.Remove(sc);
             Stroke m;
             StylusPointCollection spc = new StylusPointCollection(pc);
 
