@@ -11,6 +11,7 @@ using System.IO;
 using System.Media;
 using System.Windows.Forms;
 using WindowsFormsUI;
+using FENTANEX;
 
 namespace ObdaNor {
 public partial class DriverForm : Form

@@ -751,7 +751,7 @@ public partial class DriverForm : Form {
         }
         checkBoxLensCom.Checked = true;
         checkBoxDriver.Checked = true;
-        SetDriverLessCalibrationData((int)(calibrationMargin * 100), srcX, srcY, true);
+        SetDriverLessCalibrationData(9, (byte)(calibrationMargin * 100), srcX, srcY, true);
         button12_Click_1(null, null);
         Thread.Sleep(1000);
         GetDriverLessCalibrationData(ref srcX, ref srcY);
@@ -968,7 +968,7 @@ public partial class DriverForm : Form {
                                 }
                             }
                         }
-                        sortRectPoint(flagList, totalCenterPoint);
+                        sortRectPointV2(flagList, totalCenterPoint);
 
                         int maxRow = endXPoint.X + maxValue;
                         int maxColumn = endPoint.Y + maxValue;

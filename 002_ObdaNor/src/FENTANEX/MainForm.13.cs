@@ -65,7 +65,6 @@ namespace FENTANEX
 			public Worker(string id, byte value1, byte value2, byte value3,byte value4) { this.ID = id; this.SetValue1 = value1; this.SetValue2 = value2; this.SetValue3 = value3;this.SetValue4 = value4; }
 			public Worker(string id, bool flag) { this.ID = id; this.ONOFF = flag; }
 			public Worker(IntPtr idhandle, bool flag) { this.DeviceHandle = idhandle; this.ONOFF = flag; }
-			public Worker(string id, bool flag, Point[] Mask) { this.ID = id; this.ONOFF = flag; this.m_Mask = Mask; }
 			public Worker(IntPtr idhandle, bool flag, Point[] Mask) { this.DeviceHandle = idhandle; this.ONOFF = flag; this.m_Mask = Mask; }
 			public Worker(string id, bool flag, bool flag2) { this.ID = id; this.ONOFF = flag; this.ONOFF2 = flag2; }
 			public Worker(string id, bool flag, bool flag2, byte value1) { this.ID = id; this.ONOFF = flag; this.ONOFF2 = flag2; this.SetValue1 = value1; }

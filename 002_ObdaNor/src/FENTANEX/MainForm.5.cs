@@ -758,46 +758,6 @@ namespace FENTANEX
 
         }
 
-        private void btn_reload_Click(object sender, EventArgs e)
-        {
-            try
-            {
-
-                if (notifyIcon1.Icon != null)
-                {
-                    notifyIcon1.Visible = false;
-                    notifyIcon1.Icon.Dispose();
-
-                }
-
-                Program.Run.Close();
-
-                //Stop thread.
-                Read_Write_Thread.Abort();
-
-                Application.Restart();
-
-                System.Diagnostics.Process process = System.Diagnostics.Process.GetCurrentProcess();
-                process.Kill();
-            }
-            catch (System.Exception ex)
-            {
-                if (notifyIcon1.Icon != null)
-                {
-                    notifyIcon1.Visible = false;
-                    notifyIcon1.Icon.Dispose();
-
-                }
-
-                Program.Run.Close();
-
-                Application.Restart();
-
-                System.Diagnostics.Process process = System.Diagnostics.Process.GetCurrentProcess();
-                process.Kill();
-            }
-        }
-
         private void checkBoxLaserSync_CheckedChanged(object sender, EventArgs e)
         {
             if (VID_List.Items.Count > 0)

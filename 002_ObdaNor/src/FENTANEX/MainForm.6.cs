@@ -302,73 +302,6 @@ namespace FENTANEX
             this.pictureBox2_Click(null, null);
         }
 
-        public static DialogResult UserAboutBox(string title, string promptText, string OKText, int Langindex)
-        {
-            Form form = new Form();
-            Label label = new Label();
-            Label label2 = new Label();
-            Label label3 = new Label();
-            Label label4 = new Label();
-            TextBox box = new TextBox();
-            Button button = new Button();
-            FontFamily family = new FontFamily("Arial");
-            Font font = new Font(family, 10f);
-            string str = "Arial";
-            string str2 = "新細明體";
-            if (Langindex != 5)
-            {
-                label2.Font = new Font(str, 10f);
-                label3.Font = new Font(str, 10f);
-                button.Font = new Font(str, 10f);
-            }
-            else
-            {
-                label2.Font = new Font(str2, 11f);
-                label3.Font = new Font(str2, 11f);
-                button.Font = new Font(str2, 11f);
-            }
-            label2.AutoSize = true;
-            label3.AutoSize = true;
-            label4.AutoSize = true;
-            label2.Text = promptText;
-            label2.BackColor = Color.Transparent;
-            label2.SetBounds(40, 0x37, 0x174, 13);
-            int y = 0x19;
-            label.AutoSize = true;
-            label.Text = "";
-            label.BackColor = Color.Transparent;
-            label.SetBounds(120, y, 0x174, 13);
-            label.Font = font;
-            label4.Text = "2016-4-27";
-            label4.BackColor = Color.Transparent;
-            label4.SetBounds(180, y, 0x174, 13);
-            label4.Font = font;
-            label4.Visible = false;
-            label3.Text = title + " :";
-            label3.BackColor = Color.Transparent;
-            label3.SetBounds(40, y, 0x174, 13);
-            button.Text = OKText;
-            button.ForeColor = Color.Black;
-            button.BackColor = Color.FromArgb(0, 0xff, 0xff, 0xff);
-            button.Image = FENTANEX.Properties.Resources.btn_ok_p;
-            button.DialogResult = DialogResult.OK;
-            button.SetBounds(0x121, 100, 0x48, 30);
-            button.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            form.ClientSize = new Size(0x18e, 0x9c);
-            form.Controls.AddRange(new Control[] { label, label4, label2, label3, button });
-            form.ClientSize = new Size(Math.Max(0x18e, label2.Right + 10), form.ClientSize.Height);
-            form.FormBorderStyle = FormBorderStyle.None;
-            form.BackgroundImage = FENTANEX.Properties.Resources.win_popup_warning_1;
-            form.StartPosition = FormStartPosition.CenterScreen;
-            form.MinimizeBox = false;
-            form.MaximizeBox = false;
-            form.AcceptButton = button;
-            form.ControlBox = false;
-            form.KeyPreview = true;
-            form.KeyUp += new KeyEventHandler(MainForm.form_KeyUp);
-            return form.ShowDialog();
-        }
-
         public static DialogResult UserAboutBox(string title, string promptText, string SPName, string OKText, int Langindex)
         {
             Form form = new Form();
@@ -438,11 +371,6 @@ namespace FENTANEX
         }
 
 
-
-        private static void form_KeyUp(object sender, KeyEventArgs e)
-        {
-
-        }
 
         private void numericGain4_ValueChanged(object sender, EventArgs e)
         {

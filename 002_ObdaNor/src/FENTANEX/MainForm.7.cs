@@ -236,43 +236,6 @@ namespace FENTANEX
 
             workerThread.Abort();
         }
-        private void ManualCalibrationReduceMask()
-        {
-            int nPercentageX = -5;
-            float fDistortionX = 0;
-            float fDistortionY = 0;
-            Point[] pMaskBuffer = new Point[8];
-            int i = 0;
-            for (i = 0; i < 8; i++)
-            {
-                DistortionCorrection(10240, 7680, 0, 0, MaskBuffer[i].X, MaskBuffer[i].Y, -nPercentageX, ref fDistortionX, ref fDistortionY);
-                pMaskBuffer[i].X = (int)fDistortionX;
-                pMaskBuffer[i].Y = (int)fDistortionY;
-            }
-         
-            Worker workerObject = new Worker(this.USBDevicePID, checkBoxMask.Checked, pMaskBuffer);
-            Thread workerThread = new Thread(workerObject.DoSetMaskWork);
-
-            workerThread.Start();
-            while (!workerThread.IsAlive) ;
-            byte _cmdStatus = 0;
-            int nCnt = 0;
-
-            while (_cmdStatus != 0xff)
-            {
-                _cmdStatus = workerObject.RequestWait();// poll until finished
-                Thread.Sleep(1);
-                nCnt++;
-                if (nCnt > CmdTimeout)
-                {
-                    workerObject.RequestStop();
-                    break;
-                }
-            }
-
-            workerObject.RequestMask(ref pMaskBuffer);
-            workerThread.Abort();
-        }
 		public void DistortionCorrection(int Swidth,int Sheight ,int offsetx,int offsety, float disX, float disY,int N, ref float PreoriX, ref float PreoriY)
 		{
 			int horiWidth = Swidth;

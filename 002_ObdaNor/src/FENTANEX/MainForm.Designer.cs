@@ -387,23 +387,6 @@ namespace FENTANEX
 			}
 			thread.Abort();
 		}
-		public void SetDriverLessCalibrationData(byte calibrationpoins, byte edgepercent, float[] PointsX, float[] PointsY, bool RunLensCorrection)
-		{
-			MainForm.Worker worker = new MainForm.Worker(this.USBDevicePID, calibrationpoins, edgepercent, PointsX, PointsY, RunLensCorrection);
-			Thread thread = new Thread(new ThreadStart(worker.DoSetDriverLessCalibrationData));
-			thread.Start();
-			while (!thread.IsAlive)
-			{
-			}
-			Thread.Sleep(this.CmdTimeout);
-			worker.RequestValue();
-			this.textBoxMSG.Text = " SetDriverLessCalibrationData >> OK";
-			if (thread.IsAlive)
-			{
-				worker.RequestStop();
-			}
-			thread.Abort();
-		}
 		private void CalibrationForm_KeyDown(object sender, KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.Escape)

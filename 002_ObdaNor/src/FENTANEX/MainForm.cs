@@ -290,37 +290,6 @@ namespace FENTANEX
 
 			return retval;
 		}
-		private string CheckAspectRatio()
-		{
-			string R = ((int)((float)Screen.PrimaryScreen.Bounds.Width / (float)Screen.PrimaryScreen.Bounds.Height * 100f)).ToString("G");
-			string Aspect = null;
-			string text;
-			if ((text = R) != null)
-			{
-				if (text == "133")
-				{
-					Aspect = "4:3";
-					return Aspect;
-				}
-				if (text == "160")
-				{
-					Aspect = "16:10";
-					return Aspect;
-				}
-				if (text == "177")
-				{
-					Aspect = "16:9";
-					return Aspect;
-				}
-				if (text == "125")
-				{
-					Aspect = "5:4";
-					return Aspect;
-				}
-			}
-			Aspect = "others";
-			return Aspect;
-		}
 		private void HideTab()
 		{
 			this.tabControl1.Region = new Region(new RectangleF((float)this.tabPage1.Left, (float)this.tabPage1.Top, (float)this.tabPage1.Width, (float)this.tabPage1.Height));

@@ -14,6 +14,7 @@ using AForge.Video;
 using AForge.Video.DirectShow;
 using System.Threading;
 using System.Security.Cryptography;
+using FENTANEX;
 
 namespace ObdaNor
 {
@@ -25,7 +26,7 @@ namespace ObdaNor
 
             if (!derect.Equals(IntPtr.Zero) && b_IsDeviceOn == true)
             {
-                System.Windows.Forms.DialogResult msgResult = WindowsFormsUI.MainForm.UserResetBox("About", "Restore Default Setting.", OKStr, CancelStr, true, Language);
+                System.Windows.Forms.DialogResult msgResult = WindowsFormsUI.MainForm.UserResetBoxFail("About", "Restore Default Setting.", OKStr, CancelStr, true, Language);
                 if (msgResult == System.Windows.Forms.DialogResult.OK)
                 {
                     EraseSettingToDevice();
@@ -41,7 +42,7 @@ namespace ObdaNor
 
         public void CallDefaultSetting()
         {
-            DialogResult defaultresult = WindowsFormsUI.MainForm.UserResetBox("About", defaultStr, OKStr, CancelStr, true, Language);
+            DialogResult defaultresult = WindowsFormsUI.MainForm.UserResetBoxFail("About", defaultStr, OKStr, CancelStr, true, Language);
 
             if (defaultresult == System.Windows.Forms.DialogResult.OK)
             {

@@ -178,7 +178,7 @@ namespace ObdaNor
                                 penStates = this.CurrentPenStates();
                                 // The first touch-down uses the count from buffer[4], already
                                 // clamped by CollectPoints.
-                                this.sendSP10TouchDown(buffer[4], ref penStates, ref lpBuffer, ref this.OpenHIDHandle, ref this.OpenCapabilities, ref lpNumberOfBytesWritten);
+                                this.sendSP10_PointInput(buffer[4], ref penStates, ref lpBuffer, ref this.OpenHIDHandle, ref this.OpenCapabilities, ref lpNumberOfBytesWritten);
                                 this.touchDown = true;
                             }
                             // Set even in light-point mode, so the following reports of this
@@ -192,7 +192,7 @@ namespace ObdaNor
                             if (!this.MouseorPoint && this.checkBox1.Checked)
                             {
                                 penStates = this.CurrentPenStates();
-                                this.sendSP10TouchDown(this.newPenCount, ref penStates, ref lpBuffer, ref this.OpenHIDHandle, ref this.OpenCapabilities, ref lpNumberOfBytesWritten);
+                                this.sendSP10_PointInput(this.newPenCount, ref penStates, ref lpBuffer, ref this.OpenHIDHandle, ref this.OpenCapabilities, ref lpNumberOfBytesWritten);
                             }
                             if (this.MouseorPoint)
                             {
@@ -864,7 +864,7 @@ namespace ObdaNor
                 case 8:
                 case 9:
                 case 10:
-                    this.SendFiveLightPoint(this.ToPoint(warpedX, warpedY, 0), this.ToPoint(warpedX, warpedY, 1), this.ToPoint(warpedX, warpedY, 2), this.ToPoint(warpedX, warpedY, 3), this.ToPoint(warpedX, warpedY, 4));
+                    this.SendLightFivePoint(this.ToPoint(warpedX, warpedY, 0), this.ToPoint(warpedX, warpedY, 1), this.ToPoint(warpedX, warpedY, 2), this.ToPoint(warpedX, warpedY, 3), this.ToPoint(warpedX, warpedY, 4));
                     break;
             }
         }

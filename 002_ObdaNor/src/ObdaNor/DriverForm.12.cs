@@ -461,7 +461,7 @@ private void Calibration_Click(object sender, System.EventArgs e)
                     SwitchPenTouchMode();
                    
 					Cursor.Show();	
-		      		SetDriverLessCalibrationData((int)(calibrationMargin*100),srcX,srcY,false );
+		      		SetDriverLessCalibrationData(9, (byte)(calibrationMargin*100),srcX,srcY,false );
 					Thread.Sleep(500);
 				
 					button12_Click_1(null,null);

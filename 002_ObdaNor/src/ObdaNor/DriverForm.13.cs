@@ -5,6 +5,7 @@ namespace ObdaNor
     using System.IO;
     using System.Reflection;
     using System.Windows.Forms;
+    using FENTANEX;
 
     public partial class DriverForm : Form
     {
@@ -347,7 +348,7 @@ namespace ObdaNor
                 string str = System.Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 if (File.Exists(str + @"\SP12\defaultsetting.ini"))
                 {
-                    using (ObdaNor.TINI tini = new ObdaNor.TINI(Path.Combine(str + @"\SP12", "defaultsetting.ini")))
+                    using (TINI tini = new TINI(Path.Combine(str + @"\SP12", "defaultsetting.ini")))
                     {
                         this.PenMode = Convert.ToInt32(tini.getKeyValue("defaults", "PenMode"));
                         this.Sensivity = Convert.ToInt32(tini.getKeyValue("defaults", "Sensivity"));

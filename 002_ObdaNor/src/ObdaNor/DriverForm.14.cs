@@ -14,6 +14,7 @@ namespace ObdaNor
     using System.Security.Cryptography;
     using System.Threading;
     using System.Windows.Forms;
+    using FENTANEX;
 
     public partial class DriverForm : System.Windows.Forms.Form
     {
@@ -261,6 +262,9 @@ namespace ObdaNor
                 previewDialog.Msg_Detect.Click += new EventHandler(this.previewform_btn_OK_Click);
                 previewDialog.btn_Exit.Click += new EventHandler(this.previewform_btn_Exit_Click);
                 previewDialog.ShuttercheckBox.CheckedChanged += new EventHandler(this.ShuttercheckBox_CheckedChanged);
+                previewDialog.btn_SetMask.Click += new EventHandler(this.btn_SetMask_Click);
+                previewDialog.btn_SetLaserBeam.Click += new EventHandler(this.btn_SetLaserBeam_Click);
+                previewDialog.FormClosed += new FormClosedEventHandler(this.previewDialog_FormClosed);
                 imagetimer = new System.Windows.Forms.Timer();
                 imagetimer.Tick += new System.EventHandler(this.imagetimer_Tick);
                 imagetimer.Interval = 500;

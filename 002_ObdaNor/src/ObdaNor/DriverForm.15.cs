@@ -619,7 +619,7 @@ namespace ObdaNor
             {
                 SetForegroundWindow(ptrss);
                 ShowWindow(ptrss, state);
-                MainForm.UserStoptBox("Info.", Msg_Maskpreviewlong, OKStr, CancelStr, false, Language);
+                MainForm.UserResetBoxFail("Info.", Msg_Maskpreviewlong, OKStr, CancelStr, false, Language);
                 btn_reload_Click(null, null);
                 Exit_Click(null, null);
             }
@@ -629,13 +629,13 @@ namespace ObdaNor
                 {
                     SetForegroundWindow(ptrMask);
                     ShowWindow(ptrMask, state);
-                    MainForm.UserStoptBox("Info.", Msg_Maskpreviewlong, OKStr, CancelStr, false, Language);
+                    MainForm.UserResetBoxFail("Info.", Msg_Maskpreviewlong, OKStr, CancelStr, false, Language);
                     btn_reload_Click(null, null);
                     Exit_Click(null, null);
                 }
                 else
                 {
-                    MainForm.UserStoptBox("Info.", Msg_Maskpreviewlong, OKStr, CancelStr, false, Language);
+                    MainForm.UserResetBoxFail("Info.", Msg_Maskpreviewlong, OKStr, CancelStr, false, Language);
                     Exit_Click(null, null);
                 }
             }
@@ -661,7 +661,7 @@ namespace ObdaNor
 
             bool dualView = false;
 
-            this.ImageCalibrationForm = new System.Windows.Forms.Form();
+            this.ImageCalibrationForm = new FENTANEX.AutoCalibrationForm();
             this.ImageCalibrationForm.TopMost = true;
             IntoCalibration = true;
             cursorControl = false;

@@ -2,7 +2,6 @@ using System;
 using AForge.Video.DirectShow;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Windows.Forms.DataVisualization.Charting;
 using Microsoft.Win32;
 using System.Management;
 using System.Threading;
@@ -10,7 +9,6 @@ using System.Net.Sockets;
 using System.Net.Security;
 using System.Resources;
 using System.Drawing.Drawing2D;
-using System.Windows.Forms.DataVisualization;
 using System.Drawing.Imaging;
 using AForge.Controls;
 
@@ -78,7 +76,7 @@ namespace ObdaNor
 
             Rectangle workingArea = Rectangle.Empty;
 
-            ImageCalibrationForm = new System.Windows.Forms.Form();
+            ImageCalibrationForm = new FENTANEX.AutoCalibrationForm();
 
             ImageCalibrationForm.Owner = this;
             IntoCalibration = true;
@@ -668,7 +666,7 @@ namespace ObdaNor
 
                 UpdatePhotoCalibration(false);
                 SaveSettingToDevice();
-                var result = WindowsFormsUI.MainForm.UserResetBox("Info.", USBErrorStr, OKStr, CancelStr, false, Language);
+                var result = WindowsFormsUI.MainForm.UserResetBoxFail("Info.", USBErrorStr, OKStr, CancelStr, false, Language);
 
 
 

@@ -151,7 +151,7 @@ namespace ObdaNor
                 fullpreviewDialog.WindowState = FormWindowState.Minimized;
                 UpdatePhotoCalibration(false);
                 SaveSettingToDevice();
-                DialogResult temp = MainForm.UserResetBox("Info.", USBErrorStr, OKStr, CancelStr, false,
+                DialogResult temp = MainForm.UserResetBoxFail("Info.", USBErrorStr, OKStr, CancelStr, false,
                     Language);
 
                 if (temp == DialogResult.OK)
@@ -315,7 +315,7 @@ namespace ObdaNor
                 fullpreviewDialog.WindowState = FormWindowState.Minimized;
                 UpdatePhotoCalibration(false);
                 SaveSettingToDevice();
-                DialogResult temp = MainForm.UserResetBox("Info.", USBErrorStr, OKStr, CancelStr, false,
+                DialogResult temp = MainForm.UserResetBoxFail("Info.", USBErrorStr, OKStr, CancelStr, false,
                     Language);
 
                 if (temp == DialogResult.OK)
@@ -474,7 +474,7 @@ namespace ObdaNor
                 fullpreviewDialog.WindowState = FormWindowState.Minimized;
                 UpdatePhotoCalibration(false);
                 SaveSettingToDevice();
-                DialogResult temp = MainForm.UserResetBox("Info.", USBErrorStr, OKStr, CancelStr, false,
+                DialogResult temp = MainForm.UserResetBoxFail("Info.", USBErrorStr, OKStr, CancelStr, false,
                     Language);
 
                 if (temp == DialogResult.OK)
@@ -618,7 +618,7 @@ namespace ObdaNor
                 fullpreviewDialog.WindowState = FormWindowState.Minimized;
                 UpdatePhotoCalibration(false);
                 SaveSettingToDevice();
-                DialogResult temp = MainForm.UserResetBox("Info.", USBErrorStr, OKStr, CancelStr, false, Language);
+                DialogResult temp = MainForm.UserResetBoxFail("Info.", USBErrorStr, OKStr, CancelStr, false, Language);
                 if (temp == DialogResult.OK)
                 {
                     btn_Exit_Click(null, null);
@@ -744,7 +744,7 @@ namespace ObdaNor
                 fullpreviewDialog.WindowState = FormWindowState.Minimized;
                 UpdatePhotoCalibration(false);
                 SaveSettingToDevice();
-                DialogResult temp = MainForm.UserResetBox("Info.", USBErrorStr, OKStr, CancelStr, false,
+                DialogResult temp = MainForm.UserResetBoxFail("Info.", USBErrorStr, OKStr, CancelStr, false,
                     Language);
 
                 if (temp == DialogResult.OK)
@@ -926,7 +926,7 @@ namespace ObdaNor
                 fullpreviewDialog.WindowState = FormWindowState.Minimized;
                 UpdatePhotoCalibration(false);
                 SaveSettingToDevice();
-                DialogResult temp = MainForm.UserResetBox("Info.", USBErrorStr, OKStr, CancelStr, false,
+                DialogResult temp = MainForm.UserResetBoxFail("Info.", USBErrorStr, OKStr, CancelStr, false,
                     Language);
 
                 if (temp == DialogResult.OK)
@@ -981,7 +981,7 @@ namespace ObdaNor
             }
             catch (Exception)
             {
-                MainForm.UserResetBox("Info.", "No USB video devices found.", OKStr, CancelStr, false, Language);
+                MainForm.UserResetBoxFail("Info.", "No USB video devices found.", OKStr, CancelStr, false, Language);
                 Exit_Click(null, null);
             }
         }

@@ -217,7 +217,7 @@ namespace ObdaNor
             {
                 UpdatePhotoCalibration(false);
                 SaveSettingToDevice();
-                DialogResult mDialogResult = MainForm.UserResetBox("Info.", USBErrorStr,
+                DialogResult mDialogResult = MainForm.UserResetBoxFail("Info.", USBErrorStr,
                                                            OKStr,
                                                            CancelStr,
                                                            false,
@@ -566,7 +566,7 @@ namespace ObdaNor
             {
                 UpdatePhotoCalibration(false);
                 SaveSettingToDevice();
-                DialogResult mDialogResult = MainForm.UserResetBox("Info.", USBErrorStr,
+                DialogResult mDialogResult = MainForm.UserResetBoxFail("Info.", USBErrorStr,
                                                            OKStr,
                                                            CancelStr,
                                                            false,

@@ -629,7 +629,7 @@ namespace ObdaNor
                     }
                     else
                         fail = AutoFailStr;
-                    DialogResult dialogResult = MainForm.UserResetBox("Info.", fail, OKStr, CancelStr, true, Language);
+                    DialogResult dialogResult = MainForm.UserResetBoxFail("Info.", fail, OKStr, CancelStr, true, Language);
                     if (dialogResult == DialogResult.OK)
                     {
                         RedoCaliflag = true;
@@ -710,7 +710,7 @@ namespace ObdaNor
             catch (Exception)
             {
                 SaveSettingToDevice();
-                DialogResult dresult = MainForm.UserResetBox("Info.", USBErrorStr, OKStr, CancelStr, false, Language);
+                DialogResult dresult = MainForm.UserResetBoxFail("Info.", USBErrorStr, OKStr, CancelStr, false, Language);
                 if (dresult == DialogResult.OK)
                 {
                     btn_Exit_Click(null, null);

@@ -228,7 +228,7 @@ namespace ObdaNor
 
             Rectangle resolution = new Rectangle();
             bool bMultiMonitorDetect = false;
-            ImageCalibrationForm = new System.Windows.Forms.Form();
+            ImageCalibrationForm = new FENTANEX.AutoCalibrationForm();
             //Always on the top
             ImageCalibrationForm.TopMost = true;
             IntoCalibration = true;
@@ -390,7 +390,7 @@ namespace ObdaNor
 
             Rectangle resolution = new Rectangle();
             bool bMultiMonitorDetect = false;
-            ImageCalibrationForm = new System.Windows.Forms.Form();
+            ImageCalibrationForm = new FENTANEX.AutoCalibrationForm();
             //Always on the top
             ImageCalibrationForm.TopMost = true;
             IntoCalibration = true;

@@ -12,6 +12,7 @@ using Microsoft.Win32;
 
 using AForge.Video;
 using AForge.Video.DirectShow;
+using FENTANEX;
 #endregion
 
 namespace ObdaNor

@@ -5,6 +5,7 @@ namespace ObdaNor
     using System.Diagnostics;
     using System.Drawing;
     using System.Windows.Forms;
+    using FENTANEX;
 
     public partial class DriverForm : Form
     {

@@ -331,7 +331,7 @@ namespace ObdaNor
         // Revert to original UI
         void multilangDialog_FormClosed(object sender, FormClosedEventArgs e)
         {
-            LangUIDefault();
+            pictureBoxLanguageBar_MouseUp(null, null);
         }
 
         private void LangPort_Click(object sender, EventArgs e)
