@@ -27,7 +27,8 @@ namespace ObdaNor
 
         #region HID device
         /// <summary>
-        /// Lists the device and selects it in VID_List (Change_VID), PID_List and SN_List, so that
+        /// Lists the device and selects it in VID_List, PID_List and SN_List (Change_VID, Change_PID,
+        /// change_SN, called here: Mono raises VID_List's SelectedIndexChanged when a listing re-adds the selected item), so that
         /// CompareDevice and DeviceType_List.Text name it; opens it and starts the thread that hands
         /// its input reports to ShowHIDData. A thread still running is kept.
         /// </summary>
@@ -39,6 +40,7 @@ namespace ObdaNor
             if (!b_IsDeviceOn)
                 return;
             VID_List.SelectedIndex = 0;
+            Change_VID(null, null);
             Change_PID(null, null);
             change_SN(null, null);
             ListForHidDevice(CompareDevice, DeviceType_List.Text, 0xC0000000, 3, false, false, 1);
@@ -144,6 +146,12 @@ namespace ObdaNor
         private void UpdateThreshold()
         {
             HIDCommand(true, 0x04, 0x01, 0x10, 0x00, (byte)(radioButtonQF.Checked ? 1 : 0), (byte)numeric_threshold.Value, (byte)numeric_threshold2.Value, (byte)numeric_threshold3.Value);
+        }
+
+        /// <summary>Sends the threshold as the sensitivity or the pen/touch mode sets it.</summary>
+        private void numeric_threshold_ValueChanged(object sender, EventArgs e)
+        {
+            UpdateThreshold();
         }
 
         /// <summary>03 31: analog gain.</summary>
