@@ -447,9 +447,9 @@ namespace ObdaNor
                                     TouchModeThreshold = 0x18;
                                     break;
                             }
-                            NewUI.comboBoxTouchMode.SelectedIndex = 1;
                             this.numeric_AGain.Value = 32M;
                             NewUI.ThresholdtrackBar.Value = Sensivity;
+                            NewUI.comboBoxTouchMode.SelectedIndex = 1;
                             NewUI.labelsensitivity.Enabled = false;
                             NewUI.labelSensivity.Enabled = false;
                             NewUI.ThresholdtrackBar.Enabled = false;

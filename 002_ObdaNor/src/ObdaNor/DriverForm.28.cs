@@ -37,7 +37,7 @@ namespace ObdaNor
 
             NewUI.labelTouchModeSelect.Click += new EventHandler(this.labelTouchModeSelect_Click);
             NewUI.labelTouchModeSelect.MouseDown += new MouseEventHandler(this.labelTouchModeSelect_MouseDown);
-            NewUI.comboBoxTouchMode.SelectionChangeCommitted += new EventHandler(this.comboBoxTouchMode_SelectionChangeCommitted);
+            NewUI.comboBoxTouchMode.SelectedIndexChanged += new EventHandler(this.comboBoxTouchMode_SelectedIndexChanged);
             NewUI.labelTouchAreaSelect.Click += new EventHandler(this.labelTouchAreaSelect_Click);
             NewUI.labelTouchAreaSelect.MouseDown += new MouseEventHandler(this.labelTouchAreaSelect_MouseDown);
             NewUI.pictureBoxTouchAreaSelect.MouseDown += new MouseEventHandler(this.pictureBoxTouchAreaSelect_MouseDown);
