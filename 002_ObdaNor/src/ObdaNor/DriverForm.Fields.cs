@@ -201,8 +201,8 @@ namespace ObdaNor
         private float[] srcY = new float[9];
         private float[] dstX = new float[9];
         private float[] dstY = new float[9];
-        private float[] srcXAuto = new float[4];
-        private float[] srcYAuto = new float[4];
+        private float[] srcXAuto = new float[9];
+        private float[] srcYAuto = new float[9];
         // Stored source corners per aspect ratio
         private float[] srcXFourThree = new float[4];
         private float[] srcYFourThree = new float[4];
