@@ -78,7 +78,11 @@ namespace ObdaNor.Tests
         [Fact]
         public void AutoCalibrationWithoutDotsGivesTheFailMessageThenManualCalibration()
         {
-            Child c = Child.Pass(typeof(CalibrationTests), nameof(NoDotsScenario), x => x.DefaultIni());
+            Child c = Child.Pass(typeof(CalibrationTests), nameof(NoDotsScenario), x =>
+            {
+                x.DefaultIni();
+                x.Env["OBDANOR_CAMERA_IMAGE"] = "";     // black frames
+            });
             Assert.Contains("Automatic calibration fail, please perform manual calibration", c.Said("message"));
             Assert.DoesNotContain(c.DeviceLog, r => r[1] == 0xFE && r[2] == 0x01 && r[3] == 0x20);
         }
