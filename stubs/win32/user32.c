@@ -2,16 +2,22 @@
  * Stand-in for user32's window functions on Linux, as if no other program's window existed:
  * FindWindow finds only a window of the X display with that title (the program's own, under
  * Xvfb), messages go nowhere (0), window placement and hot-key registration succeed.
+ * OBDANOR_WINDOW_LOG names a file to which each SendMessage to a window FindWindow found is
+ * appended, one line each: the message and wParam in hexadecimal, then for WM_COPYDATA the
+ * bytes it carries as text.
  * GetSystemMetrics gives the X screen size for SM_CXSCREEN/SM_CYSCREEN (1024x768 without X)
  * and 0 otherwise (no digitizer, no touches).
  */
 #include <dlfcn.h>
+#include <stdio.h>
+#include <stdlib.h>
 #include <stdint.h>
 #include <string.h>
 #include "win32.h"
 
 #define SM_CXSCREEN 0
 #define SM_CYSCREEN 1
+#define WM_COPYDATA 0x4A
 
 /* libX11 entry points, loaded once; NULL without X */
 static void *x11_display;
@@ -69,8 +75,24 @@ HWND FindWindow(const char *class_name, const char *window_name)
     return (HWND)(uintptr_t)found;
 }
 
+typedef struct {
+    uintptr_t dwData;
+    DWORD cbData;
+    const char *lpData;
+} COPYDATASTRUCT;
+
 intptr_t SendMessage(HWND hwnd, DWORD msg, intptr_t wparam, intptr_t lparam)
 {
+    const char *path = getenv("OBDANOR_WINDOW_LOG");
+    const COPYDATASTRUCT *data = (const COPYDATASTRUCT *)lparam;
+    FILE *f = hwnd && path && *path ? fopen(path, "a") : NULL;
+    if (f) {
+        fprintf(f, "%X %lX", (unsigned)msg, (unsigned long)wparam);
+        if (msg == WM_COPYDATA && data && data->lpData)
+            fprintf(f, " %.*s", (int)data->cbData, data->lpData);
+        fputc('\n', f);
+        fclose(f);
+    }
     return 0;
 }
 
