@@ -215,9 +215,11 @@ namespace ObdaNor
         private float[] srcX_else = new float[4];
         private float[] srcY_else = new float[4];
         private Warper warper = new Warper();
-        private Warper warper2 = new Warper();
-        private Warper warper3 = new Warper();
-        private Warper warper4 = new Warper();
+        // The calibration and CheckScreenCaliFlag build one warp; the other three warpers that
+        // BlendWarped mixes by screen quarter are that same warp, so the blend gives its result.
+        private Warper warper2 { get { return warper; } }
+        private Warper warper3 { get { return warper; } }
+        private Warper warper4 { get { return warper; } }
         private float warpedByffer1X, warpedByffer1Y;
         private float warpedByffer2X, warpedByffer2Y;
         private float warpedByffer3X, warpedByffer3Y;
@@ -353,8 +355,10 @@ namespace ObdaNor
         private bool pen6Use, pen7Use, pen8Use, pen9Use, pen10Use;
         private bool oldPen1Use, oldPen2Use, oldPen3Use, oldPen4Use, oldPen5Use;
         private bool oldPen6Use, oldPen7Use, oldPen8Use, oldPen9Use, oldPen10Use;
-        private double speed1, speed2, speed3, speed4, speed5;
-        private double speed6, speed7, speed8, speed9, speed10;
+        // A pen starts at the speed UpdatePenTrack gives a track without history, so the first
+        // touch's second report still finds its pen in IDCheckFunction.
+        private double speed1 = 60, speed2 = 60, speed3 = 60, speed4 = 60, speed5 = 60;
+        private double speed6 = 60, speed7 = 60, speed8 = 60, speed9 = 60, speed10 = 60;
         private double oldspeed1, oldspeed2, oldspeed3, oldspeed4, oldspeed5;
         private double oldspeed6, oldspeed7, oldspeed8, oldspeed9, oldspeed10;
         #endregion
