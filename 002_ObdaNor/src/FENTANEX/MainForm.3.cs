@@ -401,65 +401,6 @@ namespace FENTANEX
 		{
 			base.WndProc(ref m);
 
-			if (m.Msg == 537)
-			{
-				switch (m.WParam.ToInt32())
-				{
-					case 0x0017:
-					case 0x8000:
-					case 0x8001:
-					case 0x8002:
-					case 0x8003:
-					case 0x8004:
-						break;
-					case 7:
-						try
-						{
-							List<HIDInfo> returnedValue = HIDBrowse.Browse();
-							int indexjo = 0;
-							bool flagjo = false;
-							foreach (HIDInfo t in returnedValue)
-							{
-								indexjo++;
-								if (t.Path.Contains(USBDevicePID))
-								{
-									indexjo--;
-									flagjo = true;
-									break;
-								}
-							}
-							if ((returnedValue.Count > 0) && (flagjo != false))
-							{
-								if (!b_IsDeviceOn)
-								{
-									if (!b_IsDeviceOn)
-									{
-										notifyIcon1.Visible = false;
-										notifyIcon1.Icon.Dispose();
-										b_IsDeviceOn = true;
-										btn_reload_Click(null, null);
-									}
-								}
-							}
-							else
-							{
-								b_IsDeviceOn = false;
-								notifyIcon1.Icon.Dispose();
-								notifyIcon1.Icon = new System.Drawing.Icon(this.GetType(), "Disconnect.ico");
-
-								if (Read_Write_Thread.IsAlive)
-								{
-									Read_Write_Thread.Abort();
-								}
-								btn_reload_Click(null, null);
-							}
-						}
-						catch (System.Exception)
-						{
-						}
-						break;
-				}
-			}
 			if (b_IsDeviceOn)
 			{
 				switch (m.WParam.ToInt32())
@@ -491,18 +432,6 @@ namespace FENTANEX
 					Environment.Exit(Environment.ExitCode);
 					Application.Exit();
 					
-					break;
-
-				case 32785://left mouse down
-					MouseorPoint = false;
-					click_timer.Enabled = true;
-					click_timer.Start();
-					break;
-
-				case 32786://right mouse down
-					MouseorPoint = true;
-					click_timer.Enabled = true;
-					click_timer.Start();
 					break;
 
 				case 0x0010:
