@@ -26,8 +26,8 @@ namespace ObdaNor
     public partial class DriverForm : Form
     {
 		/// <summary>
-		/// Counts ticks, and on the seventh tick, when getOSLegacy gives "8" or "7", looks up a
-		/// window titled "Info." and restarts the count. For any other OS string the counter is
+		/// Counts ticks, and on the seventh tick, when getOSLegacy gives "8" or "7", runs
+		/// CheckScreenCaliFlag and restarts the count. For any other OS string the counter is
 		/// never reset, so it passes 7 and the equality test is not met again.
 		/// </summary>
 		private void ScreenpoolingTimer_Tick(object sender, EventArgs e)
@@ -37,7 +37,7 @@ namespace ObdaNor
 			{
 				if(((OSver.getOSLegacy().ToString() == "8" || OSver.getOSLegacy().ToString() == "7")))
 				{
-					FindWindow(null, "Info.");
+					CheckScreenCaliFlag();
 					ScreenpoolingTimerCounter = 0;
 				}
 			}
