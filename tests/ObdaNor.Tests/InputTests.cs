@@ -1,0 +1,139 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace ObdaNor.Tests
+{
+    /// <summary>
+    /// Job 11: pen/touch reports from the device, warped to the screen, become mouse reports, SP10 touch reports or
+    /// light points for the white board, by mode. Job 13: the warp is rebuilt from the aspect ratio's corner set.
+    /// The screen is 1280x800 (16:10); the 16:10 corners below warp to the screen inset by calibrationMargin 0.1.
+    /// </summary>
+    public class InputTests
+    {
+        // sensor corners of the 16:10 set: top left (500,300) and bottom right (2500,1600) -> screen (128,80), (1152,720)
+        private const string TopLeft = "F4 01 2C 01", BottomRight = "C4 09 40 06";
+
+        private static void Prepare(Child c)
+        {
+            c.DefaultIni();
+            c.Env["OBDANOR_DEVICE_INPUT"] = Path.Combine(c.Home, "input.txt");
+            c.Env["OBDANOR_WINDOW_LOG"] = Path.Combine(c.Home, "window.log");
+        }
+
+        /// <summary>Starts the driver, waits for its start-up commands and builds the warp as CheckScreenCaliFlag does
+        /// from the stored 16:10 corners.</summary>
+        private static Driver Ready()
+        {
+            Driver d = Driver.Start();
+            Driver.Wait(() => Device.Sent(0x04, 0x00, 0x00).Any());
+            d.Set("srcXSixteenTen", new float[] { 500, 2500, 500, 2500 });
+            d.Set("srcYSixteenTen", new float[] { 300, 300, 1600, 1600 });
+            d.Set("flag1610", 1);
+            d.Call("CheckScreenCaliFlag");
+            return d;
+        }
+
+        /// <summary>Lets the device send the reports (kind 1 with one point each unless given whole; "" = lift) and
+        /// waits until the driver has logged those of kind 1. The first line is a report of no kind: the reader may
+        /// still be waiting on the handle StartHID replaced, and both handles get it.</summary>
+        private static void Send(Driver d, params string[] reports)
+        {
+            string path = Environment.GetEnvironmentVariable("OBDANOR_DEVICE_INPUT");
+            int before = d.UI(() => ((ListBox)d.Get("listBox2")).Items.Count);
+            File.AppendAllText(path, (File.Exists(path) ? "" : "00 00\n") + string.Concat(reports.Select(r =>
+                (r == "" ? "00 01 00 00 00" : r.Length > 11 ? r : "00 01 00 00 01 00 07 " + r) + "\n")));
+            int logged = reports.Count(r => r.Length <= 11 || r.StartsWith("00 01"));
+            Driver.Wait(() => d.UI(() => ((ListBox)d.Get("listBox2")).Items.Count) >= before + logged);
+        }
+
+        private static string Hex(byte[] r, int count) => BitConverter.ToString(r, 1, count).Replace("-", " ");
+
+        [Fact]
+        public void PenReportsBecomeMouseReportsAtTheWarpedCorners() => Child.Pass(typeof(InputTests), nameof(MouseScenario), Prepare);
+
+        private static void MouseScenario()
+        {
+            Driver d = Ready();
+            Send(d, TopLeft, BottomRight, "");
+            // button 1 at (128,80) and (1152,720) scaled to 0..32768, then the release (at 0,0 as the code sends it)
+            Assert.Equal(new[] { "01 00 00 01 00 01 CC 0C CC 0C", "01 00 00 01 00 01 33 73 33 73", "01 00 00 01 00 00 00 00 00 00" },
+                Device.Sent(0x01).Select(r => Hex(r, 10)).ToArray());
+        }
+
+        [Fact]
+        public void TouchDeviceModeWritesSp10ContactsAndTheirRelease() => Child.Pass(typeof(InputTests), nameof(TouchScenario), Prepare);
+
+        private static void TouchScenario()
+        {
+            Driver d = Ready();
+            d.Set("TouchDeviceFlag", true);
+            // two fingers down, both move a little, lift
+            Send(d, "00 01 00 00 02 00 07 " + TopLeft + " 01 07 " + BottomRight, "00 01 00 00 02 00 07 F8 01 2C 01 01 07 C0 09 40 06", "");
+            Assert.Equal(new[] {
+                "01 02 00 02 00 07 CC 0C CC 0C 01 07 33 73 33 73",
+                "01 02 00 02 00 07 00 0D CC 0C 01 07 E6 72 33 73",
+                "01 02 00 02 00 00 00 0D CC 0C 01 00 E6 72 33 73" },
+                Device.Sent(0x01).Select(r => Hex(r, 16)).ToArray());
+        }
+
+        [Fact]
+        public void WhiteBoardMessagesSwitchBetweenLightPointsAndMouse() => Child.Pass(typeof(InputTests), nameof(LightPointScenario), Prepare);
+
+        private static void LightPointScenario()
+        {
+            Thread board = new Thread(() => Application.Run(new Form { Text = "Dual Pen White Board" })) { IsBackground = true };
+            board.SetApartmentState(ApartmentState.STA);
+            board.Start();
+            Driver.Wait(() => Win32Api.FindWindow(null, "Dual Pen White Board") != IntPtr.Zero);
+            Driver d = Ready();
+            Assert.True((bool)d.Get("MouseorPoint"));          // the board was open at start
+            Send(d, TopLeft, "", "00 32 00 00 01 00 07 00 40 00 40");   // a point, the lift, a pre-scaled point (kind 50)
+            string log = Environment.GetEnvironmentVariable("OBDANOR_WINDOW_LOG");
+            Driver.Wait(() => File.Exists(log) && File.ReadAllLines(log).Length >= 3);
+            Assert.Equal(new[] { "4A 0 1,128,80", "8000 0", "4A 0 1,640,400" }, File.ReadAllLines(log));
+            Assert.Equal("01 00 00 01 00 00 00 00 00 00", Hex(Device.Sent(0x01).Single(), 10));   // only the lift's release
+
+            Message toMouse = Message.Create(d.Form.Handle, 0x8011, IntPtr.Zero, IntPtr.Zero);
+            d.Call("WndProc", toMouse);                          // the board hands the pen to the mouse
+            Assert.False((bool)d.Get("MouseorPoint"));
+            Send(d, BottomRight);
+            Assert.Equal("01 00 00 01 00 01 33 73 33 73", Hex(Device.Sent(0x01).Last(), 10));
+            d.Call("WndProc", Message.Create(d.Form.Handle, 0x8012, IntPtr.Zero, IntPtr.Zero));
+            Assert.True((bool)d.Get("MouseorPoint"));
+        }
+
+        [Fact]
+        public void AspectChangeAsksOnceAndRebuildsTheWarpFromTheRatiosCorners() => Child.Pass(typeof(InputTests), nameof(AspectScenario), Prepare);
+
+        private static void AspectScenario()
+        {
+            Driver d = Driver.Start();
+            d.Set("screenWidth", 1024f);                          // the size of the last warp
+            d.Set("screenHeight", 768f);
+            d.Set("srcXSixteenTen", new float[] { 500, 2500, 500, 2500 });
+            d.Set("srcYSixteenTen", new float[] { 300, 300, 1600, 1600 });
+            d.Set("srcXFourThree", new float[] { 0, 3000, 0, 3000 });
+            d.Set("srcYFourThree", new float[] { 0, 0, 1900, 1900 });
+            d.Post("CheckScreenCaliFlag");                       // no calibration kept for 16:10: the prompt
+            Form box = d.WaitForm(f => f.Text == "Info.");
+            Assert.Contains("< 0 x 0---->1280x800>", d.TextOf(box));
+            d.Call("CheckScreenCaliFlag");                       // asked again while the prompt is open: nothing
+            Assert.Single(d.UI(() => Application.OpenForms.Cast<Form>().Where(f => f.Text == "Info.").ToArray()));
+            d.Click(box, "Cancel");
+            Driver.Wait(() => (float)d.Get("screenWidth") == 1280f);
+            d.UI(box.Dispose);   // Mono leaves the box undisposed; its finalizer would lay out the owner off the UI thread and fail
+            Assert.Equal("16:10", d.Get("label17.Text"));
+            Assert.Equal("(500,300)", d.Get("Pt1_list.Text"));
+            Warper warper = (Warper)d.Get("warper");
+            float x = 0, y = 0;
+            d.UI(() => warper.warp(2500, 1600, ref x, ref y));
+            Assert.Equal(1152f, x, 2);
+            Assert.Equal(720f, y, 2);
+            Assert.True((bool)d.Get("cursorControl"));
+        }
+    }
+}
