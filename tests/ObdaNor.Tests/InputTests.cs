@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -37,17 +38,21 @@ namespace ObdaNor.Tests
             return d;
         }
 
-        /// <summary>Lets the device send the reports (kind 1 with one point each unless given whole; "" = lift) and
-        /// waits until the driver has logged those of kind 1. The first line is a report of no kind: the reader may
-        /// still be waiting on the handle StartHID replaced, and both handles get it.</summary>
-        private static void Send(Driver d, params string[] reports)
+        /// <summary>Lets the device send the reports (kind 1 with one point each unless given whole; "" = lift). The
+        /// first line is a report of no kind: the reader may still be waiting on the handle StartHID replaced, and both
+        /// handles get it.</summary>
+        private static void Send(params string[] reports)
         {
             string path = Environment.GetEnvironmentVariable("OBDANOR_DEVICE_INPUT");
-            int before = d.UI(() => ((ListBox)d.Get("listBox2")).Items.Count);
             File.AppendAllText(path, (File.Exists(path) ? "" : "00 00\n") + string.Concat(reports.Select(r =>
                 (r == "" ? "00 01 00 00 00" : r.Length > 11 ? r : "00 01 00 00 01 00 07 " + r) + "\n")));
-            int logged = reports.Count(r => r.Length <= 11 || r.StartsWith("00 01"));
-            Driver.Wait(() => d.UI(() => ((ListBox)d.Get("listBox2")).Items.Count) >= before + logged);
+        }
+
+        /// <summary>Waits for the count of reports the driver wrote that start 01 (pointer output) and returns them.</summary>
+        private static string[] Pointer(int count, int bytes)
+        {
+            Driver.Wait(() => Device.Sent(0x01).Count >= count);
+            return Device.Sent(0x01).Select(r => Hex(r, bytes)).ToArray();
         }
 
         private static string Hex(byte[] r, int count) => BitConverter.ToString(r, 1, count).Replace("-", " ");
@@ -58,10 +63,18 @@ namespace ObdaNor.Tests
         private static void MouseScenario()
         {
             Driver d = Ready();
-            Send(d, TopLeft, BottomRight, "");
+            Send(TopLeft, BottomRight, "");
             // button 1 at (128,80) and (1152,720) scaled to 0..32768, then the release (at 0,0 as the code sends it)
             Assert.Equal(new[] { "01 00 00 01 00 01 CC 0C CC 0C", "01 00 00 01 00 01 33 73 33 73", "01 00 00 01 00 00 00 00 00 00" },
-                Device.Sent(0x01).Select(r => Hex(r, 10)).ToArray());
+                Pointer(3, 10));
+            // held within 5 pixels while the XP_RKey_timer runs its second: the next report is a right click (button 2,
+            // then 0) and the lift sends nothing
+            Send(TopLeft, "F6 01 2C 01", TopLeft);
+            Pointer(6, 10);
+            Thread.Sleep(1500);
+            Send(TopLeft, "", BottomRight);
+            Assert.Equal(new[] { "01 00 00 01 00 02 CC 0C CC 0C", "01 00 00 01 00 00 CC 0C CC 0C", "01 00 00 01 00 01 33 73 33 73" },
+                Pointer(9, 10).Skip(6));
         }
 
         [Fact]
@@ -72,12 +85,12 @@ namespace ObdaNor.Tests
             Driver d = Ready();
             d.Set("TouchDeviceFlag", true);
             // two fingers down, both move a little, lift
-            Send(d, "00 01 00 00 02 00 07 " + TopLeft + " 01 07 " + BottomRight, "00 01 00 00 02 00 07 F8 01 2C 01 01 07 C0 09 40 06", "");
+            Send("00 01 00 00 02 00 07 " + TopLeft + " 01 07 " + BottomRight, "00 01 00 00 02 00 07 F8 01 2C 01 01 07 C0 09 40 06", "");
             Assert.Equal(new[] {
                 "01 02 00 02 00 07 CC 0C CC 0C 01 07 33 73 33 73",
                 "01 02 00 02 00 07 00 0D CC 0C 01 07 E6 72 33 73",
                 "01 02 00 02 00 00 00 0D CC 0C 01 00 E6 72 33 73" },
-                Device.Sent(0x01).Select(r => Hex(r, 16)).ToArray());
+                Pointer(3, 16));
         }
 
         [Fact]
@@ -85,23 +98,40 @@ namespace ObdaNor.Tests
 
         private static void LightPointScenario()
         {
-            Thread board = new Thread(() => Application.Run(new Form { Text = "Dual Pen White Board" })) { IsBackground = true };
-            board.SetApartmentState(ApartmentState.STA);
-            board.Start();
-            Driver.Wait(() => Win32Api.FindWindow(null, "Dual Pen White Board") != IntPtr.Zero);
+            // the white board, a window of that title in a process of its own
+            string exe = typeof(InputTests).Assembly.Location;
+            using (Process board = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + typeof(InputTests).FullName + " " + nameof(WhiteBoard)) { UseShellExecute = false }))
+                try
+                {
+                    Driver.Wait(() => Win32Api.FindWindow(null, "Dual Pen White Board") != IntPtr.Zero);
+                    LightPoints();
+                }
+                finally
+                {
+                    board.Kill();
+                }
+        }
+
+        private static void WhiteBoard()
+        {
+            using (new System.Threading.Timer(_ => Environment.Exit(0), null, 60000, Timeout.Infinite))   // should the scenario not end it
+                Application.Run(new Form { Text = "Dual Pen White Board" });
+        }
+
+        private static void LightPoints()
+        {
             Driver d = Ready();
             Assert.True((bool)d.Get("MouseorPoint"));          // the board was open at start
-            Send(d, TopLeft, "", "00 32 00 00 01 00 07 00 40 00 40");   // a point, the lift, a pre-scaled point (kind 50)
+            Send(TopLeft, "", "00 32 00 00 01 00 07 00 40 00 40");   // a point, the lift, a pre-scaled point (kind 50)
             string log = Environment.GetEnvironmentVariable("OBDANOR_WINDOW_LOG");
             Driver.Wait(() => File.Exists(log) && File.ReadAllLines(log).Length >= 3);
             Assert.Equal(new[] { "4A 0 1,128,80", "8000 0", "4A 0 1,640,400" }, File.ReadAllLines(log));
-            Assert.Equal("01 00 00 01 00 00 00 00 00 00", Hex(Device.Sent(0x01).Single(), 10));   // only the lift's release
+            Assert.Equal(new[] { "01 00 00 01 00 00 00 00 00 00" }, Pointer(1, 10));   // only the lift's release
 
-            Message toMouse = Message.Create(d.Form.Handle, 0x8011, IntPtr.Zero, IntPtr.Zero);
-            d.Call("WndProc", toMouse);                          // the board hands the pen to the mouse
+            d.Call("WndProc", Message.Create(d.Form.Handle, 0x8011, IntPtr.Zero, IntPtr.Zero));   // the board hands the pen to the mouse
             Assert.False((bool)d.Get("MouseorPoint"));
-            Send(d, BottomRight);
-            Assert.Equal("01 00 00 01 00 01 33 73 33 73", Hex(Device.Sent(0x01).Last(), 10));
+            Send(BottomRight);
+            Assert.Equal("01 00 00 01 00 01 33 73 33 73", Pointer(2, 10)[1]);
             d.Call("WndProc", Message.Create(d.Form.Handle, 0x8012, IntPtr.Zero, IntPtr.Zero));
             Assert.True((bool)d.Get("MouseorPoint"));
         }
@@ -116,8 +146,6 @@ namespace ObdaNor.Tests
             d.Set("screenHeight", 768f);
             d.Set("srcXSixteenTen", new float[] { 500, 2500, 500, 2500 });
             d.Set("srcYSixteenTen", new float[] { 300, 300, 1600, 1600 });
-            d.Set("srcXFourThree", new float[] { 0, 3000, 0, 3000 });
-            d.Set("srcYFourThree", new float[] { 0, 0, 1900, 1900 });
             d.Post("CheckScreenCaliFlag");                       // no calibration kept for 16:10: the prompt
             Form box = d.WaitForm(f => f.Text == "Info.");
             Assert.Contains("< 0 x 0---->1280x800>", d.TextOf(box));
