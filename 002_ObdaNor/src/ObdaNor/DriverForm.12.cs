@@ -280,7 +280,7 @@ private void Calibration_Click(object sender, System.EventArgs e)
 				DistortionCorrection(20480,7680,0, 0,Global.MaskP3.X,Global.MaskP3.Y, -Integer,ref AutoX, ref AutoY);
 				Global.MaskP3.X = (int)AutoX;
 				Global.MaskP3.Y	= (int)AutoY;
-				DistortionCorrection(20480,0,0, 0,Global.MaskP4.X,Global.MaskP4.Y, -Integer,ref AutoX, ref AutoY);
+				DistortionCorrection(20480,7680,0, 0,Global.MaskP4.X,Global.MaskP4.Y, -Integer,ref AutoX, ref AutoY);
 
 				Global.MaskP4.X = (int)AutoX;
 				Global.MaskP4.Y	= (int)AutoY;

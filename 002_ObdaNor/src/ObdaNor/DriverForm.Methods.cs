@@ -363,16 +363,51 @@ namespace ObdaNor
         #endregion
 
         #region Timers
-        /// <summary>The auto mask started by MaskProcessCeiling runs once, as the one of AutoMaskProcess.</summary>
+        /// <summary>
+        /// MaskProcessCeiling's check before the manual mask: one camera frame with its centre point shown and
+        /// one without; ImageCalibrationRedoCeiling turns the CMOS image when the point is not where the
+        /// desktop mounting puts it. Then the manual mask editor opens.
+        /// </summary>
         private void CeilingMaskTimer_Tick(object sender, EventArgs e)
         {
             CeilingMaskTimer.Stop();
-            AutoCalibrationTimer_Tick(sender, e);
+            Thread.Sleep(1000);
+            _PointBmp = CropUVCFrame();
+            LoadFullShrunkImageFrongCeilingNew();
+            ImageCalibrationForm.Controls.Remove(target5);
+            ImageCalibrationForm.Refresh();
+            Thread.Sleep(500);
+            _noPointBmp = CropUVCFrame();
+            _CeilingNoPointBmp = _noPointBmp.Clone(new Rectangle(CP_NOCLOSE_BUTTON, 0, 256, 256), PixelFormat.Undefined);
+            ImageCalibrationForm.Close();
+            ImageCalibrationForm.Dispose();
+            checkBox3.Checked = false;
+            AutoModeUVC = false;
+            for (int indexcheck = 0; indexcheck < AutoCalibrationPatern.GetLength(0); indexcheck++)
+            {
+                _noPointSource = picSizeChanged(_noPointBmp, 1);
+                _PointSource = picSizeChanged(_PointBmp, 1);
+                _noPointSourceCeiling = picSizeChanged(_CeilingNoPointBmp, 1);
+                if (ImageCalibrationRedoCeiling(indexcheck))
+                    break;
+            }
+            Cursor.Show();
+            NewLoadMaskProcess();
+        }
+
+        /// <summary>The camera frame's top 430 rows on a 1280 x 720 bitmap, as AutoCalibrationTimer_Tick takes it.</summary>
+        private Bitmap CropUVCFrame()
+        {
+            Bitmap crop = new Bitmap(1280, 720, PixelFormat.Format24bppRgb);
+            using (Graphics g = Graphics.FromImage(crop))
+                g.DrawImage(videoSourcePlayer.GetCurrentVideoFrame().Clone(new Rectangle(0, 0, 1280, 430), PixelFormat.Undefined), 0, 0);
+            return crop;
         }
 
         /// <summary>
         /// Manual mask: takes one camera frame with the black "Mask" screen up and one after it is
-        /// closed, and shows both merged in the installation dialog, where P1..P4 are placed.
+        /// closed, and shows both merged in the installation dialog, where P1..P4 are placed. The
+        /// photo mode ends, so that the next bright/dark choice sends its gain (checkBox3).
         /// </summary>
         private void ManualMaskTimer_Tick(object sender, EventArgs e)
         {
@@ -386,10 +421,10 @@ namespace ObdaNor
                 Thread.Sleep(500);
                 LoadMaskImageALLSP12New(offFrame, videoSourcePlayer.GetCurrentVideoFrame().Clone(crop, PixelFormat.Format24bppRgb));
             }
+            checkBox3.Checked = false;
             THStop();
             Cursor.Show();
             IntoCalibration = false;
-            installationDialg.picturePreviewBox.Refresh();
         }
 
         /// <summary>The point stayed still long enough: the next report sends a right click.</summary>
