@@ -598,6 +598,7 @@ namespace ObdaNor
                     RTLactive = false;
                     break;
             }
+            AllLanguageSetting = sLang;
 
 
 
