@@ -652,7 +652,7 @@ public partial class DriverForm : Form
     private void toolStripMenuDefault_Click(object sender, EventArgs e)
     {
 
-        DialogResult dialogResult = MessageBox.Show(DefaultStr, "Info.", MessageBoxButtons.OKCancel);
+        DialogResult dialogResult = MessageBox.Show(defaultStr, "Info.", MessageBoxButtons.OKCancel);
         if (dialogResult == DialogResult.OK)
         {
             button5_Click(null, null);

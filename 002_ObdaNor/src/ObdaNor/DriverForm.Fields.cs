@@ -150,7 +150,6 @@ namespace ObdaNor
         private string failStr;
         private string resStr;
         private string resStr2;
-        private string DefaultStr;
         private string InstallMode;
         private string ToucgFunInfo;
         private string TouchOFFInfo;
