@@ -142,7 +142,7 @@ namespace ObdaNor
         private CultureInfo culture;
         private HIDProcDelegate ShowData;
         private System.Threading.Thread Read_Write_Thread;
-        private System.Timers.Timer _TimersTimer;
+        private System.Timers.Timer _TimersTimer = new System.Timers.Timer();   // THStop may come before any THStart (MaskProcessCeiling)
         #endregion
 
         #region Language strings
