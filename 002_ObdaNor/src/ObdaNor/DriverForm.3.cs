@@ -247,6 +247,7 @@ namespace ObdaNor
                 using (TINI mysettingini = new TINI(System.IO.Path.Combine(mypath + "\\SP12\\", "defaultsetting.ini")))
                 {
                     Language = Convert.ToInt32(mysettingini.getKeyValue("defaults", "Language"));
+                    InstallReEnter = Convert.ToInt32(mysettingini.getKeyValue("defaults", "InstallProcessRestart", "0"));
                 }
             }
             else
@@ -356,6 +357,7 @@ namespace ObdaNor
             //If user restart then goto Gettingstart mode
             if (InstallReEnter == 1)
             {
+                writeUIInstallationStepToINI(false);
                 UIInstallDialg = new LaserInstallForm();
                 UIInstallDialg.buttonInstallCancel.Click += new EventHandler(this.buttonInstallCancel_Click);
                 UIInstallDialg.buttonUndo.Click += new EventHandler(this.buttonUndo_Click);
