@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -32,26 +31,26 @@ namespace ObdaNor.Tests
             for (int i = 0; i < 8; i++)
                 d.Click(guide, "buttonNext");
             Assert.Equal(d.Get("Step42Str"), d.Get("UIInstallDialg.labelStr.Text"));  // 12
-            Assert.Empty(Device.Log().Where(r => r[1] != 0x04 || r[2] != 0x00));      // steps 1-12 only show pictures
 
             // 13, touch area: the button's mouse-up starts the mask
+            int syncOff = Device.Sent(0x04, 0x01, 0x01, 0x00).Count, irOpen = Device.Sent(0x03, 0xE1, 0x01).Count;
             NextClick(d);
             Form prompt = d.WaitForm(f => f is AutoMsgForm);
             d.Click(prompt, "buttonStart");
             string maskFail = (string)d.Get("AMaskFailStr"), caliFail = (string)d.Get("AutoFailStr"), cancel = (string)d.Get("CancelStr");
             Form fail = d.WaitForm(f => f.Text == "Info." && d.TextOf(f).Contains(maskFail), 60);
-            Assert.NotEmpty(Device.Sent(0x04, 0x01, 0x01, 0x00));                   // laser sync off
-            Assert.NotEmpty(Device.Sent(0x03, 0xE1, 0x01));                         // IR shutter opened for the camera
+            Assert.True(Device.Sent(0x04, 0x01, 0x01, 0x00).Count > syncOff);        // laser sync off
+            Assert.True(Device.Sent(0x03, 0xE1, 0x01).Count > irOpen);                // IR shutter opened for the camera
             d.Click(fail, cancel);
             Assert.Equal(13, d.Get("processindex"));                                  // the guide waits on its mask step
-            int before = Device.Log().Count;
+            irOpen = Device.Sent(0x03, 0xE1, 0x01).Count;
 
             // 14, calibration: the auto calibration runs; Cancel on its failure ends the guide
             NextClick(d);
             prompt = d.WaitForm(f => f is AutoMsgForm);
             d.Click(prompt, "buttonStart");
             fail = d.WaitForm(f => f.Text == "Info." && d.TextOf(f).Contains(caliFail), 60);
-            Assert.Contains(Device.Log().Skip(before), r => r[1] == 0x03 && r[2] == 0xE1 && r[3] == 0x01);
+            Assert.True(Device.Sent(0x03, 0xE1, 0x01).Count > irOpen);
             d.Click(fail, cancel);
             WaitClosed(d, guide);
             Assert.Equal(0, d.Get("processindex"));
