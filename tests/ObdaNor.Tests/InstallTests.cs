@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -8,8 +9,9 @@ namespace ObdaNor.Tests
     /// <summary>Job 6: the installation guide (LaserInstallForm), its steps, and the restart into it.</summary>
     public class InstallTests
     {
-        // The camera sees nothing (black frames), so the mask and the auto calibration at the guide's end
-        // fail with the code's own messages; Cancel on the calibration's message closes the guide.
+        // The camera sees nothing (black frames), so the mask step ends in the manual mask editor, whose closing
+        // writes the mask and starts the auto calibration; that fails with the code's own message, and Cancel on it
+        // closes the guide.
         [Fact]
         public void GuideWalksItsStepsToMaskAndCalibrationAndCloses() =>
             Child.Pass(typeof(InstallTests), nameof(GuideScenario), c => c.DefaultIni());
@@ -37,24 +39,26 @@ namespace ObdaNor.Tests
             NextClick(d);
             Form prompt = d.WaitForm(f => f is AutoMsgForm);
             d.Click(prompt, "buttonStart");
-            string maskFail = (string)d.Get("AMaskFailStr"), caliFail = (string)d.Get("AutoFailStr"), cancel = (string)d.Get("CancelStr");
-            Form fail = d.WaitForm(f => f.Text == "Info." && d.TextOf(f).Contains(maskFail), 60);
+            string caliFail = (string)d.Get("AutoFailStr"), cancel = (string)d.Get("CancelStr");
+            Form editor = d.WaitForm(f => f is TInstallForm, 60);                     // no points seen: the manual editor
             Assert.True(Device.Sent(0x04, 0x01, 0x01, 0x00).Count > syncOff);        // laser sync off
             Assert.True(Device.Sent(0x03, 0xE1, 0x01).Count > irOpen);                // IR shutter opened for the camera
-            d.Click(fail, cancel);
-            Assert.Equal(13, d.Get("processindex"));                                  // the guide waits on its mask step
             irOpen = Device.Sent(0x03, 0xE1, 0x01).Count;
+            Button close = (Button)d.Get("installationDialg.buttonICancel");
+            d.Form.BeginInvoke((Action)(() => close.PerformClick()));
 
-            // 14, calibration: the auto calibration runs; Cancel on its failure ends the guide
-            NextClick(d);
-            prompt = d.WaitForm(f => f is AutoMsgForm);
-            d.Click(prompt, "buttonStart");
-            fail = d.WaitForm(f => f.Text == "Info." && d.TextOf(f).Contains(caliFail), 60);
+            // closing the editor writes the mask and goes on to 14, calibration: Cancel on its failure ends the guide
+            Form prompt2 = d.WaitForm(f => f is AutoMsgForm, 60);
+            Assert.Equal(1, Device.Sent(0x04, 0x01, 0x04).Last()[4]);                 // mask written, on
+            Assert.Equal(14, d.Get("processindex"));
+            d.Click(prompt2, "buttonStart");
+            Form fail = d.WaitForm(f => f.Text == "Info." && d.TextOf(f).Contains(caliFail), 60);
             Assert.True(Device.Sent(0x03, 0xE1, 0x01).Count > irOpen);
             d.Click(fail, cancel);
             WaitClosed(d, guide);
             Assert.Equal(0, d.Get("processindex"));
             Assert.True((bool)d.Get("checkBoxDriver.Checked"));
+            Assert.Equal(1, Device.Sent(0xFE, 0x01, 0x10).Last()[6]);                 // driver lamp on again
         }
 
         // Without the device the guide stops at "connect USB cable" and marks the INI; the next start goes

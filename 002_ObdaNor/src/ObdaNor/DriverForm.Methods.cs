@@ -148,6 +148,12 @@ namespace ObdaNor
             HIDCommand(true, 0x04, 0x01, 0x10, 0x00, (byte)(radioButtonQF.Checked ? 1 : 0), (byte)numeric_threshold.Value, (byte)numeric_threshold2.Value, (byte)numeric_threshold3.Value);
         }
 
+        /// <summary>Driver lamp and lens compensation boxes: sends the driver mode (FE 01 10).</summary>
+        private void checkBoxDriver_CheckedChanged(object sender, EventArgs e)
+        {
+            LensCompensationTrigger(checkBoxLensCom.Checked, checkBoxDriver.Checked);
+        }
+
         /// <summary>Sends the threshold as the sensitivity or the pen/touch mode sets it.</summary>
         private void numeric_threshold_ValueChanged(object sender, EventArgs e)
         {
