@@ -184,8 +184,7 @@ namespace ObdaNor.Tests
         private static void Drag(Driver d, Control c, Point p)
         {
             foreach (var (on, x, y) in new[] { ("OnMouseDown", p.X + 10, p.Y + 10), ("OnMouseMove", p.X + 5, p.Y + 5), ("OnMouseUp", p.X, p.Y) })
-                d.UI(() => typeof(Control).GetMethod(on, BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) }));
+                d.UI(() => Driver.Raise(c, on, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0)));
         }
 
         private static Point[] MaskOf(byte[] r) =>

@@ -65,7 +65,7 @@ namespace ObdaNor.Tests
 
         private static void ResumeScenario()
         {
-            if (Restarted())
+            if (Driver.Restarted())
                 return;
             Driver d = Driver.Start();
             d.Post("SystemEvents_PowerModeChanged", null, new PowerModeChangedEventArgs(PowerModes.Resume));
@@ -74,19 +74,11 @@ namespace ObdaNor.Tests
 
         private static void LaserAdjustExitScenario()
         {
-            if (Restarted())
+            if (Driver.Restarted())
                 return;
             Driver d = Driver.Start();
             d.Post("btn_Exit_Click", null, null);
             NotEnded();
-        }
-
-        private static bool Restarted()
-        {
-            string started = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "started");
-            bool again = File.Exists(started);
-            File.AppendAllText(started, "start\n");
-            return again;
         }
 
         // writeSettingToINI writes the settings with TINI (and saves the device's parameters); ReadSettingFromINI reads

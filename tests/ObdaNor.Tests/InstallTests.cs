@@ -120,8 +120,6 @@ namespace ObdaNor.Tests
             System.Threading.Thread.Sleep(1000);
         }
 
-        private static void MouseUp(Control c) =>
-            typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+        private static void MouseUp(Control c) => Driver.Raise(c, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
     }
 }

@@ -30,7 +30,7 @@ namespace ObdaNor.Tests
             ChooseLanguage(d, "LangGerman");
             Assert.Equal("Sprache im Menü rechts auswählen", d.Get("NewUI.labelLanguage.Text"));
             Assert.Equal("Beenden", d.Get("Menu_Exit.Text"));
-            Assert.Contains("Language=14", Ini());
+            Assert.Contains("Language=14", Driver.Ini());
             d.Post("pictureBoxDefaultBar_Click", null, EventArgs.Empty);       // a dialog in German, cancelled
             Form box = d.WaitForm(f => f.GetType() == typeof(Form));
             Assert.Contains("|Standard|", d.TextOf(box));
@@ -67,19 +67,19 @@ namespace ObdaNor.Tests
         {
             Driver d = Driver.Start();
             d.Call("notifyIcon1_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-            string ini = Ini();
+            string ini = Driver.Ini();
             int mark = Device.Log().Count;
             Answer(d, () => d.Post("pictureBoxDefaultBar_Click", null, EventArgs.Empty), "Abbrechen");
             Assert.Equal(mark, Device.Log().Count);
-            Assert.Equal(ini, Ini());
+            Assert.Equal(ini, Driver.Ini());
 
             Answer(d, () => d.Post("pictureBoxDefaultBar_Click", null, EventArgs.Empty), "OK");
-            Driver.Wait(() => Ini().Contains("Language=1"));
+            Driver.Wait(() => Driver.Ini().Contains("Language=1"));
             Assert.Equal(0, d.Get("NewUI.comboBoxTouchMode.SelectedIndex"));
             Assert.Equal(4, d.Get("NewUI.ThresholdtrackBar.Value"));
             Assert.Equal("Select the language in the right side menu", d.Get("NewUI.labelLanguage.Text"));
-            Assert.Contains("PenMode=0", Ini());
-            Assert.Contains("Sensivity=4", Ini());
+            Assert.Contains("PenMode=0", Driver.Ini());
+            Assert.Contains("Sensivity=4", Driver.Ini());
             List<byte[]> sent = Device.Log().Skip(mark).ToList();
             Assert.Equal(50, sent.Last(r => r[1] == 0x04 && r[2] == 0x01 && r[3] == 0x10)[6]);   // touch threshold of level 4
             Assert.Contains(sent, r => r[1] == 0xFE && r[2] == 0x01 && r[3] == 0x30);
@@ -107,7 +107,7 @@ namespace ObdaNor.Tests
 
         private static void TrayResetScenario()
         {
-            if (Restarted())
+            if (Driver.Restarted())
                 return;
             Driver d = Driver.Start();
             d.Call("notifyIcon1_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
@@ -124,8 +124,8 @@ namespace ObdaNor.Tests
             Assert.Equal(0xC8, sent.Last(r => r[1] == 0x04 && r[2] == 0x01 && r[3] == 0x10)[6]);  // pen threshold
             Assert.Contains(sent, r => r[1] == 0xFE && r[2] == 0x01 && r[3] == 0x30);
             Assert.Equal(1, d.Get("NewUI.comboBoxTouchMode.SelectedIndex"));
-            Assert.Contains("PenMode=1", Ini());
-            Assert.Contains("Sensivity=4", Ini());
+            Assert.Contains("PenMode=1", Driver.Ini());
+            Assert.Contains("Sensivity=4", Driver.Ini());
             Console.WriteLine("reset done");
 
             d.Form.BeginInvoke((Action)((ToolStripMenuItem)d.Get("toolStripMenuInstallation")).PerformClick);
@@ -176,14 +176,5 @@ namespace ObdaNor.Tests
             Driver.Wait(() => !d.UI(() => box.Visible));
         }
 
-        private static string Ini() => File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("HOME"), "SP12", "defaultsetting.ini"));
-
-        private static bool Restarted()
-        {
-            string started = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "started");
-            bool again = File.Exists(started);
-            File.AppendAllText(started, "start\n");
-            return again;
-        }
     }
 }

@@ -33,7 +33,7 @@ namespace ObdaNor.Tests
             Assert.Equal(0x20, Since(mark, 0x03, 0x31).Last()[3]);          // analog gain 32
             Assert.Equal(1, Since(mark, 0x04, 0x01, 0x01).Last()[4]);       // laser sync on
             Assert.NotSame(icon, d.Get("notifyIcon1.Icon"));
-            Assert.Contains("PenMode=0", Ini());
+            Assert.Contains("PenMode=0", Driver.Ini());
 
             mark = Device.Log().Count;
             Choose(d, "label2");                                            // lower item: pen
@@ -42,7 +42,7 @@ namespace ObdaNor.Tests
             Assert.False((bool)d.Get("NewUI.ThresholdtrackBar.Enabled"));
             Assert.Equal(0xC8, Since(mark, 0x04, 0x01, 0x10).Last()[6]);
             Assert.Equal(0, Since(mark, 0x04, 0x01, 0x01).Last()[4]);       // laser sync off
-            Assert.Contains("PenMode=1", Ini());
+            Assert.Contains("PenMode=1", Driver.Ini());
             Assert.False(popup.Visible);
         }
 
@@ -64,7 +64,7 @@ namespace ObdaNor.Tests
                 int th = sent.FindLastIndex(r => r[1] == 0x04 && r[2] == 0x01 && r[3] == 0x10);
                 Assert.True(th >= 0 && sent[th][6] == thresholds[level], "threshold of level " + level);
                 Assert.Contains(sent.Skip(th), r => r[1] == 0xFE && r[2] == 0x01 && r[3] == 0x30);   // then saved on the device
-                Assert.Contains("Sensivity=" + level, Ini());
+                Assert.Contains("Sensivity=" + level, Driver.Ini());
                 // the panel shown again maps the threshold back to the same level
                 d.Call("notifyIcon1_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 Assert.Equal(level, d.Get("NewUI.ThresholdtrackBar.Value"));
@@ -76,15 +76,11 @@ namespace ObdaNor.Tests
         {
             d.Call("labelTouchModeSelect_Click", null, EventArgs.Empty);
             AutoForm popup = (AutoForm)d.WaitForm(f => f is AutoForm);
-            d.UI(() => typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(Driver.AllControls(popup).First(c => c.Name == item), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) }));
+            d.UI(() => Driver.Raise(Driver.AllControls(popup).First(c => c.Name == item), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
             return popup;
         }
 
         private static List<byte[]> Since(int mark, params byte[] head) =>
             Device.Log().Skip(mark).Where(r => r.Length > head.Length && head.Select((b, i) => r[i + 1] == b).All(x => x)).ToList();
-
-        private static string Ini() =>
-            File.ReadAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "SP12", "defaultsetting.ini"));
     }
 }

@@ -68,7 +68,7 @@ namespace ObdaNor.Tests
 
         private static void PreviewScenario()
         {
-            if (Restarted())
+            if (Driver.Restarted())
                 return;
             Driver d = Driver.Start();
             // the preview items stay disabled from the start (DriverForm.3.cs), so their handlers are called
@@ -103,7 +103,7 @@ namespace ObdaNor.Tests
 
         private static void LaserBeamScenario()
         {
-            if (Restarted())
+            if (Driver.Restarted())
                 return;
             Driver d = Driver.Start();
             ClickMenu(d, "toolStripMenuInstallation");                      // installation mode shows the laser beam item
@@ -171,8 +171,7 @@ namespace ObdaNor.Tests
             d.UI(() => Array.ForEach(d.Form.OwnedForms, d.Form.RemoveOwnedForm));
         }
 
-        private static void Raise(Driver d, Control c, string on, EventArgs e) =>
-            d.UI(() => typeof(Control).GetMethod(on, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { e }));
+        private static void Raise(Driver d, Control c, string on, EventArgs e) => d.UI(() => Driver.Raise(c, on, e));
 
         /// <summary>The values with repeats dropped: the driver sends a command again when another reply came first.</summary>
         private static T[] Changes<T>(System.Collections.Generic.IEnumerable<T> values) =>
@@ -212,21 +211,10 @@ namespace ObdaNor.Tests
             }
             c.Env["OBDANOR_DEVICE_IMAGE"] = Path.Combine(c.Home, "sensor.pgm");
             c.Run(typeof(TroubleAndMenuTests), scenario);
-            Assert.True(c.Said("restarted") == "1", scenario + " did not restart:\n" + c.Output);
+            Assert.True(File.ReadAllLines(Path.Combine(c.Home, "started")).Length == 2, scenario + " did not restart:\n" + c.Output);
             Assert.DoesNotContain("not ended", c.Output);
             return c;
         }
 
-        /// <summary>In the run Application.Restart starts, says so and returns true.</summary>
-        private static bool Restarted()
-        {
-            if (Environment.GetEnvironmentVariable("OBDANOR_TEST_RESTARTED") != null)
-            {
-                Console.WriteLine("restarted=1");
-                return true;
-            }
-            Environment.SetEnvironmentVariable("OBDANOR_TEST_RESTARTED", "1");
-            return false;
-        }
     }
 }
