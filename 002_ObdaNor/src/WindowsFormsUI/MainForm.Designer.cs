@@ -576,7 +576,6 @@ namespace WindowsFormsUI
             this.Name = "MainForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "MainForm";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
             this.picturetitle.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();

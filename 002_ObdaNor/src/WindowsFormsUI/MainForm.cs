@@ -14,16 +14,6 @@ namespace WindowsFormsUI
             InitializeComponent();
         }
 
-        // Closing the panel hides it; the tray icon shows it again.
-        private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
-        {
-            if (e.CloseReason == CloseReason.UserClosing)
-            {
-                e.Cancel = true;
-                this.Hide();
-            }
-        }
-
         public static DialogResult UserResetBoxFail(string title, string promptText, string OKText, string CancelText, bool OKCancel, int Langindex)
         {
             Form form = new Form();
