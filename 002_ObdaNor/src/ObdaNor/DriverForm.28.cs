@@ -236,9 +236,6 @@ namespace ObdaNor
 
         private void Change_VID(object sender, EventArgs e)
         {
-            // Mono raises this when the selected item is removed (ShowHIDAttributes re-adds it); Windows does not.
-            if (VID_List.SelectedIndex < 0)
-                return;
             PID_List.Items.Clear();
             SN_List.Items.Clear();
             CompareDevice.VendorID = Convert.ToUInt16(VID_List.Text.Substring(2), 16);
