@@ -10,6 +10,9 @@
  *                         outside the picture, or when unset, the camera sees black.
  *   OBDANOR_DEVICE_INPUT  text file of input reports (pen/touch points) the device sends.
  *   OBDANOR_DEVICE_LOG    file to which every report the driver writes is appended.
+ *   OBDANOR_DEVICE_STATE  file in which the device keeps what it holds (registers, mask, calibration,
+ *                         region gains, flash) from one start of the driver to the next, as the real
+ *                         device keeps it while it stays plugged in; unset, it starts blank each time.
  *
  * Input file format: one report per line, as hexadecimal bytes separated by blanks, starting
  * with byte 0 (the report id, 00), e.g. "00 01 00 00 01 00 07 10 27 40 1F" (kind 1, one point).
@@ -47,6 +50,24 @@ static void log_report(const unsigned char *data, DWORD len)
     for (i = 0; i < len; i++)
         fprintf(f, i ? " %02X" : "%02X", data[i]);
     fputc('\n', f);
+    fclose(f);
+}
+
+/* Reads (save = 0) or writes (save = 1) what the device holds from or to OBDANOR_DEVICE_STATE. */
+static void keep_state(int save)
+{
+    const char *path = getenv("OBDANOR_DEVICE_STATE");
+    FILE *f = path && *path ? fopen(path, save ? "wb" : "rb") : NULL;
+    void *parts[] = { reg04, reg03, regFE, gains, flash, &flash_ready };
+    size_t sizes[] = { sizeof reg04, sizeof reg03, sizeof regFE, sizeof gains, sizeof flash, sizeof flash_ready };
+    size_t i;
+    if (!f)
+        return;
+    for (i = 0; i < sizeof parts / sizeof parts[0]; i++)
+        if (save)
+            fwrite(parts[i], sizes[i], 1, f);
+        else if (fread(parts[i], sizes[i], 1, f) != 1)
+            break;
     fclose(f);
 }
 
@@ -137,6 +158,9 @@ void device_write(const unsigned char *data, DWORD len, send_fn send)
     unsigned char req[REPORT_LEN] = { 0 }, r[REPORT_LEN] = { 0 };
     unsigned char op = 0, sub = 0;
     int addr;
+    static int state_read;
+    if (!state_read++)
+        keep_state(0);
     log_report(data, len);
     memcpy(req, data, len < REPORT_LEN ? len : REPORT_LEN);
     memcpy(r + 1, req + 1, 3);
@@ -220,6 +244,7 @@ void device_write(const unsigned char *data, DWORD len, send_fn send)
         memcpy(r, req, REPORT_LEN);
         break;
     }
+    keep_state(1);
     r[0] = 0x00;
     send(r);
 }
