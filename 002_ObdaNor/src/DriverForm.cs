@@ -755,6 +755,7 @@ public partial class DriverForm : Form {
         button12_Click_1(null, null);
         Thread.Sleep(1000);
         GetDriverLessCalibrationData(ref srcX, ref srcY);
+        SetCalibrationWarp();
     }
 
     /// <summary>

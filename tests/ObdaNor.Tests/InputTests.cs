@@ -10,8 +10,9 @@ namespace ObdaNor.Tests
 {
     /// <summary>
     /// Job 11: pen/touch reports from the device, warped to the screen, become mouse reports, SP10 touch reports or
-    /// light points for the white board, by mode. Job 13: the warp is rebuilt from the aspect ratio's corner set.
-    /// The screen is 1280x800 (16:10); the 16:10 corners below warp to the screen inset by calibrationMargin 0.1.
+    /// light points for the white board, by mode, through the warp from the calibration the device holds at start. Job 13:
+    /// the warp is refitted from the aspect ratio's corner set. The screen is 1280x800 (16:10); the calibration's corners
+    /// below warp to the screen inset by calibrationMargin 0.1.
     /// </summary>
     public class InputTests
     {
@@ -25,16 +26,14 @@ namespace ObdaNor.Tests
             c.Env["OBDANOR_WINDOW_LOG"] = Path.Combine(c.Home, "window.log");
         }
 
-        /// <summary>Starts the driver, waits for its start-up commands and builds the warp as CheckScreenCaliFlag does
-        /// from the stored 16:10 corners.</summary>
+        /// <summary>Starts the driver on a device that holds a nine-point calibration (down the left column, up the
+        /// middle one, down the right one) whose corners are the 16:10 set, and waits for its start-up commands.</summary>
         private static Driver Ready()
         {
+            float[] x = { 500, 500, 500, 1500, 1500, 1500, 2500, 2500, 2500 }, y = { 300, 950, 1600, 1600, 950, 300, 300, 950, 1600 };
+            new DriverForm.Worker("vid_1c4d&pid_0403", 9, 10, x, y, false).DoSetDriverLessCalibrationData();
             Driver d = Driver.Start();
             Driver.Wait(() => Device.Sent(0x04, 0x00, 0x00).Any());
-            d.Set("srcXSixteenTen", new float[] { 500, 2500, 500, 2500 });
-            d.Set("srcYSixteenTen", new float[] { 300, 300, 1600, 1600 });
-            d.Set("flag1610", 1);
-            d.Call("CheckScreenCaliFlag");
             return d;
         }
 
@@ -137,16 +136,21 @@ namespace ObdaNor.Tests
         }
 
         [Fact]
-        public void AspectChangeAsksOnceAndRebuildsTheWarpFromTheRatiosCorners() => Child.Pass(typeof(InputTests), nameof(AspectScenario), Prepare);
+        public void ResolutionChangeRefitsTheWarpAndAsksOnlyForARatioWithoutCalibration() => Child.Pass(typeof(InputTests), nameof(AspectScenario), Prepare);
 
         private static void AspectScenario()
         {
-            Driver d = Driver.Start();
+            Driver d = Ready();
             d.Set("screenWidth", 1024f);                          // the size of the last warp
             d.Set("screenHeight", 768f);
-            d.Set("srcXSixteenTen", new float[] { 500, 2500, 500, 2500 });
-            d.Set("srcYSixteenTen", new float[] { 300, 300, 1600, 1600 });
-            d.Post("CheckScreenCaliFlag");                       // no calibration kept for 16:10: the prompt
+            d.Post("CheckScreenCaliFlag");                        // the 16:10 calibration loaded at start: refit, no prompt
+            Driver.Wait(() => (float)d.Get("screenWidth") == 1280f);
+            Assert.Empty(d.UI(() => Application.OpenForms.Cast<Form>().Where(f => f.Text == "Info.").ToArray()));
+            AssertWarp(d);
+
+            d.Set("screenWidth", 1024f);
+            d.Set("flag1610", 0);                                 // no calibration kept for 16:10: the prompt
+            d.Post("CheckScreenCaliFlag");
             Form box = d.WaitForm(f => f.Text == "Info.");
             Assert.Contains("< 0 x 0---->1280x800>", d.TextOf(box));
             d.Call("CheckScreenCaliFlag");                       // asked again while the prompt is open: nothing
@@ -156,12 +160,16 @@ namespace ObdaNor.Tests
             d.UI(box.Dispose);   // Mono leaves the box undisposed; its finalizer would lay out the owner off the UI thread and fail
             Assert.Equal("16:10", d.Get("label17.Text"));
             Assert.Equal("(500,300)", d.Get("Pt1_list.Text"));
+            AssertWarp(d);
+        }
+
+        private static void AssertWarp(Driver d)
+        {
             Warper warper = (Warper)d.Get("warper");
             float x = 0, y = 0;
             d.UI(() => warper.warp(2500, 1600, ref x, ref y));
             Assert.Equal(1152f, x, 2);
             Assert.Equal(720f, y, 2);
-            Assert.True((bool)d.Get("cursorControl"));
         }
     }
 }

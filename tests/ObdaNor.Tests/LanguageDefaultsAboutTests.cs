@@ -66,7 +66,6 @@ namespace ObdaNor.Tests
         private static void DefaultBarScenario()
         {
             Driver d = Driver.Start();
-            d.Call("notifyIcon1_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
             string ini = Driver.Ini();
             int mark = Device.Log().Count;
             Answer(d, () => d.Post("pictureBoxDefaultBar_Click", null, EventArgs.Empty), "Abbrechen");

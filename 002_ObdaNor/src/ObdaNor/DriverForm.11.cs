@@ -130,7 +130,8 @@ namespace ObdaNor
                         if (this.calibrationState > 0)
                             this.target.Image = this.target3.Image;
                     }
-                    else if (!this.IntoCalibration)
+                    // A warp that cannot be computed (a degenerate calibration) gives NaN: no point goes out.
+                    else if (!this.IntoCalibration && !float.IsNaN(warpedX[0]))
                     {
                         // First-contact path: runs when no contact is in progress and the
                         // checkBox1 option is on.
@@ -390,7 +391,8 @@ namespace ObdaNor
                         if (this.calibrationState > 0)
                             this.target.Image = this.target3.Image;
                     }
-                    else if (!this.IntoCalibration)
+                    // A warp that cannot be computed (a degenerate calibration) gives NaN: no point goes out.
+                    else if (!this.IntoCalibration && !float.IsNaN(warpedX[0]))
                     {
                         // wPx and wPy keep the first warped point of every non-calibration report.
                         this.wPx = warpedX[0];

@@ -462,6 +462,7 @@ private void Calibration_Click(object sender, System.EventArgs e)
                    
 					Cursor.Show();	
 		      		SetDriverLessCalibrationData(9, (byte)(calibrationMargin*100),srcX,srcY,false );
+                    SetCalibrationWarp();
 					Thread.Sleep(500);
 				
 					button12_Click_1(null,null);

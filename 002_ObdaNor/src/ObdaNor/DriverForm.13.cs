@@ -402,7 +402,7 @@ namespace ObdaNor
                                     break;
                             }
                             NewUI.ThresholdtrackBar.Value = Sensivity;
-                            NewUI.comboBoxTouchMode.SelectedItem = 0;
+                            NewUI.comboBoxTouchMode.SelectedIndex = 0;
                             this.numeric_threshold.Value = TouchModeThresholdArray[NewUI.ThresholdtrackBar.Value];
                             this.numeric_AGain.Value = TouchModeGainArray[NewUI.ThresholdtrackBar.Value];
                             NewUI.labelTouchModeSelect.Text = TouchModeStr;
@@ -604,6 +604,7 @@ namespace ObdaNor
             Global.fwstring = this.GetFWVersion();
             this.warper.setDestination(screenWidth * calibrationMargin, screenHeight * calibrationMargin, screenWidth * (1f - calibrationMargin), screenHeight * calibrationMargin, screenWidth * calibrationMargin, screenHeight * (1f - calibrationMargin), screenWidth * (1f - calibrationMargin), screenHeight * (1f - calibrationMargin));
             this.ReadInitial();
+            this.SetCalibrationWarp();
             this.GetLensCompensationTrigger();
             this.ReadSettingFromINI();
             this.SwitchPenTouchMode();
@@ -614,6 +615,49 @@ namespace ObdaNor
             {
                 this.SwitchPenTouchMode();
             }
+        }
+
+        /// <summary>
+        /// Warps from the calibration's corners (srcX/srcY 0, 6, 2, 8: top left, top right, bottom left,
+        /// bottom right) onto the destination set for the screen, and keeps them, with the screen's size,
+        /// as the corner set of its aspect ratio that CheckScreenCaliFlag takes.
+        /// </summary>
+        private void SetCalibrationWarp()
+        {
+            float[] cornersX = { this.srcX[0], this.srcX[6], this.srcX[2], this.srcX[8] };
+            float[] cornersY = { this.srcY[0], this.srcY[6], this.srcY[2], this.srcY[8] };
+            this.warper.setSource(cornersX[0], cornersY[0], cornersX[1], cornersY[1], cornersX[2], cornersY[2], cornersX[3], cornersY[3]);
+            this.warper.computeWarp();
+            switch (this.CheckAspectRatio())
+            {
+                case "4:3":
+                    cornersX.CopyTo(this.srcXFourThree, 0);
+                    cornersY.CopyTo(this.srcYFourThree, 0);
+                    this.flag43 = 1;
+                    break;
+                case "16:9":
+                    cornersX.CopyTo(this.srcXSixteenNine, 0);
+                    cornersY.CopyTo(this.srcYSixteenNine, 0);
+                    this.flag1609 = 1;
+                    break;
+                case "16:10":
+                    cornersX.CopyTo(this.srcXSixteenTen, 0);
+                    cornersY.CopyTo(this.srcYSixteenTen, 0);
+                    this.flag1610 = 1;
+                    break;
+                case "5:4":
+                    cornersX.CopyTo(this.srcXFiveFour, 0);
+                    cornersY.CopyTo(this.srcYFiveFour, 0);
+                    this.flag54 = 1;
+                    break;
+                default:
+                    cornersX.CopyTo(this.srcX_else, 0);
+                    cornersY.CopyTo(this.srcY_else, 0);
+                    this.flagothers = 1;
+                    break;
+            }
+            this.ScreenWidthInflash = (int)screenWidth;
+            this.ScreenHeightInflash = (int)screenHeight;
         }
 
         public void loadCalibrationDataInfo()

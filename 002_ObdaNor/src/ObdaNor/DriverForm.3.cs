@@ -345,6 +345,7 @@ namespace ObdaNor
             DelayTimer.Interval = 1000;
 
             InitialNewUI();
+            loadCalibrationData();
 
             if (OSver.getOSLegacy().ToString() == "XP" || OSver.getOSLegacy().ToString() == "Vista")
             {

@@ -130,7 +130,7 @@ namespace ObdaNor
         private int PenMode = 0;
         private int PenModeThreshold;
         private int PenScreenChange = 0;
-        private int Sensivity;
+        private int Sensivity = 4;
         private int TouchModeThreshold;
         // Threshold for each sensitivity level 0..10 (the levels ReadSettingFromINI maps back)
         private int[] TouchModeThresholdArray = { 60, 59, 57, 55, 50, 42, 38, 34, 30, 27, 24 };
