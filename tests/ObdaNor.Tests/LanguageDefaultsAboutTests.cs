@@ -139,7 +139,7 @@ namespace ObdaNor.Tests
         }
 
         // About bar -> GetFWVersion (04 00 00) -> UserAboutBox with the stand-in's version; tray About -> About_Dlg with
-        // the same, in the INI's language; Help bar -> Menu_Help_Click: the missing Help folder is caught by the code and the bar reset.
+        // the same, in the INI's language; Help bar -> Menu_Help_Click: an error opening the Help folder is caught by the code and the bar reset.
         [Fact]
         public void AboutShowsDeviceFirmwareAndHelpKeepsRunning() =>
             Child.Pass(typeof(LanguageDefaultsAboutTests), nameof(AboutScenario), c => c.DefaultIni(language: 14));
