@@ -253,7 +253,7 @@ namespace LightPenIII
         private void btn_PenWidthSet_Click(object sender, RoutedEventArgs e)
         {
             InkCanvasStatus.CurrentPenWidth = Convert.ToDouble(((FrameworkElement)sender).Tag);
-            if (CurrentMode != 5)
+            if (InkCanvasStatus.CurrentPenColor != EditingModeId.MarkerPen.ToString())
             {
                 inkCanv_draw.DefaultDrawingAttributes.Width = inkCanv_draw.DefaultDrawingAttributes.Height = InkCanvasStatus.CurrentPenWidth;
                 btn_PenWidth_text.Text = btn_PenWidth_textHor.Text = InkCanvasStatus.CurrentPenWidth.ToString("00");
