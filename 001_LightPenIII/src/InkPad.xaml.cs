@@ -128,7 +128,7 @@ namespace LightPenIII
                         StylusPointCollection stylusPoints = new StylusPointCollection(eP2);
                         Stroke s = new Stroke(stylusPoints);
                         s = setStroke(s);
-                        s.DrawingAttributes = inkCanv_draw.DefaultDrawingAttributes;
+                        s.DrawingAttributes = inkCanv_draw.DefaultDrawingAttributes.Clone();
                         inkCanv_draw.Strokes.Add(s);
                         srcBuffer2.Add(s);
                         ePBuffer2.Add(eP2[0]);
@@ -147,7 +147,7 @@ namespace LightPenIII
                         StylusPointCollection stylusPoints = new StylusPointCollection(eP3);
                         Stroke s = new Stroke(stylusPoints);
                         s = setStroke(s);
-                        s.DrawingAttributes = inkCanv_draw.DefaultDrawingAttributes;
+                        s.DrawingAttributes = inkCanv_draw.DefaultDrawingAttributes.Clone();
                         inkCanv_draw.Strokes.Add(s);
                         srcBuffer3.Add(s);
                         ePBuffer3.Add(eP3[0]);
@@ -166,7 +166,7 @@ namespace LightPenIII
                         StylusPointCollection stylusPoints = new StylusPointCollection(eP4);
                         Stroke s = new Stroke(stylusPoints);
                         s = setStroke(s);
-                        s.DrawingAttributes = inkCanv_draw.DefaultDrawingAttributes;
+                        s.DrawingAttributes = inkCanv_draw.DefaultDrawingAttributes.Clone();
                         inkCanv_draw.Strokes.Add(s);
                         srcBuffer4.Add(s);
                         ePBuffer4.Add(eP4[0]);
@@ -185,7 +185,7 @@ namespace LightPenIII
                         StylusPointCollection stylusPoints = new StylusPointCollection(eP5);
                         Stroke s = new Stroke(stylusPoints);
                         s = setStroke(s);
-                        s.DrawingAttributes = inkCanv_draw.DefaultDrawingAttributes;
+                        s.DrawingAttributes = inkCanv_draw.DefaultDrawingAttributes.Clone();
                         inkCanv_draw.Strokes.Add(s);
                         srcBuffer5.Add(s);
                         ePBuffer5.Add(eP5[0]);
@@ -224,7 +224,7 @@ namespace LightPenIII
                     StylusPointCollection stylusPoints = new StylusPointCollection(ePBuffer2);
                     Stroke s = new Stroke(stylusPoints);
                     s = setStroke(s);
-                    s.DrawingAttributes = inkCanv_draw.DefaultDrawingAttributes;
+                    s.DrawingAttributes = inkCanv_draw.DefaultDrawingAttributes.Clone();
                     isT2Use = false;
                     inkCanv_draw.Strokes.Add(s);
                     eP2.Clear();
@@ -243,7 +243,7 @@ namespace LightPenIII
                     StylusPointCollection stylusPoints = new StylusPointCollection(ePBuffer3);
                     Stroke s = new Stroke(stylusPoints);
                     s = setStroke(s);
-                    s.DrawingAttributes = inkCanv_draw.DefaultDrawingAttributes;
+                    s.DrawingAttributes = inkCanv_draw.DefaultDrawingAttributes.Clone();
                     isT3Use = false;
                     inkCanv_draw.Strokes.Add(s);
                     eP3.Clear();
@@ -262,7 +262,7 @@ namespace LightPenIII
                     StylusPointCollection stylusPoints = new StylusPointCollection(ePBuffer4);
                     Stroke s = new Stroke(stylusPoints);
                     s = setStroke(s);
-                    s.DrawingAttributes = inkCanv_draw.DefaultDrawingAttributes;
+                    s.DrawingAttributes = inkCanv_draw.DefaultDrawingAttributes.Clone();
                     isT4Use = false;
                     inkCanv_draw.Strokes.Add(s);
                     eP4.Clear();
@@ -281,7 +281,7 @@ namespace LightPenIII
                     StylusPointCollection stylusPoints = new StylusPointCollection(ePBuffer5);
                     Stroke s = new Stroke(stylusPoints);
                     s = setStroke(s);
-                    s.DrawingAttributes = inkCanv_draw.DefaultDrawingAttributes;
+                    s.DrawingAttributes = inkCanv_draw.DefaultDrawingAttributes.Clone();
                     isT5Use = false;
                     inkCanv_draw.Strokes.Add(s);
                     eP5.Clear();
