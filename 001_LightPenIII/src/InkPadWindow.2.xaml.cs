@@ -375,7 +375,7 @@ namespace LightPenIII
         {
 
 
-            if (File.Exists(System.Windows.Forms.Application.StartupPath + "\\twoCanvas.exe"))
+            if (File.Exists(System.Windows.Forms.Application.StartupPath + (i == 1 ? "\\twoCanvas.exe" : "\\twoCanvasHalf.exe")))
             {
 
                 TimerClock.Stop();
