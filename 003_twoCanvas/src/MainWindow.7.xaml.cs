@@ -336,13 +336,13 @@ namespace twoCanvas
         {
             penModeNow2 = 1;
             ink2_Draw.EditingMode = InkCanvasEditingMode.EraseByPoint;
-            btn_PenEffectShowTime(ink2Erase);
+            btn_PenEffectShowTime(ink1Erase);
         }
 
         private void ink2EraseAll_Click(object sender, RoutedEventArgs e)
         {
             ink2_Draw.Strokes.Clear();
-            btn_PenEffectShowTime(ink2EraseAll);
+            btn_PenEffectShowTime(ink1EraseAll);
         }
         #endregion
 
