@@ -386,6 +386,7 @@ namespace twoCanvas
         /// </summary>
         private void setPointMode()
         {
+            allPenUp();
             IntPtr handle = FindWindow(null, spName);
             if (handle != IntPtr.Zero) SendMessage(handle, 0x8012, 0, 0);
         }
