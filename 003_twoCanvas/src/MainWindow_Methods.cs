@@ -312,7 +312,7 @@ namespace twoCanvas
         }
         private void pen2InkDraw()
         {
-            if (p2.Y <= DrawAreaHight - ControlHight)
+            if (p2.Y <= DrawAreaHight - (isInkTwo ? (int)ink2Wrap.ActualHeight : ControlHight))
             {
                 if (!VirtualDraw2 && arrCheckUseToolFlag[0] == 0 && arrCheckUseToolFlag[1] == 1 && arrCheckUseToolFlag[2] == 0 && arrCheckUseToolFlag[3] == 0 && arrCheckUseToolFlag[4] == 0)
                 {
