@@ -171,6 +171,20 @@ namespace ObdaNor.Tests
             d.UI(() => Array.ForEach(d.Form.OwnedForms, d.Form.RemoveOwnedForm));
         }
 
+        // Issue 17: run from the driver's build folder, tray LightPenIII finds LightPenIII.exe there and starts it (WPF
+        // does not run under Mono, so it ends at once) instead of saying "Could Not found LightPenIII".
+        [Fact]
+        public void TrayLightPenIIIStartsTheProgramBuiltBesideTheDriver() =>
+            Child.Pass(typeof(TroubleAndMenuTests), nameof(LightPenIIIScenario), c => c.DefaultIni());
+
+        private static void LightPenIIIScenario()
+        {
+            Directory.SetCurrentDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../002_ObdaNor/bin/Debug/net48"));
+            Driver d = Driver.Start();
+            d.Form.BeginInvoke((Action)((ToolStripMenuItem)d.Get("ExecuteLightPenIII")).PerformClick);
+            Assert.Throws<TimeoutException>(() => d.WaitForm(f => f.GetType().Name.Contains("MessageBox"), 5));
+        }
+
         private static void Raise(Driver d, Control c, string on, EventArgs e) => d.UI(() => Driver.Raise(c, on, e));
 
         /// <summary>The values with repeats dropped: the driver sends a command again when another reply came first.</summary>
