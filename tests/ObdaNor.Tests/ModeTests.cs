@@ -32,6 +32,8 @@ namespace ObdaNor.Tests
             Assert.Equal(0x22, Since(mark, 0x04, 0x01, 0x10).Last()[6]);    // threshold of sensitivity 7
             Assert.Equal(0x20, Since(mark, 0x03, 0x31).Last()[3]);          // analog gain 32
             Assert.Equal(1, Since(mark, 0x04, 0x01, 0x01).Last()[4]);       // laser sync on
+            Assert.Equal(1, Since(mark, 0x04, 0x01, 0x0C).Last()[4]);       // region gain on
+            Assert.Equal(1, Since(mark, 0x04, 0x01, 0x1C).Last()[4]);       // background on
             Assert.NotSame(icon, d.Get("notifyIcon1.Icon"));
             Assert.Contains("PenMode=0", Driver.Ini());
 
@@ -42,6 +44,8 @@ namespace ObdaNor.Tests
             Assert.False((bool)d.Get("NewUI.ThresholdtrackBar.Enabled"));
             Assert.Equal(0xC8, Since(mark, 0x04, 0x01, 0x10).Last()[6]);
             Assert.Equal(0, Since(mark, 0x04, 0x01, 0x01).Last()[4]);       // laser sync off
+            Assert.Equal(0, Since(mark, 0x04, 0x01, 0x0C).Last()[4]);       // region gain off
+            Assert.Equal(0, Since(mark, 0x04, 0x01, 0x1C).Last()[4]);       // background off
             Assert.Contains("PenMode=1", Driver.Ini());
             Assert.False(popup.Visible);
         }

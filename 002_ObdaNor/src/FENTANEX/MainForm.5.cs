@@ -451,36 +451,6 @@ namespace FENTANEX
 
             }
         }
-
-        private void checkBoxRegionGain_CheckedChanged(object sender, EventArgs e)
-        {
-            if (VID_List.Items.Count > 0)
-            {
-                VID_List.SelectedIndex = 0;
-                ListForHidDevice(CompareDevice, DeviceType_List.Text, NativeFileAccess.GENERIC_WRITE | NativeFileAccess.GENERIC_READ, 3, false, false, 1);
-
-                Worker workerObject = new Worker(OpenHIDHandle, checkBoxRegionGain.Checked);
-                Thread workerThread = new Thread(workerObject.DoRegionGainWork);
-
-                // Start the thread.
-                workerThread.Start();
-
-                // Loop until worker thread activates.
-                while (!workerThread.IsAlive) { }
-                int TimeoutCnt = 0;
-                byte statusWait = 0;
-                while (statusWait != 0xFF)
-                {
-                    statusWait = workerObject.RequestWait();
-                    Thread.Sleep(1);
-                    TimeoutCnt++;
-                    if (TimeoutCnt > CmdTimeout) { workerObject.RequestStop(); break; }
-                }
-
-                textBoxMSG.Text = "Region Gain >> :" + workerObject.RequestValue();
-                workerThread.Abort();
-            }
-        }
         
         private void numeric_Pixelsthreshold_ValueChanged(object sender, EventArgs e)
         {

@@ -488,6 +488,36 @@ namespace ObdaNor
             workerThread.Abort();
         }
 
+        private void checkBoxRegionGain_CheckedChanged(object sender, EventArgs e)
+        {
+            if (VID_List.Items.Count > 0)
+            {
+                VID_List.SelectedIndex = 0;
+                ListForHidDevice(CompareDevice, DeviceType_List.Text, GENERIC_WRITE | GENERIC_READ, 3, false, false, 1);
+
+                Worker workerObject = new Worker(USBDevicePID, checkBoxRegionGain.Checked);
+                Thread workerThread = new Thread(workerObject.DoRegionGainWork);
+
+                // Start the thread.
+                workerThread.Start();
+
+                // Loop until worker thread activates.
+                while (!workerThread.IsAlive) { }
+                int TimeoutCnt = 0;
+                byte statusWait = 0;
+                while (statusWait != 0xFF)
+                {
+                    statusWait = workerObject.RequestWait();
+                    Thread.Sleep(1);
+                    TimeoutCnt++;
+                    if (TimeoutCnt > CmdTimeout) { workerObject.RequestStop(); break; }
+                }
+
+                textBoxMSG.Text = "Region Gain >> :" + workerObject.RequestValue();
+                workerThread.Abort();
+            }
+        }
+
         public void DrawPoint(Point[] pointarray, int counter)
         {
             Pen pointPen = new Pen(Brushes.White, 2f);

@@ -178,6 +178,12 @@ namespace ObdaNor
             HIDCommand(true, 0x04, 0x01, 0x1C, (byte)(checkbackground.Checked ? 1 : 0), (byte)numeric_Background.Value);
         }
 
+        /// <summary>Sends the background setting as the pen/touch mode sets it.</summary>
+        private void checkbackground_CheckedChanged(object sender, EventArgs e)
+        {
+            SetBackground();
+        }
+
         /// <summary>
         /// Reads the nine calibration points (FE 00 20 09); the device keeps them in the order
         /// 0, 6, 2, 8, 1, 5, 4, 3, 7, six bytes each.
