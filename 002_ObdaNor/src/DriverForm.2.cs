@@ -386,6 +386,7 @@ public partial class DriverForm : Form
         thresholdDialog = new ThresholdForm();
         thresholdDialog.Load += new EventHandler(thresholdDialog_Load);
         thresholdDialog.btn_Threshold_Exit.Click += new EventHandler(btn_Threshold_Exit_Click);
+        thresholdDialog.ThresholdtrackBar.Scroll += new EventHandler(thresholdDialog_Scroll);
         thresholdDialog.FormClosing += new FormClosingEventHandler(thresholdDialog_FormClosing);
         thresholdDialog.Show();
         notifyIcon1.ContextMenuStrip.Enabled = false;
@@ -463,6 +464,11 @@ public partial class DriverForm : Form
         }
         #endregion
 
+    }
+    // The level moved sets the threshold by the table above; numeric_threshold sends it.
+    private void thresholdDialog_Scroll(object sender, EventArgs e)
+    {
+        numeric_threshold.Value = new int[] { 61, 56, 51, 46, 42, 38, 34, 30, 27, 24 }[thresholdDialog.ThresholdtrackBar.Value - 1];
     }
     private void btn_Threshold_Exit_Click(object sender, EventArgs e)
     {

@@ -140,6 +140,12 @@ namespace ObdaNor.Tests
             ThresholdForm dialog = (ThresholdForm)d.WaitForm(f => f is ThresholdForm);
             Assert.Equal(7, d.UI(() => dialog.ThresholdtrackBar.Value));
             Assert.False((bool)d.Get("contextMenuStrip1.Enabled"));
+            for (int level = 7; level > 2; level--)                         // the user moves the level with the arrow keys
+                Raise(d, dialog.ThresholdtrackBar, "OnKeyDown", new KeyEventArgs(Keys.Left));
+            Assert.Equal(0x38, Device.Sent(0x04, 0x01, 0x10).Last()[6]);     // threshold 56
+            for (int level = 2; level < 9; level++)
+                Raise(d, dialog.ThresholdtrackBar, "OnKeyDown", new KeyEventArgs(Keys.Right));
+            Assert.Equal(0x1B, Device.Sent(0x04, 0x01, 0x10).Last()[6]);     // threshold 27
             int saved = Device.Sent(0xFE, 0x01, 0x30).Count;
             d.Click(dialog, "btn_Threshold_Exit");
             Assert.Equal(saved + 1, Device.Sent(0xFE, 0x01, 0x30).Count);
