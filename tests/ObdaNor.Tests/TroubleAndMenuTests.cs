@@ -127,6 +127,25 @@ namespace ObdaNor.Tests
             Console.WriteLine("not ended");
         }
 
+        // the first laser beam page in the locale's language (adjustCulture) and in the one the INI names (LoadMLanguageUI)
+        [Fact]
+        public void LaserBeamPageShowsItsTextsInTheLanguage()
+        {
+            Child.Pass(typeof(TroubleAndMenuTests), nameof(LaserPageScenario), c => c.DefaultIni(language: 0));
+            Child.Pass(typeof(TroubleAndMenuTests), nameof(LaserPageScenario), c => c.DefaultIni(language: 14));
+        }
+
+        private static void LaserPageScenario()
+        {
+            bool german = Driver.Ini().Contains("Language=14");
+            Driver d = Driver.Start();
+            ClickMenu(d, "toolStripMenuInstallation");
+            ClickMenu(d, "toolStripMenuLaserBeam");
+            GuidanceForm page = (GuidanceForm)d.WaitForm(f => f is GuidanceForm);
+            Assert.Equal(german ? "Nächste Seite|Beenden|Zweck|Richtung" : "Page down|Exit|Purpose|Direction",
+                d.UI(() => string.Join("|", page.buttonNext.Text, page.labelExit.Text, page.labelP1Left.Text, page.labelP1Right.Text)));
+        }
+
         [Fact]
         public void ThresholdAdjustShowsTheLevelAndItsExitSavesTheParameters() =>
             Child.Pass(typeof(TroubleAndMenuTests), nameof(ThresholdScenario), c => c.DefaultIni(penMode: 0));
@@ -139,6 +158,7 @@ namespace ObdaNor.Tests
             ClickMenu(d, "toolStripMenuThreshold");
             ThresholdForm dialog = (ThresholdForm)d.WaitForm(f => f is ThresholdForm);
             Assert.Equal(7, d.UI(() => dialog.ThresholdtrackBar.Value));
+            Assert.Equal("Level:|Exit", d.UI(() => dialog.label1.Text + "|" + dialog.btn_Threshold_Exit.Text));
             Assert.False((bool)d.Get("contextMenuStrip1.Enabled"));
             for (int level = 7; level > 2; level--)                         // the user moves the level with the arrow keys
                 Raise(d, dialog.ThresholdtrackBar, "OnKeyDown", new KeyEventArgs(Keys.Left));

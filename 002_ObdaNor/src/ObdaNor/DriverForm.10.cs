@@ -392,6 +392,7 @@ namespace ObdaNor
 
                 Step41Str = resManager.GetString("SP12Step41");
                 Step42Str = resManager.GetString("SP12Step42");
+                LoadLaserStrings(resManager);
 
                 if (Language != 5)
                 {
@@ -486,6 +487,29 @@ namespace ObdaNor
                 touchDeviceToolStripMenuItem.Text = resManager.GetString("Msg_Touch");
                 deviceCalibrationToolStripMenuItem.Text = resManager.GetString("Menu_DeviceCalibration");
             }
+        }
+
+        /// <summary>Texts of the laser beam pages and the threshold window, for both language loaders.</summary>
+        private void LoadLaserStrings(ResourceManager resManager)
+        {
+            SensitivityStr = resManager.GetString("Msg_New_Sensitivity");
+            LaserexitStr = resManager.GetString("btnExit");
+            PageDownMsg = resManager.GetString("Msg_DownPage");
+            PageUPMsg = resManager.GetString("Msg_UpPage");
+            LaserExitMsg = resManager.GetString("Msg_LaserExit");
+            LaserP1DirectionMsg = resManager.GetString("Msg_LaserDirection");
+            LaserP1PurposeMsg = resManager.GetString("Msg_LaserPurpose");
+            LaserP2CMsg = resManager.GetString("Msg_P2CLaser");
+            LaserP2CCMsg = resManager.GetString("Msg_P2CCLaser");
+            LaserP2ACCMsg = resManager.GetString("Msg_P2Accept");
+            LaserP2ACCMsg2 = resManager.GetString("Msg_P2AcceptHigh");
+            LaserP2GoodMsg = resManager.GetString("Msg_P2Good");
+            LaserP2ScrewMsg = resManager.GetString("Msg_P2Screw");
+            LaserP2toohighMsg = resManager.GetString("Msg_P2TooHigh");
+            LaserP2toolowMsg = resManager.GetString("Msg_P2TooLow");
+            LaserP3halo = resManager.GetString("Msg_P3Halo");
+            LaserP3haloGood = resManager.GetString("Msg_P3HaloGood");
+            LaserP3haloNo = resManager.GetString("Msg_P3HaloNo");
         }
 
         void SystemEvents_SessionEnding(object sender, Microsoft.Win32.SessionEndingEventArgs e)

@@ -643,6 +643,7 @@ namespace ObdaNor
 
                 Step41Str = resMan.GetString("SP12Step41");
                 Step42Str = resMan.GetString("SP12Step42");
+                LoadLaserStrings(resMan);
 
 
                 // Language change font
