@@ -123,11 +123,10 @@ namespace ObdaNor.Tests
         {
             Child c = Child.Pass(typeof(AreaTests), nameof(NoPointsScenario), x => x.DefaultIni());
             Assert.Contains("the projected area setting failure", c.Said("message"));
-            Assert.DoesNotContain(c.DeviceLog, r => r[1] == 0x04 && r[2] == 0x01 && r[3] == 0x04);
         }
 
         // NewUI Touch area -> Auto -> Start: the camera sees black throughout; OK goes on to the manual mask (Start),
-        // whose editor opens
+        // whose editor opens; closed at once, before its frames are taken (ManualMaskTimer, 1 s), the driver runs on
         private static void NoPointsScenario()
         {
             Driver d = Start(Camera("dark"));
@@ -137,6 +136,11 @@ namespace ObdaNor.Tests
             d.Click(box, (string)d.Get("OKStr"));
             d.Click(d.WaitForm(f => f is AutoMsgForm), "buttonStart");
             d.WaitForm(f => f is TInstallForm, 30);
+            Assert.Empty(Device.Sent(0x04, 0x01, 0x04));
+            Button close = (Button)d.Get("installationDialg.buttonICancel");
+            d.Form.BeginInvoke((Action)(() => close.PerformClick()));
+            System.Threading.Thread.Sleep(2000);
+            d.WaitForm(f => f.Text == "Info.");
         }
 
         // NewUI Touch area, then Auto or Manual in its popup, then Start in the prompt

@@ -368,6 +368,7 @@ namespace ObdaNor
 
         private void installationDialg_FormClosed(object sender, FormClosedEventArgs e)
         {
+            ManualMaskTimer.Stop();
             contextMenuStrip1.Enabled = true;
             THStart(10000);
             if (VID_List.Items.Count > 0)

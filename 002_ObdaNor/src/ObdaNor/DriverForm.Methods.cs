@@ -413,10 +413,13 @@ namespace ObdaNor
         /// <summary>
         /// Manual mask: takes one camera frame with the black "Mask" screen up and one after it is
         /// closed, and shows both merged in the installation dialog, where P1..P4 are placed. The
-        /// photo mode ends, so that the next bright/dark choice sends its gain (checkBox3).
+        /// photo mode ends, so that the next bright/dark choice sends its gain (checkBox3). A tick
+        /// without a camera frame does nothing; the editor's close stops the timer.
         /// </summary>
         private void ManualMaskTimer_Tick(object sender, EventArgs e)
         {
+            if (videoSourcePlayer.GetCurrentVideoFrame() == null)
+                return;
             ManualMaskTimer.Stop();
             Rectangle crop = new Rectangle(0, 0, 1280, 480);
             if (videoDevice != null)
