@@ -359,6 +359,7 @@ public partial class DriverForm : Form {
             DistortionCorrection(20480, 7680, 0, 0, cp.X, cp.Y, -MaskK, ref AutoX, ref AutoY);
             Global.MaskP3.X = (int)AutoX;
             Global.MaskP3.Y = (int)AutoY;
+            checkBox2.Checked = true;
             UpdateMask();
 
             Boolean _frameMask = false;

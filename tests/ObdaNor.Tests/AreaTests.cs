@@ -28,10 +28,12 @@ namespace ObdaNor.Tests
             Assert.Contains("Automatic setting complete", c.Said("message"));
         }
 
-        // NewUI Touch area -> Auto -> Start: the camera sees the centre point, then the four corner points, then black
+        // NewUI Touch area -> Auto -> Start, the device's mask off: the camera sees the centre point, then the four
+        // corner points, then black
         private static void AutoScenario()
         {
             Driver d = Start(Camera("centre", Centre));
+            d.Set("checkBox2.Checked", false);
             Choose(d, "pictureAuto_MouseClick");
             Driver.Wait(() => Field(d, "target")?.Parent != null);     // read off the UI thread, busy in the timer
             See(Camera("corners", Corners));
@@ -44,8 +46,9 @@ namespace ObdaNor.Tests
             for (int i = 0; i < 4; i++)
                 Assert.InRange(Distance(found[i], Corners[i]), 0, 2);
             // the screen corners P1 TL, P2 TR, P3 BR, P4 BL: each spot pushed out by 1/8 of the spots' span
-            // (calibration margin 0.1), 16 device units a camera pixel
+            // (calibration margin 0.1), 16 device units a camera pixel; the mask written enabled
             byte[] w = Device.Sent(0x04, 0x01, 0x04).Last();
+            Assert.Equal(1, w[4]);
             Point[] mask = MaskOf(w);
             int[] spot = { 0, 1, 3, 2 };
             for (int i = 0; i < 4; i++)
