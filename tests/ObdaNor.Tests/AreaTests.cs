@@ -19,7 +19,8 @@ namespace ObdaNor.Tests
         // spots in the camera frame (1280x720; the code looks at its top 430 rows)
         private static readonly Point Centre = new Point(640, 60);          // the centre point, desktop mounting
         private static readonly Point CentreCeiling = new Point(640, 380);  // the same seen by a camera mounted upside down
-        private static readonly Point[] Corners = { new Point(200, 80), new Point(1080, 80), new Point(200, 380), new Point(1080, 380) };
+        // the four corner points, the top ones near the frame's edge
+        private static readonly Point[] Corners = { new Point(200, 30), new Point(1080, 30), new Point(200, 380), new Point(1080, 380) };
 
         [Fact]
         public void AutoMaskWritesTheCornersTheCameraSeesAndReadsThemBack()
@@ -46,7 +47,8 @@ namespace ObdaNor.Tests
             for (int i = 0; i < 4; i++)
                 Assert.InRange(Distance(found[i], Corners[i]), 0, 2);
             // the screen corners P1 TL, P2 TR, P3 BR, P4 BL: each spot pushed out by 1/8 of the spots' span
-            // (calibration margin 0.1), 16 device units a camera pixel; the mask written enabled
+            // (calibration margin 0.1), 16 device units a camera pixel; P1 and P2, above the sensor, at Y 0;
+            // the mask written enabled
             byte[] w = Device.Sent(0x04, 0x01, 0x04).Last();
             Assert.Equal(1, w[4]);
             Point[] mask = MaskOf(w);
@@ -54,7 +56,7 @@ namespace ObdaNor.Tests
             for (int i = 0; i < 4; i++)
             {
                 Point s = Corners[spot[i]], o = Corners[3 - spot[i]];
-                Assert.InRange(Distance(mask[i], new Point(16 * (s.X + (s.X - o.X) / 8), 16 * (s.Y + (s.Y - o.Y) / 8))), 0, 160);
+                Assert.InRange(Distance(mask[i], new Point(16 * (s.X + (s.X - o.X) / 8), Math.Max(0, 16 * (s.Y + (s.Y - o.Y) / 8)))), 0, 160);
             }
             // read back (04 00 04): the device answers the mask it was sent; the driver keeps what it read
             object[] args = { false, new Point[4] };

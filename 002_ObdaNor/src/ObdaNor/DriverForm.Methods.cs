@@ -117,7 +117,7 @@ namespace ObdaNor
             WriteMask(PreMaskP1, PreMaskP2, PreMaskP3, PreMaskP4);
         }
 
-        /// <summary>04 01 04: enable, then four points as X and Y, each two bytes low first.</summary>
+        /// <summary>04 01 04: enable, then four points as X and Y within 0..20479 x 0..7679, each two bytes low first.</summary>
         private void WriteMask(params Point[] points)
         {
             byte[] command = new byte[20];
@@ -127,6 +127,7 @@ namespace ObdaNor
             command[3] = (byte)(checkBox2.Checked ? 1 : 0);
             for (int i = 0; i < 4; i++)
             {
+                points[i] = new Point(Math.Min(Math.Max(points[i].X, 0), 20479), Math.Min(Math.Max(points[i].Y, 0), 7679));
                 command[4 + i * 4] = (byte)(points[i].X & 0xff);
                 command[5 + i * 4] = (byte)((points[i].X >> 8) & 0xff);
                 command[6 + i * 4] = (byte)(points[i].Y & 0xff);
