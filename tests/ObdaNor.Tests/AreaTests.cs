@@ -19,7 +19,8 @@ namespace ObdaNor.Tests
         // spots in the camera frame (1280x720; the code looks at its top 430 rows)
         private static readonly Point Centre = new Point(640, 60);          // the centre point, desktop mounting
         private static readonly Point CentreCeiling = new Point(640, 380);  // the same seen by a camera mounted upside down
-        private static readonly Point[] Corners = { new Point(200, 80), new Point(1080, 80), new Point(200, 380), new Point(1080, 380) };
+        // the four corner points, the top ones near the frame's edge
+        private static readonly Point[] Corners = { new Point(200, 30), new Point(1080, 30), new Point(200, 380), new Point(1080, 380) };
 
         [Fact]
         public void AutoMaskWritesTheCornersTheCameraSeesAndReadsThemBack()
@@ -28,10 +29,12 @@ namespace ObdaNor.Tests
             Assert.Contains("Automatic setting complete", c.Said("message"));
         }
 
-        // NewUI Touch area -> Auto -> Start: the camera sees the centre point, then the four corner points, then black
+        // NewUI Touch area -> Auto -> Start, the device's mask off: the camera sees the centre point, then the four
+        // corner points, then black
         private static void AutoScenario()
         {
             Driver d = Start(Camera("centre", Centre));
+            d.Set("checkBox2.Checked", false);
             Choose(d, "pictureAuto_MouseClick");
             Driver.Wait(() => Field(d, "target")?.Parent != null);     // read off the UI thread, busy in the timer
             See(Camera("corners", Corners));
@@ -44,14 +47,16 @@ namespace ObdaNor.Tests
             for (int i = 0; i < 4; i++)
                 Assert.InRange(Distance(found[i], Corners[i]), 0, 2);
             // the screen corners P1 TL, P2 TR, P3 BR, P4 BL: each spot pushed out by 1/8 of the spots' span
-            // (calibration margin 0.1), 16 device units a camera pixel
+            // (calibration margin 0.1), 16 device units a camera pixel; P1 and P2, above the sensor, at Y 0;
+            // the mask written enabled
             byte[] w = Device.Sent(0x04, 0x01, 0x04).Last();
+            Assert.Equal(1, w[4]);
             Point[] mask = MaskOf(w);
             int[] spot = { 0, 1, 3, 2 };
             for (int i = 0; i < 4; i++)
             {
                 Point s = Corners[spot[i]], o = Corners[3 - spot[i]];
-                Assert.InRange(Distance(mask[i], new Point(16 * (s.X + (s.X - o.X) / 8), 16 * (s.Y + (s.Y - o.Y) / 8))), 0, 160);
+                Assert.InRange(Distance(mask[i], new Point(16 * (s.X + (s.X - o.X) / 8), Math.Max(0, 16 * (s.Y + (s.Y - o.Y) / 8)))), 0, 160);
             }
             // read back (04 00 04): the device answers the mask it was sent; the driver keeps what it read
             object[] args = { false, new Point[4] };
@@ -123,11 +128,10 @@ namespace ObdaNor.Tests
         {
             Child c = Child.Pass(typeof(AreaTests), nameof(NoPointsScenario), x => x.DefaultIni());
             Assert.Contains("the projected area setting failure", c.Said("message"));
-            Assert.DoesNotContain(c.DeviceLog, r => r[1] == 0x04 && r[2] == 0x01 && r[3] == 0x04);
         }
 
         // NewUI Touch area -> Auto -> Start: the camera sees black throughout; OK goes on to the manual mask (Start),
-        // whose editor opens
+        // whose editor opens; closed at once, before its frames are taken (ManualMaskTimer, 1 s), the driver runs on
         private static void NoPointsScenario()
         {
             Driver d = Start(Camera("dark"));
@@ -137,6 +141,11 @@ namespace ObdaNor.Tests
             d.Click(box, (string)d.Get("OKStr"));
             d.Click(d.WaitForm(f => f is AutoMsgForm), "buttonStart");
             d.WaitForm(f => f is TInstallForm, 30);
+            Assert.Empty(Device.Sent(0x04, 0x01, 0x04));
+            Button close = (Button)d.Get("installationDialg.buttonICancel");
+            d.Form.BeginInvoke((Action)(() => close.PerformClick()));
+            System.Threading.Thread.Sleep(2000);
+            d.WaitForm(f => f.Text == "Info.");
         }
 
         // NewUI Touch area, then Auto or Manual in its popup, then Start in the prompt
