@@ -25,12 +25,12 @@ namespace ObdaNor.Tests
         [Fact]
         public void AutoMaskWritesTheCornersTheCameraSeesAndReadsThemBack()
         {
-            Child c = Child.Pass(typeof(AreaTests), nameof(AutoScenario), x => x.DefaultIni());
+            Child c = Child.Pass(typeof(AreaTests), nameof(AutoScenario), InputTests.Prepare);
             Assert.Contains("Automatic setting complete", c.Said("message"));
         }
 
         // NewUI Touch area -> Auto -> Start, the device's mask off: the camera sees the centre point, then the four
-        // corner points, then black
+        // corner points, then black; then a touch at the top left spot
         private static void AutoScenario()
         {
             Driver d = Start(Camera("centre", Centre));
@@ -40,7 +40,8 @@ namespace ObdaNor.Tests
             See(Camera("corners", Corners));
             Driver.Wait(() => Field(d, "target").Parent == null);
             See(Camera("dark"));
-            Say(d, d.WaitForm(f => f.Text == "Info.", 60));
+            Form box = d.WaitForm(f => f.Text == "Info.", 60);
+            Say(d, box);
             Assert.Equal(d.Get("AutoCaliStr"), d.Get("NewUI.labelTouchAreaSelect.Text"));
 
             List<Point> found = (List<Point>)d.Get("centerPoint");
@@ -64,6 +65,13 @@ namespace ObdaNor.Tests
             Assert.Equal(w[4] == 1, (bool)args[0]);
             Assert.Equal(mask, (Point[])args[1]);
             Assert.Equal(mask, new[] { "MaskP1", "MaskP2", "MaskP3", "MaskP4" }.Select(p => (Point)d.Get(p)));
+
+            // touch goes on without a restart: the spot (16 device units a camera pixel) presses at the inset screen's
+            // top left corner (128,80)
+            d.Click(box, (string)d.Get("OKStr"));
+            int x = found[0].X * 16, y = found[0].Y * 16;
+            InputTests.Send($"{x & 255:X2} {x >> 8:X2} {y & 255:X2} {y >> 8:X2}", "");
+            Assert.Equal("01 00 00 01 00 01 CC 0C CC 0C", InputTests.Pointer(1, 10)[0]);
         }
 
         [Fact]

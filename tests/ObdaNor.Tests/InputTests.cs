@@ -19,7 +19,7 @@ namespace ObdaNor.Tests
         // sensor corners of the 16:10 set: top left (500,300) and bottom right (2500,1600) -> screen (128,80), (1152,720)
         private const string TopLeft = "F4 01 2C 01", BottomRight = "C4 09 40 06";
 
-        private static void Prepare(Child c)
+        internal static void Prepare(Child c)
         {
             c.DefaultIni();
             c.Env["OBDANOR_DEVICE_INPUT"] = Path.Combine(c.Home, "input.txt");
@@ -40,7 +40,7 @@ namespace ObdaNor.Tests
         /// <summary>Lets the device send the reports (kind 1 with one point each unless given whole; "" = lift). The
         /// first line is a report of no kind: the reader may still be waiting on the handle StartHID replaced, and both
         /// handles get it.</summary>
-        private static void Send(params string[] reports)
+        internal static void Send(params string[] reports)
         {
             string path = Environment.GetEnvironmentVariable("OBDANOR_DEVICE_INPUT");
             File.AppendAllText(path, (File.Exists(path) ? "" : "00 00\n") + string.Concat(reports.Select(r =>
@@ -48,7 +48,7 @@ namespace ObdaNor.Tests
         }
 
         /// <summary>Waits for the count of reports the driver wrote that start 01 (pointer output) and returns them.</summary>
-        private static string[] Pointer(int count, int bytes)
+        internal static string[] Pointer(int count, int bytes)
         {
             Driver.Wait(() => Device.Sent(0x01).Count >= count);
             return Device.Sent(0x01).Select(r => Hex(r, bytes)).ToArray();

@@ -597,6 +597,7 @@ namespace ObdaNor
                 MaskOrCalibration = 0;
                 if (MaskAutoState)
                 {
+                    IntoCalibration = false;
                     ImageCalibrationForm.Close();
                     ImageCalibrationForm.Dispose();
                 }
