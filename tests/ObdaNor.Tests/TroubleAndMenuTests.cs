@@ -127,7 +127,8 @@ namespace ObdaNor.Tests
             Console.WriteLine("not ended");
         }
 
-        // the first laser beam page in the locale's language (adjustCulture) and in the one the INI names (LoadMLanguageUI)
+        // the first laser beam page, and pages 4 and 5's guidance labels, in the locale's language (adjustCulture) and in
+        // the one the INI names (LoadMLanguageUI)
         [Fact]
         public void LaserBeamPageShowsItsTextsInTheLanguage()
         {
@@ -144,6 +145,14 @@ namespace ObdaNor.Tests
             GuidanceForm page = (GuidanceForm)d.WaitForm(f => f is GuidanceForm);
             Assert.Equal(german ? "Nächste Seite|Beenden|Zweck|Richtung" : "Page down|Exit|Purpose|Direction",
                 d.UI(() => string.Join("|", page.buttonNext.Text, page.labelExit.Text, page.labelP1Left.Text, page.labelP1Right.Text)));
+            d.Click(page, "buttonNext");
+            d.Click(d.WaitForm(f => f is HaloLaserBeamForm), "buttonNext");
+            d.Click(d.WaitForm(f => f is Page3Form), "buttonNext");
+            LaserBeamForm laser = (LaserBeamForm)d.WaitForm(f => f is LaserBeamForm);
+            Assert.StartsWith(german ? "1、Dieser Bereich wird als ungültig angezeigt." : "1、This area promote invalid.", (string)d.Get("richText1.Text"));
+            d.Click(laser, "btn_Next");
+            Assert.True((bool)d.Get("richText2.Visible"));
+            Assert.StartsWith(german ? "1、Nach der Moduswahl" : "1、Select mode after run calibration", (string)d.Get("richText2.Text"));
         }
 
         [Fact]

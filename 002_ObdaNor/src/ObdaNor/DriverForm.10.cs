@@ -392,7 +392,7 @@ namespace ObdaNor
 
                 Step41Str = resManager.GetString("SP12Step41");
                 Step42Str = resManager.GetString("SP12Step42");
-                LoadLaserStrings(resManager);
+                LoadSharedStrings(resManager);
 
                 if (Language != 5)
                 {
@@ -489,8 +489,8 @@ namespace ObdaNor
             }
         }
 
-        /// <summary>Texts of the laser beam pages and the threshold window, for both language loaders.</summary>
-        private void LoadLaserStrings(ResourceManager resManager)
+        /// <summary>Texts of the laser beam pages, the threshold window, the calibration and mask screens, the resolution prompts and the tray's items, for both language loaders.</summary>
+        private void LoadSharedStrings(ResourceManager resManager)
         {
             SensitivityStr = resManager.GetString("Msg_New_Sensitivity");
             LaserexitStr = resManager.GetString("btnExit");
@@ -510,6 +510,14 @@ namespace ObdaNor
             LaserP3halo = resManager.GetString("Msg_P3Halo");
             LaserP3haloGood = resManager.GetString("Msg_P3HaloGood");
             LaserP3haloNo = resManager.GetString("Msg_P3HaloNo");
+            richMsg1 = resManager.GetString("Msg_richTextBox_Warrning1");
+            richMsg2 = resManager.GetString("Msg_richTextBox_Warrning2");
+            Msg_MaskProcess = resManager.GetString("Msg_New_Process");
+            Msg_Calibration = resManager.GetString("Msg_Calibration");
+            resStr = resStr2 = resManager.GetString("Menu_ReCalibration");
+            ToucgFunInfo = resManager.GetString("Msg_Touchfunction");
+            TouchOFFInfo = resManager.GetString("Msg_TouchOFFInfo");
+            InstallMode = resManager.GetString("Menu_installation");
         }
 
         void SystemEvents_SessionEnding(object sender, Microsoft.Win32.SessionEndingEventArgs e)

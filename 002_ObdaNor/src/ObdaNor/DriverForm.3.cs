@@ -644,7 +644,7 @@ namespace ObdaNor
 
                 Step41Str = resMan.GetString("SP12Step41");
                 Step42Str = resMan.GetString("SP12Step42");
-                LoadLaserStrings(resMan);
+                LoadSharedStrings(resMan);
 
 
                 // Language change font
