@@ -38,6 +38,8 @@ namespace ObdaNor.Tests
             Choose(d, "pictureAuto_MouseClick");
             Driver.Wait(() => Field(d, "target")?.Parent != null);     // read off the UI thread, busy in the timer
             See(Camera("corners", Corners));
+            Control text = Field(d, "DisplayText");                     // the screen's text
+            Assert.Equal("System is calibrating. When you need to calibration.", text.Parent != null ? text.Text : "");
             Driver.Wait(() => Field(d, "target").Parent == null);
             See(Camera("dark"));
             Form box = d.WaitForm(f => f.Text == "Info.", 60);

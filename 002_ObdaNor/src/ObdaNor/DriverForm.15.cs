@@ -698,6 +698,7 @@ namespace ObdaNor
             this.DisplayText.Text = this.Msg_MaskProcess;
             this.DisplayText.Width = DisplayText.Text.Length * DisplayText.Font.Height;
             this.DisplayText.Location = new Point(40, (int)(screenHeight / 2 - this.DisplayText.Size.Height / 2));
+            this.ImageCalibrationForm.Controls.Add(this.DisplayText);
 
             this.ImageCalibrationForm.KeyDown += new KeyEventHandler(this.ImageCalibrationForm_KeyDown);
             this.ImageCalibrationForm.Paint += new PaintEventHandler(this.ImageCalibrationForm_Paint);

@@ -248,6 +248,7 @@ namespace ObdaNor
             DisplayText.Width = DisplayText.Text.Length * DisplayText.Font.Height;
 
             DisplayText.Location = new System.Drawing.Point(40, (int)((screenHeight / 2) - (DisplayText.Size.Height / 2)));
+            ImageCalibrationForm.Controls.Add(DisplayText);
 
             ImageCalibrationForm.Text = "Auto Calibtation";
 

@@ -335,6 +335,7 @@ namespace ObdaNor
 
             DisplayText.Width = DisplayText.Text.Length * DisplayText.Font.Height;
             DisplayText.Location = new System.Drawing.Point(40, (int)(screenHeight / 2 - (DisplayText.Size.Height / 2)));
+            ImageCalibrationForm.Controls.Add(DisplayText);
             ImageCalibrationForm.Controls.Add(target5);
             ImageCalibrationForm.Text = "Auto Calibtation";
             ImageCalibrationForm.KeyDown += new System.Windows.Forms.KeyEventHandler(this.ImageCalibrationForm_KeyDown);
@@ -498,6 +499,7 @@ namespace ObdaNor
 
             DisplayText.Width = DisplayText.Text.Length * DisplayText.Font.Height;
             DisplayText.Location = new System.Drawing.Point(40, (int)(screenHeight / 2 - (DisplayText.Size.Height / 2)));
+            ImageCalibrationForm.Controls.Add(DisplayText);
             ImageCalibrationForm.Controls.Add(target5);
             ImageCalibrationForm.Text = "Auto Calibtation";
             ImageCalibrationForm.Paint += new System.Windows.Forms.PaintEventHandler(this.ImageCalibrationForm_Paint);

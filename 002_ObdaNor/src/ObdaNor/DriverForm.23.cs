@@ -106,6 +106,7 @@ namespace ObdaNor
 
             DisplayText.Width = DisplayText.Text.Length * DisplayText.Font.Height;
             DisplayText.Location = new System.Drawing.Point((int)(screenWidth * calibrationMargin) - target.Width / 2, (int)(screenHeight / 2 - DisplayText.Size.Height / 2));
+            CalibrationForm.Controls.Add(DisplayText);
 
             CalibrationForm.Controls.Add(target);
             CalibrationForm.Controls.Add(target2);
