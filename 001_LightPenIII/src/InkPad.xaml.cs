@@ -33,7 +33,7 @@ namespace LightPenIII
                                             newRect.Width, newRect.Height);
                 e.NewRectangle = newValidRect;
             }
-            CommandItem item = new SelectionMovedOrResizedCI(_cmdStack, inkCanv_draw.GetSelectedStrokes(), newRect, oldRect, _editingOperationCount);
+            CommandItem item = new SelectionMovedOrResizedCI(_cmdStack, inkCanv_draw.GetSelectedStrokes(), e.NewRectangle, oldRect, _editingOperationCount);
             _cmdStack.Enqueue(item);
         }
 
