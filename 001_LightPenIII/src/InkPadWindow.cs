@@ -600,6 +600,7 @@ namespace LightPenIII
                 for (int i = 0; i < j; i++)
                 {
                     tempApStr = lst_ProcessList.Items[i].ToString();
+                    hWnd = (IntPtr)0;
                     foreach (Process p in Process.GetProcesses())
                     {
                         if (p.MainWindowTitle == tempApStr)
