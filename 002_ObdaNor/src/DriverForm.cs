@@ -37,6 +37,7 @@ public partial class DriverForm : Form {
         About_Dlg aboutDialog = new About_Dlg();
         aboutDialog.btn_OK.Click += new EventHandler(this.btn_OK_Click);
         aboutDialog.ShowDialog();
+        aboutDialog.Dispose();
     }
 
     private void btn_OK_Click(object sender, EventArgs e)
@@ -180,6 +181,9 @@ public partial class DriverForm : Form {
             g.DrawLine(whitePenS, new Point(0, 0), new Point(width, height));
             g.DrawLine(whitePenS, new Point(width, 0), new Point(0, height));
         }
+        whitePen.Dispose();
+        whitePenS.Dispose();
+        redPen.Dispose();
     }
 
     /// <summary>
