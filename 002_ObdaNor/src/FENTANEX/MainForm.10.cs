@@ -46,7 +46,11 @@ namespace FENTANEX
                             PointF ps2 = new PointF( rect.X, rect.Y + rect.Height + 2*myscale);
                             string output1=null;
                             output1="X= "+x.ToString()+"  "+ "Y= "+y.ToString()+"\n"+"Size="+rect.Width+", "+rect.Height;
-                            g2.DrawString(output1,new Font( "Arial", 10), new SolidBrush( System.Drawing.Color.LightSkyBlue ),ps2  );
+                            using (Font font1 = new Font( "Arial", 10))
+                            using (SolidBrush brush1 = new SolidBrush( System.Drawing.Color.LightSkyBlue ))
+                            {
+                                g2.DrawString(output1,font1,brush1,ps2  );
+                            }
                         }
                     }
                     finally
@@ -62,6 +66,7 @@ namespace FENTANEX
                 MaskImg2.Save(Application.StartupPath+"\\"+rawindex.ToString()+"-Result.PNG");
             }
 
+            MaskImg2.Dispose();
             return retobj;
         }
 
@@ -212,13 +217,15 @@ namespace FENTANEX
             Bitmap picOut3 = new Bitmap(picOut1.Width, picOut1.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
             Graphics g1 = Graphics.FromImage(picOut3);
             g1.Clear(Color.Black);
+            g1.Dispose();
+            System.Drawing.Imaging.BitmapData bmData1 = null, bmData2 = null, bmData3 = null;
             try
             {
                 if ((pic1 != null) && (pic2 != null))
                 {
-                    System.Drawing.Imaging.BitmapData bmData1 = picOut1.LockBits(new System.Drawing.Rectangle(0, 0, picOut1.Width, picOut1.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-                    System.Drawing.Imaging.BitmapData bmData2 = picOut2.LockBits(new System.Drawing.Rectangle(0, 0, picOut2.Width, picOut2.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-                    System.Drawing.Imaging.BitmapData bmData3 = picOut3.LockBits(new System.Drawing.Rectangle(0, 0, picOut3.Width, picOut3.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                    bmData1 = picOut1.LockBits(new System.Drawing.Rectangle(0, 0, picOut1.Width, picOut1.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                    bmData2 = picOut2.LockBits(new System.Drawing.Rectangle(0, 0, picOut2.Width, picOut2.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                    bmData3 = picOut3.LockBits(new System.Drawing.Rectangle(0, 0, picOut3.Width, picOut3.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
                     byte* Scan1 = (byte*)bmData1.Scan0.ToPointer();
                     int N1 = bmData1.Stride - picOut1.Width * 3;
 
@@ -258,6 +265,9 @@ namespace FENTANEX
             }
             catch (Exception)
             {
+                if (bmData1 != null) picOut1.UnlockBits(bmData1);
+                if (bmData2 != null) picOut2.UnlockBits(bmData2);
+                if (bmData3 != null) picOut3.UnlockBits(bmData3);
                 return (picOut3);
             }
 
@@ -482,6 +492,10 @@ namespace FENTANEX
                                       new PointF((float)(((MaskBuffer[3].X / 32) * ratio) + rectoffset),
                                                  (float)((((int)(((double)MaskBuffer[3].Y / 32) * SMVAL * ratio))) + rectoffset)));
             }
+            PenBrush.Dispose();
+            myfont.Dispose();
+            mybrush.Dispose();
+            mybrush3.Dispose();
         }
         private void pictureBoxCalibration_Paint(object sender, PaintEventArgs e)
         {
@@ -510,6 +524,10 @@ namespace FENTANEX
                 }
 
             }
+            PenBrush.Dispose();
+            myfont.Dispose();
+            mybrush.Dispose();
+            mybrush3.Dispose();
         }
         private void manualToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -557,7 +575,9 @@ namespace FENTANEX
 				CeilingToolStripMenuItem.Checked = !( DesktopToolStripMenuItem.Checked );
 				// set tray connect icon to pen
 
+				Icon oldIcon = notifyIcon1.Icon;
 				notifyIcon1.Icon = new Icon(this.GetType(),"ConnectPen.ico");
+				if (oldIcon != null) oldIcon.Dispose();
 
 			}
 			else
@@ -581,7 +601,9 @@ namespace FENTANEX
 				CeilingToolStripMenuItem.Checked = !( DesktopToolStripMenuItem.Checked );
 				checkBoxMask.Checked = true;
 				// set tray connect icon to touch
+				Icon oldIcon = notifyIcon1.Icon;
 				notifyIcon1.Icon = new Icon(this.GetType(),"ConnectTouch.ico");
+				if (oldIcon != null) oldIcon.Dispose();
 			}
 
 checkBoxDriver.Checked=true;
