@@ -298,7 +298,7 @@ namespace FENTANEX
                 Passflag = true;
                 installationDialg.picturePreviewBox.Refresh();
             }
-            else
+            else if ((e.Button == MouseButtons.Left) && (MaskOrCalibration == 1))
             {
                 MaskBuffer[ManualMaskPointIndex - 1] = MaskBufferTemp;
                 Passflag = true;
