@@ -113,6 +113,7 @@ namespace FENTANEX
             {
                 graphics.DrawLine(pen, new System.Drawing.Point(40 * i, 30), new System.Drawing.Point(40 * i, Screen.PrimaryScreen.Bounds.Height - 30));
             }
+            pen.Dispose();
         }
         
         private void mouseToolStripMenuItem_Click(object sender, EventArgs e)
@@ -313,6 +314,7 @@ namespace FENTANEX
 					}
 				}
 			}
+			graphicsPath.Dispose();
 		}
 
 		private void SetManualGainTable()
@@ -370,6 +372,7 @@ namespace FENTANEX
 					}
 				}
 			}
+			graphicsPath.Dispose();
 		}
 
 		public bool checkPointInArea(ref GraphicsPath Mypath, int xpoint, int ypoint)
@@ -449,7 +452,8 @@ namespace FENTANEX
 			}
 			else
 			{
-				this.timerSTriger.Enabled = false;
+				this.timerSTriger.Stop();
+				this.timerSTriger.Start();
 			}
 		}
 
