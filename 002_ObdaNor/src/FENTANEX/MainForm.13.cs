@@ -141,6 +141,8 @@ namespace FENTANEX
 							HIDDev btldev = new HIDDev();
 							if (btldev.Open(HIDlist[bid]))
 							{
+								try
+								{
 								for (int a = 0; a < 512; a += 64)
 								{
 									Thread.Sleep(10);
@@ -227,13 +229,21 @@ namespace FENTANEX
 								}
 								_finishvalue = 0xFF;
 								_retvalue = 0x01;
-								btldev.Close();
+								}
+								finally
+								{
+									btldev.Close();
+								}
 							}
 						}
 					}
 				}
 				catch (System.Exception)
 				{
+				}
+				finally
+				{
+					imagetest.Dispose();
 				}
 			}
 
