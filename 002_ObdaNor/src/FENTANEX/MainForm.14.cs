@@ -748,6 +748,8 @@ namespace FENTANEX
                                             num++;
                                         }
                                     }
+                                    else
+                                        num += 32;
                                 }
                             }
 
@@ -815,8 +817,8 @@ namespace FENTANEX
                 Thread.Sleep(50);
                 Win32Api.ReadFile(DeviceHandle, inputreport, 65, out readLen, ref ovLapForRead);
 
-                _retSetvalue1 = outputreport[3];
-                _retSetvalue2 = outputreport[4];
+                _retSetvalue1 = inputreport[3];
+                _retSetvalue2 = inputreport[4];
                 _finishvalue = 0xff;
             }
 
@@ -854,8 +856,8 @@ namespace FENTANEX
                             dev.Write(outputReport);
                             dev.Read(inputReport);
                         
-                            _retSetvalue1 = outputReport[3];
-                            _retSetvalue2 = outputReport[4];
+                            _retSetvalue1 = inputReport[3];
+                            _retSetvalue2 = inputReport[4];
                         
                             _finishvalue = 0xff;
                             dev.Close();
