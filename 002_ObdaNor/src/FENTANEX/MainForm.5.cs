@@ -617,15 +617,14 @@ namespace FENTANEX
         private void videoDevice_NewFrame(object sender, AForge.Video.NewFrameEventArgs eventArgs)
         {
 
-            Bitmap bmpImage = new Bitmap(640, 480);
-            bmpImage = (Bitmap)eventArgs.Frame.Clone();
+            Bitmap bmpImage = (Bitmap)eventArgs.Frame.Clone();
 
             if (ReadyforAuto == true)
             {
-                NewFrameTest = (Bitmap)bmpImage.Clone();
+                NewFrameTest = bmpImage;
                 return;
             }
-            NewFrameTest = (Bitmap)bmpImage.Clone();
+            NewFrameTest = bmpImage;
             this.Invoke(new MyDelegate(UpdatePIC));
 
         }
@@ -659,6 +658,7 @@ namespace FENTANEX
             Graphics g = Graphics.FromImage(bmpImage);
 
             g.Clear(Color.Green);
+            g.Dispose(); p.Dispose(); p2.Dispose(); p3.Dispose(); black.Dispose();
 
             // 最後重新設定 pictureBox1.Image 屬性值以更新畫面
             pictureBox1.Image = bmpImage;
@@ -682,7 +682,7 @@ namespace FENTANEX
         //Snapshot
         private void buttonSnapShot_Click(object sender, EventArgs e)
         {
-            Bitmap bmp = new Bitmap(640, 480, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            Bitmap bmp = null;
 
             if (pictureBox1.Image != null)
             {
@@ -694,7 +694,8 @@ namespace FENTANEX
                 saveFileDialog1.Filter = "PNG|*.png|BMP|*.bmp|Gif |*.gif|JPG|*.jpg";
                 if (bmp != null && saveFileDialog1.ShowDialog() == DialogResult.OK)
                 {
-                    bmp.Save(saveFileDialog1.FileName);
+                    System.Drawing.Imaging.ImageFormat[] formats = { System.Drawing.Imaging.ImageFormat.Png, System.Drawing.Imaging.ImageFormat.Bmp, System.Drawing.Imaging.ImageFormat.Gif, System.Drawing.Imaging.ImageFormat.Jpeg };
+                    bmp.Save(saveFileDialog1.FileName, formats[saveFileDialog1.FilterIndex - 1]);
                 }
             }
             else
