@@ -398,10 +398,14 @@ namespace FENTANEX
 
             Assembly assembly = Assembly.GetExecutingAssembly();
             Stream resourceStream1 = assembly.GetManifestResourceStream("FENTANEX.Resources.ins-ico-calibrate-p.png");
+            if (bmpUP != null)
+                bmpUP.Dispose();
             bmpUP = new System.Drawing.Bitmap(resourceStream1);
 
             Assembly assembly2 = Assembly.GetExecutingAssembly();
             Stream resourceStream2 = assembly2.GetManifestResourceStream("FENTANEX.Resources.ins-ico-calibrate-n.png");
+            if (bmpDOWN != null)
+                bmpDOWN.Dispose();
             bmpDOWN = new System.Drawing.Bitmap(resourceStream2);
 
             Assembly assembly3 = Assembly.GetExecutingAssembly();
@@ -423,10 +427,16 @@ namespace FENTANEX
             CalibrationForm.target.SizeMode = PictureBoxSizeMode.StretchImage;
             CalibrationForm.target.Image = bmpUP;
 
+            if (bmpMode != null)
+                bmpMode.Dispose();
             if (PenMode == 0)
                 bmpMode = new System.Drawing.Bitmap(resourceStream4);
             else
                 bmpMode = new System.Drawing.Bitmap(resourceStream3);
+            if (PenMode == 0)
+                resourceStream3.Dispose();
+            else
+                resourceStream4.Dispose();
             CalibrationForm.target2.Height = (int)(bmpMode.Size.Height * Mul);
             CalibrationForm.target2.Width = (int)(bmpMode.Size.Width * Mul);
             CalibrationForm.target2.SizeMode = PictureBoxSizeMode.StretchImage;
