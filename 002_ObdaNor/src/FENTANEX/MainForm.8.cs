@@ -62,6 +62,7 @@ namespace FENTANEX
                     }
 
                     Bitmap checkbmp = new Bitmap(10, 10, PixelFormat.Format24bppRgb);
+                    checkbmp.Dispose();
                     checkbmp = _UVCWhiteBmp.Clone(check, System.Drawing.Imaging.PixelFormat.DontCare);
 
                     for (y = 1; y < checkbmp.Height; y++)
@@ -70,6 +71,7 @@ namespace FENTANEX
                             resultgain += checkbmp.GetPixel(x, y).G;
                     }
                     resultwhite = (int)(resultgain / 81);
+                    checkbmp.Dispose();
 
                     #endregion
 
@@ -83,7 +85,7 @@ namespace FENTANEX
                             this.disconnectButton_Click(null, null);
                             System.Threading.Thread.Sleep(WaitTime * 2);
                         }
-                        while (this.UVCConnect() == false);
+                        while (this.UVCConnect() == false && ++errorcounter < 3);
                         errorcounter++;
                         continue;
                     }
@@ -310,6 +312,7 @@ namespace FENTANEX
                         {
                             imGraph.DrawPolygon(pen, polyline1);
                         }
+                        imGraph.Dispose();
                         ResearchPICGain.Save(Application.StartupPath + "\\" + time + "-Region.PNG");
                     }
 
@@ -766,6 +769,7 @@ namespace FENTANEX
                     this.IntoCalibration = false;
 
                     SwitchPenTouchMode(PenMode, false);
+                    path.Dispose();
                 }
             }
             return ret;
