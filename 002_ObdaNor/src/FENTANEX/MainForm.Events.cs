@@ -206,6 +206,11 @@ namespace FENTANEX
                 g.DrawEllipse(gray_pen, (int)(MaskBuffer[3].X / 16.0 * W_ScaleToPix * multiscreen) - (CircleRadius / 2), (int)(MaskBuffer[3].Y / 16.0 * H_ScaleToPix * multiscreen) - (CircleRadius / 2), CircleRadius, CircleRadius);
                 g.DrawEllipse(blue_pen, (int)(MaskBuffer[ManualMaskPointIndex - 1].X / 16.0 * W_ScaleToPix * multiscreen) - (CircleRadius / 2), (int)(MaskBuffer[ManualMaskPointIndex - 1].Y / 16.0 * H_ScaleToPix * multiscreen) - (CircleRadius / 2), CircleRadius, CircleRadius);
             }
+            blue_pen.Dispose();
+            gray_pen.Dispose();
+            greenLine.Dispose();
+            redLine.Dispose();
+            font.Dispose();
         }
 
         
@@ -298,6 +303,7 @@ namespace FENTANEX
 
             Rectangle r = new Rectangle(0, 0, (int)screenWidth, (int)screenHeight);
             g.DrawRectangle(p, r);
+            p.Dispose();
  
         }
         #endregion
