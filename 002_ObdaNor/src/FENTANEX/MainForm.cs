@@ -207,7 +207,7 @@ namespace FENTANEX
 		{
 			int maxNmbTouch = Win32Api.GetSystemMetrics(0x5f);
 			int tabletDevice = Win32Api.GetSystemMetrics(0x5e);
-			if ((tabletDevice & 0xff & 1) == 0)
+			if ((tabletDevice & 0xff & 0x80) == 0)
 			{
 				this.labelTouch.Text = "Touch Device is not Ready";
 				return;
@@ -229,11 +229,14 @@ namespace FENTANEX
 			ManagementScope scope = new ManagementScope("root\\CIMV2");
 			SelectQuery query = new SelectQuery("SELECT caption FROM win32_pnpentity where caption like '%Chipset%'");
 			ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, query);
-			foreach (ManagementObject mo in searcher.Get())
+			using (searcher)
+			using (ManagementObjectCollection results = searcher.Get())
+			foreach (ManagementObject mo in results)
 			{
 
 				string[] ChipNameArray = ((string)mo["caption"]).Split('-');
 				ChipName = ChipNameArray[0];
+				mo.Dispose();
 				break;
 			}
 			return ChipName;
@@ -339,6 +342,10 @@ namespace FENTANEX
 								}
 							}
 						}
+						else
+						{
+							break;
+						}
 					}
 				}
 			}
@@ -375,6 +382,11 @@ namespace FENTANEX
 						break;
 					}
 	
+			}
+			if (OpwaitCmdStatus != (byte)(StatusName.READY))
+			{
+				GetFWVerThread.Abort();
+				return strFW;
 			}
 			byte[] pout = new byte[65];
 			HW.RequestValue(ref pout);
