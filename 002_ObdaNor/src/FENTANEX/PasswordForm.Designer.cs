@@ -138,7 +138,7 @@ namespace FENTANEX {
             // 
             this.textBox1.Font = new System.Drawing.Font("新細明體", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
             this.textBox1.Location = new System.Drawing.Point(121, 13);
-            this.textBox1.Multiline = true;
+            this.textBox1.Multiline = false;
             this.textBox1.Name = "textBox1";
             this.textBox1.PasswordChar = '*';
             this.textBox1.Size = new System.Drawing.Size(132, 30);
