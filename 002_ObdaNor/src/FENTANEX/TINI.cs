@@ -122,13 +122,20 @@ namespace FENTANEX
             StringBuilder stringBuilder = null;
             try
             {
-                stringBuilder = new StringBuilder(255);
-                int i = GetPrivateProfileString(Section, Key, "", stringBuilder, 255, this._FilePath);
+                int size = 255;
+                stringBuilder = new StringBuilder(size);
+                int i = GetPrivateProfileString(Section, Key, "", stringBuilder, size, this._FilePath);
+                while (i >= size - 1)
+                {
+                    size *= 2;
+                    stringBuilder = new StringBuilder(size);
+                    i = GetPrivateProfileString(Section, Key, "", stringBuilder, size, this._FilePath);
+                }
                 return stringBuilder.Length > 0 ? stringBuilder.ToString() : DefaultValue;
             }
             catch
             {
-                return string.Empty;
+                return DefaultValue;
             }
         }
         #endregion
