@@ -30,6 +30,7 @@ namespace FENTANEX
             Graphics graphics = this.CreateGraphics();
             float x = graphics.DpiX;
             float y = graphics.DpiY;
+            graphics.Dispose();
            
 
             // Positions are in panel1 coordinates and stay fixed on every screen; only the preview
