@@ -39,6 +39,7 @@ namespace FENTANEX
             Graphics g = this.CreateGraphics();
             float dpiX = g.DpiX;
             float dpiY = g.DpiY;
+            g.Dispose();
 
             label1.Location = new Point(0, 103);
             buttonCancel.Size = new Size(72, 30);
