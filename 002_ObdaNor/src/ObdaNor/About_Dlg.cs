@@ -33,10 +33,10 @@ namespace ObdaNor
             {
                 resources = new ResourceManager("ObdaNor.Res.LangStr.en", typeof(DriverForm).Assembly);
                 this.Text = resources.GetString("Menu_About").ToString();
-                Label_SoftwareName.Text = "SP Driver";
-                Label_Version.Text = "Ver. 2.01 SP8 -C2 Beta1";
-                Label_Date.Text = "Build Date: ";
-                Label_Company.Text = "WelleRio Copyright (C) 2012";
+                Label_SoftwareName.Text = "Touch Driver";
+                Label_Version.Text = "Version :SP12T";
+                Label_Date.Text = "Build Date: 2014-10-27  9 pointT";
+                Label_Company.Text = DriverForm.firmwareValue;
                 btn_OK.Text = resources.GetString("btnOK").ToString();
             }
         }
