@@ -20,6 +20,7 @@ namespace ObdaNor
 {
     public partial class DriverForm : Form
     {
+        private Icon connectIconCache;
         /// <summary>
         /// Byte 1 selects the branch and byte 4 is the point count. The buffer must hold at least
         /// 65 bytes, because point records are read up to index 64 and the log path copies 63 bytes
@@ -44,7 +45,9 @@ namespace ObdaNor
             // reports instead of mouse reports.
             if ((int)buffer[1] == 1 && this.TouchDeviceFlag)
             {
-                this.notifyIcon1.Icon = new Icon(this.GetType(), "Connect.ico");
+                if (this.connectIconCache == null)
+                    this.connectIconCache = new Icon(this.GetType(), "Connect.ico");
+                this.notifyIcon1.Icon = this.connectIconCache;
                 // Besides filling p2, CollectPoints writes the clamped count back into buffer[4],
                 // so every later read of buffer[4] in this branch sees at most 10.
                 if ((int)buffer[4] > 0)
@@ -357,7 +360,9 @@ namespace ObdaNor
             {
                 // Mouse branch: the same report kind without TouchDeviceFlag drives the first
                 // point as absolute mouse reports, or forwards the points in light-point mode.
-                this.notifyIcon1.Icon = new Icon(this.GetType(), "Connect.ico");
+                if (this.connectIconCache == null)
+                    this.connectIconCache = new Icon(this.GetType(), "Connect.ico");
+                this.notifyIcon1.Icon = this.connectIconCache;
                 if ((int)buffer[4] > 0)
                     this.CollectPoints(buffer, 10, false, p2, ref str1);
                 if ((int)buffer[4] > 0)
@@ -532,7 +537,9 @@ namespace ObdaNor
             {
                 // Kind 50 carries points already in the 0..32768 device range; at most five are
                 // kept and no calibration warp is applied.
-                this.notifyIcon1.Icon = new Icon(this.GetType(), "Connect.ico");
+                if (this.connectIconCache == null)
+                    this.connectIconCache = new Icon(this.GetType(), "Connect.ico");
+                this.notifyIcon1.Icon = this.connectIconCache;
                 if ((int)buffer[4] > 0)
                     this.CollectPoints(buffer, 5, false, p2, ref str1);
                 if ((int)buffer[4] > 0)
