@@ -80,6 +80,7 @@ namespace ObdaNor
 				{
 					MessageBox.Show("The entry already exists");
 				}
+				software.Close();
 			}
 			else
 				
@@ -87,6 +88,7 @@ namespace ObdaNor
 			{
 			  if (software.GetValue("ObdaNor") != null)software.DeleteValue("ObdaNor");
 			  StartUp.Checked = false;
+			  software.Close();
 			}				
 			            
 
@@ -525,6 +527,7 @@ private void Calibration_Click(object sender, System.EventArgs e)
 
             if (VID_List.Items.Count > 0)
             {
+                System.Drawing.Icon oldIcon = this.notifyIcon1.Icon;
                 if (PenMode == 1)
                 {
                     this.notifyIcon1.Icon = new System.Drawing.Icon(this.GetType(),"ConnectPen.ico");
@@ -533,6 +536,7 @@ private void Calibration_Click(object sender, System.EventArgs e)
                 {
                     this.notifyIcon1.Icon = new System.Drawing.Icon(this.GetType(), "ConnectTouch.ico");
                 }
+                if (oldIcon != null && oldIcon != this.connectIconCache) oldIcon.Dispose();
             }
 
             checkBoxDriver.Checked = true;
@@ -648,8 +652,8 @@ private void Calibration_Click(object sender, System.EventArgs e)
                     break;
                 case 5:
 
-                    srcX[calibrationState - 1] = (int)CursorX;
-                    srcY[calibrationState - 1] = (int)CursorY;
+                    srcX[calibrationState - 1] = (int)(downpoint.X);
+                    srcY[calibrationState - 1] = (int)(downpoint.Y);
                     if (Math.Abs(srcY[calibrationState - 2] - srcY[calibrationState - 1]) > 50)
                     {
                         calibrationState = 6;
