@@ -574,6 +574,7 @@ namespace ObdaNor
                         while (t < 69)
                         {
                             a = ObdaNor.Win32Api.ReadFile(OpenHIDHandle, inputReport, OpenCapabilities.InputReportByteLength, out Readctl, ref HIDOverlapped);
+                            if (!a) break;
                             if (inputReport[1] == 4)
                             {
                                 if (a)
@@ -620,8 +621,10 @@ namespace ObdaNor
 
                 }
                 scaleimage2 = bitPicture.Clone(rec2, System.Drawing.Imaging.PixelFormat.DontCare);
+                bitPicture.Dispose();
                 scaleimage = picSizeChanged(scaleimage2, 4.0f);
-
+                if (scaleimage != scaleimage2) scaleimage2.Dispose();
+                System.Drawing.Image oldLaserImage = laseradjustDialog.pictureBoxLaser.Image;
 
                 if (!MaskCeiling)
                     laseradjustDialog.pictureBoxLaser.Image = scaleimage;
@@ -632,6 +635,7 @@ namespace ObdaNor
 
                 }
                 laseradjustDialog.textBox1.Text = previewcounter.ToString();
+                if (oldLaserImage != null && oldLaserImage != scaleimage) oldLaserImage.Dispose();
                 laseradjustDialog.pictureBoxLaser.Refresh(); 
             }
             catch (System.Exception ex) { System.Windows.Forms.MessageBox.Show(ex.ToString()); }
@@ -682,6 +686,7 @@ namespace ObdaNor
                             {
                                 imagetimer.Stop();
                                 Docheck();
+                                break;
                             }
                             if (inputReport[1] == 4)
                             {
@@ -728,9 +733,12 @@ namespace ObdaNor
                     }
                 }
                 scaleimage2 = bitPicture.Clone(rec2, System.Drawing.Imaging.PixelFormat.DontCare);
+                bitPicture.Dispose();
                 scaleimage = picSizeChanged(scaleimage2, 4.0f);
-
+                if (scaleimage != scaleimage2) scaleimage2.Dispose();
+                System.Drawing.Image oldPreviewImage = previewDialog.pictureBox1.Image;
                 previewDialog.pictureBox1.Image = scaleimage;
+                if (oldPreviewImage != null && oldPreviewImage != scaleimage) oldPreviewImage.Dispose();
                 previewDialog.pictureBox1.Refresh();
 
 
