@@ -305,6 +305,7 @@ namespace ObdaNor
             {
                 for (int x = 1; x <= this.result.Width; x = x + starNum)
                 {
+                    wX = bW = 0;
                     for (int i = y - 1; i <= y + starNum && i < this.result.Height; i++)
                     {
                         for (int j = x - 1; j < x + starNum && j < this.result.Width; j++)
@@ -343,6 +344,7 @@ namespace ObdaNor
             if (e.KeyCode == Keys.Escape == true)//pressed esc key, close inspection.
             {
                 MaskAutoState = false;
+                THStop();
                 System.Windows.Forms.Cursor.Show();
 
                 this.ImageCalibrationForm.Close();
