@@ -45,6 +45,7 @@ namespace ObdaNor
             if (UARTTest == false)
             {
                 result = autoMsgDialg.ShowDialog(this);
+                autoMsgDialg.Dispose();
             }
             else
             {
@@ -148,6 +149,9 @@ namespace ObdaNor
 
             g.SmoothingMode = SmoothingMode.AntiAlias;
             g.FillEllipse(Brushes.White, new Rectangle(1, 1, size - 2, size - 2));
+            g.Dispose();
+            myPen.Dispose();
+            penCircle.Dispose();
 
             target.BackColor = System.Drawing.Color.Transparent;
             target2.BackColor = System.Drawing.Color.Transparent;
@@ -423,22 +427,27 @@ namespace ObdaNor
 
                 if (videoDevice != null)
                 {
+                    if (_UVCPointBmp != null) _UVCPointBmp.Dispose();
                     _UVCPointBmp = videoSourcePlayer.GetCurrentVideoFrame();
 
                     Bitmap ResizeBitmap = new Bitmap(1280, 720, PixelFormat.Format24bppRgb);
                     Graphics g = Graphics.FromImage(ResizeBitmap);
                     g.DrawImage(_UVCPointBmp, 0, 240);
+                    g.Dispose();
 
+                    var oldPointBmp = _PointBmp;
                     _PointBmp = ResizeBitmap;
 
 
                     fullpreviewDialog.pictureBox1.Image = _PointBmp;
+                    if (oldPointBmp != null) oldPointBmp.Dispose();
                     fullpreviewDialog.pictureBox1.Refresh();
 
                     Rectangle RectForZoomin = new Rectangle(SWP_SHOWWINDOW * Global.Qpreviewx, SWP_SHOWWINDOW * Global.Qpreviewy, SWP_SHOWWINDOW, SWP_SHOWWINDOW);
 
                     Bitmap CloneBmp = new Bitmap(2, 2);
 
+                    CloneBmp.Dispose();
                     CloneBmp = _PointBmp.Clone(RectForZoomin, PixelFormat.Undefined);
 
 
@@ -479,6 +488,10 @@ namespace ObdaNor
 
 
 
+
+                    g1.Dispose();
+                    TestingPen.Dispose();
+                    TestZoomGraphic.Dispose();
 
                     fullpreviewDialog.pictureBox2.Image = FinalSource;
                     fullpreviewDialog.pictureBox2.Refresh();
