@@ -144,6 +144,8 @@ namespace ObdaNor
                 // 直方圖
                 clonedfullShrunkImage = fullShrunkImage.Clone(cloneRect, System.Drawing.Imaging.PixelFormat.Undefined);
                 _CeilingPointBmp = clonedfullShrunkImage;
+                fullShrunkImage.Dispose();
+                cloneBitmap.Dispose();
 
             }
             catch (Exception)
@@ -166,12 +168,19 @@ namespace ObdaNor
         {
             if (videoDevice != null) {
                 Bitmap fullShrunkImage = new Bitmap(1280, 512, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                fullShrunkImage.Dispose();
                 fullShrunkImage = videoSourcePlayer.GetCurrentVideoFrame();
                 Bitmap bmp1280x720 = new Bitmap(1280, 720, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
                 Graphics gfx = Graphics.FromImage(bmp1280x720);
-                gfx.DrawImage(fullShrunkImage, 0, 0);
+                if (fullShrunkImage != null)
+                {
+                    gfx.DrawImage(fullShrunkImage, 0, 0);
+                    fullShrunkImage.Dispose();
+                }
+                gfx.Dispose();
                 Rectangle cloneRect = new Rectangle(512, 0, 256, 256);
                 _CeilingPointBmp = bmp1280x720.Clone(cloneRect, System.Drawing.Imaging.PixelFormat.Undefined);
+                bmp1280x720.Dispose();
             }
         }       
 
@@ -736,7 +745,7 @@ namespace ObdaNor
                 theEndTime = DateTime.Now;
                 long elapsedTicks = theEndTime.Ticks - StartTime.Ticks;
                 long elapsedSeconds = elapsedTicks / TimeSpan.TicksPerSecond;
-                MessageBox.Show(elapsedSeconds.ToString() + "." + (elapsedTicks % TimeSpan.TicksPerSecond).ToString() + " Sec 花費時間");
+                MessageBox.Show(elapsedSeconds.ToString() + "." + (elapsedTicks % TimeSpan.TicksPerSecond).ToString("D7") + " Sec 花費時間");
                 fullpreviewDialog.btn_fullpreview.Enabled = true;
             }
             catch (Exception)
@@ -794,7 +803,10 @@ namespace ObdaNor
 
                     while (PacketNo < 80)
                     {
-                        Win32Api.ReadFile(OpenHIDHandle, InputReport, 64, out NumberOfBytesReceived, ref HIDOverlapped);
+                        if (!Win32Api.ReadFile(OpenHIDHandle, InputReport, 64, out NumberOfBytesReceived, ref HIDOverlapped))
+                        {
+                            break;
+                        }
                         if (InputReport[0] == 0x04)
                         {
                             PacketNo++;
@@ -962,7 +974,7 @@ namespace ObdaNor
         {
             try
             {
-                for (CursorY = 0; CursorY < 4800; CursorY++)
+                for (CursorY = 0; CursorY < Math.Min(m_ALL_Bitmap.Height, Math.Min(m_OFF_Bitmap.Height, m_ON_Bitmap.Height)); CursorY++)
                 {
                     for (CursorX = 0; CursorX < 1280; CursorX++)
                     {
