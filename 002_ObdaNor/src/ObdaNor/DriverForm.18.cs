@@ -20,7 +20,7 @@ namespace ObdaNor
 
             Bitmap bitmap1 = pic1;
             Bitmap bitmap2 = pic2;
-            Bitmap bitmap3 = new Bitmap(1280, 480);
+            Bitmap bitmap3 = (pic1 != null) ? new Bitmap(pic1.Width, pic1.Height) : new Bitmap(1280, 480);
             try
             {
                 if ((pic1 != null) && (pic2 != null))
@@ -112,6 +112,7 @@ namespace ObdaNor
             Graphics graph = Graphics.FromImage(bitmap1);
 
             graph.Clear(Color.Black);
+            graph.Dispose();
 
             try
             {
@@ -326,6 +327,7 @@ namespace ObdaNor
 
 
                 m_OFF_Bitmap = bitmap1.Clone(rect, System.Drawing.Imaging.PixelFormat.DontCare);
+                bitmap1.Dispose();
 
 
             }
@@ -431,6 +433,7 @@ namespace ObdaNor
 
 
                 m_ON_Bitmap = bitmap1.Clone(rect, System.Drawing.Imaging.PixelFormat.DontCare);
+                bitmap1.Dispose();
 
             }
             catch (Exception ex)
@@ -462,6 +465,7 @@ namespace ObdaNor
 
             Graphics graph = Graphics.FromImage(bitmap1);
             graph.Clear(Color.Black);
+            graph.Dispose();
 
             try
             {
@@ -583,7 +587,7 @@ namespace ObdaNor
 
         public unsafe int Draw_Histogram(Bitmap pb1)
         {
-            Bitmap TempBip = new Bitmap(pb1.Width, pb1.Height);
+            Bitmap TempBip;
             TempBip = pb1;
             long[] hist = new long[256];//記錄直方圖資料之陣列
 
@@ -642,7 +646,7 @@ namespace ObdaNor
 
         public unsafe int Draw_Histogram(Bitmap pb1, ref PictureBox pb2)
         {
-            Bitmap TempBip = new Bitmap(pb1.Width, pb1.Height);
+            Bitmap TempBip;
             TempBip = pb1;
             long[] hist = new long[256];//記錄直方圖資料之陣列
 
@@ -703,8 +707,8 @@ namespace ObdaNor
             Graphics grap = Graphics.FromImage(bitmap);
             pb2.BackColor = Color.Black;
 
-            Pen LinePen = new Pen(new SolidBrush(Color.White), 1);
-            Pen LinePen2 = new Pen(new SolidBrush(Color.Red), 1);
+            Pen LinePen = new Pen(Color.White, 1);
+            Pen LinePen2 = new Pen(Color.Red, 1);
             int X1, X2, Y1, Y2;
 
             Font f = new Font("Arial", 10);
@@ -722,7 +726,7 @@ namespace ObdaNor
                 Y1 = pb2.Height;
                 ybasic = Convert.ToInt32(hist[Convert.ToInt32((double)i / Xzip)] * Yzip);
                 Y2 = (int)((double)pb2.Height - ybasic);
-                if (X1 == nax_hist)
+                if (X1 == Convert.ToInt32(nax_hist * Xzip))
                 {
                     grap.DrawLine(LinePen2, X1, Y1, X2, Y2);
                     grap.DrawString(nax_hist.ToString(), f, s, new PointF(X1 + 10, (Y1 + Y2) / 2));
@@ -736,6 +740,12 @@ namespace ObdaNor
             pb2.Image = bitmap;
 
             pb2.Refresh();
+
+            grap.Dispose();
+            LinePen.Dispose();
+            LinePen2.Dispose();
+            f.Dispose();
+            s.Dispose();
 
             return nax_hist;
         }
@@ -801,6 +811,7 @@ namespace ObdaNor
             }
 
             TempBip.UnlockBits(bitmapData);//解除對點陣圖物件記憶體的鎖定。
+            TempBip.Dispose();
             int nax_hist = 0;
             nax_hist = maxHistogram(hist);
 
@@ -808,8 +819,8 @@ namespace ObdaNor
             Graphics grap = Graphics.FromImage(bitmap);
             pb2.BackColor = Color.Black;
 
-            Pen LinePen = new Pen(new SolidBrush(Color.White), 1);
-            Pen LinePen2 = new Pen(new SolidBrush(Color.Red), 1);
+            Pen LinePen = new Pen(Color.White, 1);
+            Pen LinePen2 = new Pen(Color.Red, 1);
             int X1, X2, Y1, Y2;
 
             Font f = new Font("Arial", 10);
@@ -827,7 +838,7 @@ namespace ObdaNor
                 Y1 = pb2.Height;
                 ybasic = Convert.ToInt32(hist[Convert.ToInt32((double)i / Xzip)] * Yzip);
                 Y2 = (int)((double)pb2.Height - ybasic);
-                if (X1 == nax_hist)
+                if (X1 == Convert.ToInt32(nax_hist * Xzip))
                 {
                     grap.DrawLine(LinePen2, X1, Y1, X2, Y2);
                     grap.DrawString(nax_hist.ToString(), f, s, new PointF(X1 + 10, (Y1 + Y2) / 2));
@@ -841,6 +852,12 @@ namespace ObdaNor
             pb2.Image = bitmap;
 
             pb2.Refresh();
+
+            grap.Dispose();
+            LinePen.Dispose();
+            LinePen2.Dispose();
+            f.Dispose();
+            s.Dispose();
 
         }
 
@@ -908,7 +925,7 @@ namespace ObdaNor
                     g.Clear(Color.Black);
                     g.DrawImage(img, new Rectangle(0, 0, b.Width, b.Height), i, j, sWidth, sHeight, GraphicsUnit.Pixel);
                     g.Save();
-                    b.Save(Path.Combine(path, file + j.ToString() + ".jpg"));
+                    b.Save(Path.Combine(path, file + j.ToString() + (i > 0 ? "_" + i.ToString() : "") + ".jpg"));
                 }
             }
         }
@@ -1005,12 +1022,14 @@ namespace ObdaNor
             {
                 if (videoDevice != null)
                 {
-                    Bitmap bitmap1 = new Bitmap(1280, 512, PixelFormat.Format24bppRgb);
+                    Bitmap bitmap1;
                     bitmap1 = videoSourcePlayer.GetCurrentVideoFrame();
                     Bitmap bitmap3 = new Bitmap(256, 256, PixelFormat.Format24bppRgb);
                     Graphics graph = Graphics.FromImage(bitmap3);
                     graph.Clear(Color.Black);
                     graph.DrawImage(bitmap1, new Rectangle(0, 0, 256, 256), 512, 150, 256, 256, GraphicsUnit.Pixel);
+                    graph.Dispose();
+                    bitmap1.Dispose();
                     _CeilingPointBmp = bitmap3;
                 }
                 if (_CeilingPointBmp != null)
