@@ -90,6 +90,14 @@ namespace ObdaNor.Tests
                 "01 02 00 02 00 07 00 0D CC 0C 01 07 E6 72 33 73",
                 "01 02 00 02 00 00 00 0D CC 0C 01 00 E6 72 33 73" },
                 Pointer(3, 16));
+            // three fingers, two of them 20 pixels apart, then only the first stays down: the others are released and
+            // its contact goes on
+            Send("00 01 00 00 03 00 07 " + TopLeft + " 01 07 1C 02 2C 01 02 07 " + BottomRight, "00 01 00 00 01 00 07 " + TopLeft);
+            Assert.Equal(new[] {
+                "01 02 00 01 01 00 CC 0E CC 0C",
+                "01 02 00 01 02 00 33 73 33 73",
+                "01 02 00 01 00 07 CC 0C CC 0C" },
+                Pointer(7, 10).Skip(4));
         }
 
         [Fact]

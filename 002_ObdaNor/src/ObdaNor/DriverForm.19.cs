@@ -22,6 +22,8 @@ namespace ObdaNor
             g.DrawLine(p, rcPoint[1], rcPoint[2]);
             g.DrawLine(p, rcPoint[2], rcPoint[3]);
             g.DrawLine(p, rcPoint[3], rcPoint[0]);  //↖
+            p.Dispose();
+            g.Dispose();
         }
 
         private void drawCrossLine(double cX, double cY)
@@ -29,7 +31,7 @@ namespace ObdaNor
             //畫畫素水平線
             for (int w = ((int)cX - line_Length); w < cX + line_Length; w++)
             {
-                if (cX > 0 && cX < _noPointSource.Width)
+                if (w >= 0 && w < _PointSource.Width && (int)cY >= 0 && (int)cY < _PointSource.Height)
                 {
                     _PointSource.SetPixel(w, (int)cY, Color.FromArgb(255, 0, 0));
 
@@ -38,7 +40,7 @@ namespace ObdaNor
             //畫畫素垂直線
             for (int h = ((int)cY - line_Length); h < cY + line_Length; h++)
             {
-                if (cY > 0 && cY < _noPointSource.Height)
+                if (h >= 0 && h < _PointSource.Height && (int)cX >= 0 && (int)cX < _PointSource.Width)
                 {
                     _PointSource.SetPixel((int)cX, h, Color.FromArgb(255, 0, 0));
 
@@ -54,7 +56,7 @@ namespace ObdaNor
             //畫畫素水平線
             for (int w = ((int)cX - line_Length); w < cX + line_Length; w++)
             {
-                if (cX > 0 && cX < _noPointSource.Width)
+                if (w >= 0 && w < _PointSource.Width && (int)cY >= 0 && (int)cY < _PointSource.Height)
                 {
                     _PointSource.SetPixel(w, (int)cY, Color.FromArgb(0, 0, 255));
 
@@ -63,13 +65,16 @@ namespace ObdaNor
             //畫畫素垂直線
             for (int h = ((int)cY - line_Length); h < cY + line_Length; h++)
             {
-                if (cY > 0 && cY < _noPointSource.Height)
+                if (h >= 0 && h < _PointSource.Height && (int)cX >= 0 && (int)cX < _PointSource.Width)
                 {
                     _PointSource.SetPixel((int)cX, h, Color.FromArgb(0, 0, 255));
 
                 }
             }
             g.DrawString("(" + cX.ToString() + "," + cY.ToString() + ")", _fontDesciption, _brushDesciption, new PointF((float)cX + 20, (float)cY));
+            _fontDesciption.Dispose();
+            g.Dispose();
+            _brushDesciption.Dispose();
             //產生所求的座標
         }
         #endregion
@@ -80,6 +85,7 @@ namespace ObdaNor
             e.Graphics.DrawLine(p, new Point(this.MaskP2.X / 4, this.MaskP2.Y / 4), new Point(this.MaskP3.X / 4, this.MaskP3.Y / 4));
             e.Graphics.DrawLine(p, new Point(this.MaskP3.X / 4, this.MaskP3.Y / 4), new Point(this.MaskP4.X / 4, this.MaskP4.Y / 4));
             e.Graphics.DrawLine(p, new Point(this.MaskP4.X / 4, this.MaskP4.Y / 4), new Point(this.MaskP1.X / 4, this.MaskP1.Y / 4));
+            p.Dispose();
         }
 
         private void IDCheckFunction(ref List<Point> checkDisPoints)
@@ -357,61 +363,61 @@ namespace ObdaNor
                     double[] len = new double[num[i1]];
                     double[] TGnum = new double[num[i1]];
                     int i2 = 0;
-                    if (I1 == i1)
+                    if (I1 == i1 && mindis1 < oldspeed1)
                     {
                         len[i2] = mindis1;
                         TGnum[i2] = 1;
                         i2++;
                     }
-                    if (I2 == i1)
+                    if (I2 == i1 && mindis2 < oldspeed2)
                     {
                         len[i2] = mindis2;
                         TGnum[i2] = 2;
                         i2++;
                     }
-                    if (I3 == i1)
+                    if (I3 == i1 && mindis3 < oldspeed3)
                     {
                         len[i2] = mindis3;
                         TGnum[i2] = 3;
                         i2++;
                     }
-                    if (I4 == i1)
+                    if (I4 == i1 && mindis4 < oldspeed4)
                     {
                         len[i2] = mindis4;
                         TGnum[i2] = 4;
                         i2++;
                     }
-                    if (I5 == i1)
+                    if (I5 == i1 && mindis5 < oldspeed5)
                     {
                         len[i2] = mindis5;
                         TGnum[i2] = 5;
                         i2++;
                     }
-                    if (I6 == i1)
+                    if (I6 == i1 && mindis6 < oldspeed6)
                     {
                         len[i2] = mindis6;
                         TGnum[i2] = 6;
                         i2++;
                     }
-                    if (I7 == i1)
+                    if (I7 == i1 && mindis7 < oldspeed7)
                     {
                         len[i2] = mindis7;
                         TGnum[i2] = 7;
                         i2++;
                     }
-                    if (I8 == i1)
+                    if (I8 == i1 && mindis8 < oldspeed8)
                     {
                         len[i2] = mindis8;
                         TGnum[i2] = 8;
                         i2++;
                     }
-                    if (I9 == i1)
+                    if (I9 == i1 && mindis9 < oldspeed9)
                     {
                         len[i2] = mindis9;
                         TGnum[i2] = 9;
                         i2++;
                     }
-                    if (I10 == i1)
+                    if (I10 == i1 && mindis10 < oldspeed10)
                     {
                         len[i2] = mindis10;
                         TGnum[i2] = 10;
@@ -526,7 +532,7 @@ namespace ObdaNor
                 }
             }
             //3點消失之後選擇判斷
-            if (oldPen3Use && checkDisPoints.Count > 0)
+            if (oldPen3Use && pen3Use == false && checkDisPoints.Count > 0)
             {
                 int nearI;
                 nearI = 0;
@@ -548,7 +554,7 @@ namespace ObdaNor
                 }
             }
             //4點消失之後選擇判斷
-            if (oldPen4Use && checkDisPoints.Count > 0)
+            if (oldPen4Use && pen4Use == false && checkDisPoints.Count > 0)
             {
                 int nearI;
                 nearI = 0;
@@ -570,7 +576,7 @@ namespace ObdaNor
                 }
             }
             //5點消失之後選擇判斷
-            if (oldPen5Use && checkDisPoints.Count > 0)
+            if (oldPen5Use && pen5Use == false && checkDisPoints.Count > 0)
             {
                 int nearI;
                 nearI = 0;
@@ -592,7 +598,7 @@ namespace ObdaNor
                 }
             }
             //6點消失之後選擇判斷
-            if (oldPen6Use && checkDisPoints.Count > 0)
+            if (oldPen6Use && pen6Use == false && checkDisPoints.Count > 0)
             {
                 int nearI;
                 nearI = 0;
@@ -614,7 +620,7 @@ namespace ObdaNor
                 }
             }
             //7點消失之後選擇判斷
-            if (oldPen7Use && checkDisPoints.Count > 0)
+            if (oldPen7Use && pen7Use == false && checkDisPoints.Count > 0)
             {
                 int nearI;
                 nearI = 0;
@@ -636,7 +642,7 @@ namespace ObdaNor
                 }
             }
             //8點消失之後選擇判斷
-            if (oldPen8Use && checkDisPoints.Count > 0)
+            if (oldPen8Use && pen8Use == false && checkDisPoints.Count > 0)
             {
                 int nearI;
                 nearI = 0;
@@ -659,7 +665,7 @@ namespace ObdaNor
             }
 
             //9點消失之後選擇判斷
-            if (oldPen9Use && checkDisPoints.Count > 0)
+            if (oldPen9Use && pen9Use == false && checkDisPoints.Count > 0)
             {
                 int nearI;
                 nearI = 0;
@@ -682,7 +688,7 @@ namespace ObdaNor
             }
 
             //10點消失之後選擇判斷
-            if (oldPen10Use && checkDisPoints.Count > 0)
+            if (oldPen10Use && pen10Use == false && checkDisPoints.Count > 0)
             {
                 int nearI;
                 nearI = 0;
@@ -708,9 +714,9 @@ namespace ObdaNor
             //相同之後
             if (checkDisPoints.Count > 0)
             {
-                for (int i = 0; i < checkDisPoints.Count; i++)
+                for (int i = checkDisPoints.Count - 1; i >= 0; i--)
                 {
-                    if (pen1Use == false)
+                    if (pen1Use == false && oldPen1Use == false)
                     {
                         if (oldPen1Use == false)
                         {
@@ -719,7 +725,7 @@ namespace ObdaNor
                             pen1Use = true;
                         }
                     }
-                    else if (pen2Use == false)
+                    else if (pen2Use == false && oldPen2Use == false)
                     {
                         if (oldPen2Use == false)
                         {
@@ -728,7 +734,7 @@ namespace ObdaNor
                             pen2Use = true;
                         }
                     }
-                    else if (pen3Use == false)
+                    else if (pen3Use == false && oldPen3Use == false)
                     {
                         if (oldPen3Use == false)
                         {
@@ -737,7 +743,7 @@ namespace ObdaNor
                             pen3Use = true;
                         }
                     }
-                    else if (pen4Use == false)
+                    else if (pen4Use == false && oldPen4Use == false)
                     {
                         if (oldPen4Use == false)
                         {
@@ -746,7 +752,7 @@ namespace ObdaNor
                             pen4Use = true;
                         }
                     }
-                    else if (pen5Use == false)
+                    else if (pen5Use == false && oldPen5Use == false)
                     {
                         if (oldPen5Use == false)
                         {
@@ -755,7 +761,7 @@ namespace ObdaNor
                             pen5Use = true;
                         }
                     }
-                    else if (pen6Use == false)
+                    else if (pen6Use == false && oldPen6Use == false)
                     {
                         if (oldPen6Use == false)
                         {
@@ -764,7 +770,7 @@ namespace ObdaNor
                             pen6Use = true;
                         }
                     }
-                    else if (pen7Use == false)
+                    else if (pen7Use == false && oldPen7Use == false)
                     {
                         if (oldPen7Use == false)
                         {
@@ -773,7 +779,7 @@ namespace ObdaNor
                             pen7Use = true;
                         }
                     }
-                    else if (pen8Use == false)
+                    else if (pen8Use == false && oldPen8Use == false)
                     {
                         if (oldPen8Use == false)
                         {
@@ -782,7 +788,7 @@ namespace ObdaNor
                             pen8Use = true;
                         }
                     }
-                    else if (pen9Use == false)
+                    else if (pen9Use == false && oldPen9Use == false)
                     {
                         if (oldPen9Use == false)
                         {
@@ -791,7 +797,7 @@ namespace ObdaNor
                             pen9Use = true;
                         }
                     }
-                    else if (pen10Use == false)
+                    else if (pen10Use == false && oldPen10Use == false)
                     {
                         if (oldPen10Use == false)
                         {
