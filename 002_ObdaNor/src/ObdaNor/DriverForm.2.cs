@@ -145,7 +145,7 @@ namespace ObdaNor
 
                     neighbourPixels.Sort();
 
-                    middlePixel = BitConverter.GetBytes(neighbourPixels[filterOffset]);
+                    middlePixel = BitConverter.GetBytes(neighbourPixels[neighbourPixels.Count / 2]);
 
                     resultBuffer[byteOffset] = middlePixel[0];
                     resultBuffer[byteOffset + 1] = middlePixel[1];
@@ -429,7 +429,13 @@ namespace ObdaNor
                 checkBox3.Checked = true;
                 Thread.Sleep(1000);
                 for (int i = 0; i < 5; i++)
-                    _UVCPointBmp = videoSourcePlayer.GetCurrentVideoFrame();
+                {
+                    Bitmap _FlushFrame = videoSourcePlayer.GetCurrentVideoFrame();
+                    if (i < 4 && _FlushFrame != null)
+                        _FlushFrame.Dispose();
+                    else
+                        _UVCPointBmp = _FlushFrame;
+                }
                 if (videoDevice != null)
                 {
                     if (!MaskAutoState)
@@ -437,7 +443,9 @@ namespace ObdaNor
                     Bitmap _CropBmp1 = new Bitmap(1280, 720, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
                     Graphics _SubGraph1 = Graphics.FromImage(_CropBmp1);
                     Rectangle _SubCrop1 = new Rectangle(0, 0, 1280, 430);
-                    _SubGraph1.DrawImage(_UVCPointBmp.Clone(_SubCrop1, System.Drawing.Imaging.PixelFormat.Undefined), 0, 0);
+                    using (Bitmap _SubClone1 = _UVCPointBmp.Clone(_SubCrop1, System.Drawing.Imaging.PixelFormat.Undefined))
+                        _SubGraph1.DrawImage(_SubClone1, 0, 0);
+                    _SubGraph1.Dispose();
                     _PointBmp = _CropBmp1;
                 }
 
@@ -483,7 +491,9 @@ namespace ObdaNor
                         Bitmap _CropBmp1 = new Bitmap(1280, 720, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
                         Graphics _SubGraph1 = Graphics.FromImage(_CropBmp1);
                         Rectangle _SubCrop1 = new Rectangle(0, 0, 1280, 430);
-                        _SubGraph1.DrawImage(_UVCnoPointBmp.Clone(_SubCrop1, System.Drawing.Imaging.PixelFormat.Undefined), 0, 0);
+                        using (Bitmap _SubClone1 = _UVCnoPointBmp.Clone(_SubCrop1, System.Drawing.Imaging.PixelFormat.Undefined))
+                            _SubGraph1.DrawImage(_SubClone1, 0, 0);
+                        _SubGraph1.Dispose();
                         _PointBmp = _CropBmp1;
                         Rectangle subCropCeiling = new Rectangle(CP_NOCLOSE_BUTTON, 0, 256, 256);
                         _CeilingNoPointBmp = _CropBmp1.Clone(subCropCeiling, System.Drawing.Imaging.PixelFormat.Undefined);
@@ -493,7 +503,13 @@ namespace ObdaNor
                 #endregion
                 #region Mask Image on off
                 for (int i = 0; i < 15; i++)
-                    _UVCnoPointBmp = videoSourcePlayer.GetCurrentVideoFrame();
+                {
+                    Bitmap _FlushFrame = videoSourcePlayer.GetCurrentVideoFrame();
+                    if (i < 14 && _FlushFrame != null)
+                        _FlushFrame.Dispose();
+                    else
+                        _UVCnoPointBmp = _FlushFrame;
+                }
                 if (videoDevice != null)
                 {
                     if (!MaskAutoState)
@@ -501,7 +517,9 @@ namespace ObdaNor
                         _UVCnoPointBmp = videoSourcePlayer.GetCurrentVideoFrame();
                         Bitmap _CropBmp2 = new Bitmap(1280, 720, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
                         Graphics _SubGraph2 = Graphics.FromImage(_CropBmp2); Rectangle _SubCrop2 = new Rectangle(0, 0, 1280, 430);
-                        _SubGraph2.DrawImage(_UVCnoPointBmp.Clone(_SubCrop2, System.Drawing.Imaging.PixelFormat.Undefined), 0, 0);
+                        using (Bitmap _SubClone2 = _UVCnoPointBmp.Clone(_SubCrop2, System.Drawing.Imaging.PixelFormat.Undefined))
+                            _SubGraph2.DrawImage(_SubClone2, 0, 0);
+                        _SubGraph2.Dispose();
                         _noPointBmp = _CropBmp2;
                         Rectangle subCropCeiling = new Rectangle(CP_NOCLOSE_BUTTON, 0, 256, 256);
                         _CeilingNoPointBmp = _CropBmp2.Clone(subCropCeiling, System.Drawing.Imaging.PixelFormat.Undefined);
@@ -517,7 +535,9 @@ namespace ObdaNor
                         _UVCnoPointBmp = videoSourcePlayer.GetCurrentVideoFrame();
                         Bitmap _CropBmp2 = new Bitmap(1280, 720, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
                         Graphics _SubGraph2 = Graphics.FromImage(_CropBmp2); Rectangle _SubCrop2 = new Rectangle(0, 0, 1280, 430);
-                        _SubGraph2.DrawImage(_UVCnoPointBmp.Clone(_SubCrop2, System.Drawing.Imaging.PixelFormat.Undefined), 0, 0);
+                        using (Bitmap _SubClone2 = _UVCnoPointBmp.Clone(_SubCrop2, System.Drawing.Imaging.PixelFormat.Undefined))
+                            _SubGraph2.DrawImage(_SubClone2, 0, 0);
+                        _SubGraph2.Dispose();
                         _noPointBmp = _CropBmp2;
                     }
                 }
@@ -688,6 +708,7 @@ namespace ObdaNor
                             }
                             DialogResult dresult = DialogResult.Cancel;
                             dresult = autoMsgDialg.ShowDialog(this);
+                            autoMsgDialg.Dispose();
                             if (dresult != DialogResult.Cancel)
                             {
                                 MaskProcessCeiling();
@@ -708,8 +729,14 @@ namespace ObdaNor
                     MaskAutoState = false;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Debug.WriteLine(ex);
+                Cursor.Show();
+                AutoModeUVC = false;
+                MaskAutoState = false;
+                calibrationState = 0;
+                MaskOrCalibration = 0;
                 SaveSettingToDevice();
                 DialogResult dresult = MainForm.UserResetBoxFail("Info.", USBErrorStr, OKStr, CancelStr, false, Language);
                 if (dresult == DialogResult.OK)
