@@ -3844,9 +3844,8 @@ namespace ObdaNor
                 bufferW[1] = 1;
                 bufferW[2] = 2;
                 bufferW[3] = 0;
-                // Byte 4 is the constant 16 in this branch rather than the record count written by
-                // the other branches. The ten records still follow at bytes 5 to 64.
-                bufferW[4] = 16;
+                // Byte 4 holds 10 for the ten records that follow at bytes 5 to 64.
+                bufferW[4] = 10;
                 // Record 1 covers bytes 5 to 10, as in every branch.
                 bufferW[5] = id1;
                 bufferW[6] = 7;
