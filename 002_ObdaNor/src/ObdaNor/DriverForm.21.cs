@@ -95,14 +95,18 @@ namespace ObdaNor {
         }
 
         private void button3_Click_1(object sender, EventArgs e) {
-            Global.MaskP1.X = Convert.ToInt32(textBoxP1X.Text);
-            Global.MaskP1.Y = Convert.ToInt32(textBoxP1Y.Text);
-            Global.MaskP2.X = Convert.ToInt32(textBoxP2X.Text);
-            Global.MaskP2.Y = Convert.ToInt32(textBoxP2Y.Text);
-            Global.MaskP3.X = Convert.ToInt32(textBoxP3X.Text);
-            Global.MaskP3.Y = Convert.ToInt32(textBoxP3Y.Text);
-            Global.MaskP4.X = Convert.ToInt32(textBoxP4X.Text);
-            Global.MaskP4.Y = Convert.ToInt32(textBoxP4Y.Text);
+            try {
+                Global.MaskP1.X = Convert.ToInt32(textBoxP1X.Text);
+                Global.MaskP1.Y = Convert.ToInt32(textBoxP1Y.Text);
+                Global.MaskP2.X = Convert.ToInt32(textBoxP2X.Text);
+                Global.MaskP2.Y = Convert.ToInt32(textBoxP2Y.Text);
+                Global.MaskP3.X = Convert.ToInt32(textBoxP3X.Text);
+                Global.MaskP3.Y = Convert.ToInt32(textBoxP3Y.Text);
+                Global.MaskP4.X = Convert.ToInt32(textBoxP4X.Text);
+                Global.MaskP4.Y = Convert.ToInt32(textBoxP4Y.Text);
+            } catch (FormatException) {
+                return;
+            }
             UpdateMask();
             DrawCalibrationPoint();
         }
@@ -181,13 +185,15 @@ namespace ObdaNor {
         }
 
         private void MaskCalibrationForm_Paint(object sender, PaintEventArgs e) {
-            Graphics g = MaskCalibrationForm.CreateGraphics();
-            int CameraWidth, CameraHeight;
-            System.Drawing.Rectangle rcS = Screen.PrimaryScreen.Bounds;
-            CameraWidth = rcS.Width;
-            CameraHeight = Screen.PrimaryScreen.Bounds.Height;
-            g.DrawLine(new Pen(Color.Black, 1), new Point(0, 0), new Point(CameraWidth, CameraHeight));
-            g.DrawLine(new Pen(Color.Black, 1), new Point(CameraWidth, 0), new Point(0, CameraHeight));
+            using (Graphics g = MaskCalibrationForm.CreateGraphics())
+            using (Pen pen = new Pen(Color.Black, 1)) {
+                int CameraWidth, CameraHeight;
+                System.Drawing.Rectangle rcS = Screen.PrimaryScreen.Bounds;
+                CameraWidth = rcS.Width;
+                CameraHeight = Screen.PrimaryScreen.Bounds.Height;
+                g.DrawLine(pen, new Point(0, 0), new Point(CameraWidth, CameraHeight));
+                g.DrawLine(pen, new Point(CameraWidth, 0), new Point(0, CameraHeight));
+            }
         }
 
         private void MaskCalibrationForm_KeyDown(object sender, KeyEventArgs e) {
@@ -391,9 +397,11 @@ namespace ObdaNor {
                 Win32Api.WriteFile(OpenHIDHandle, bufferW, 65, out NumberOfBytesWrite, IntPtr.Zero);
                 int NumberOfBytesRead1 = 0;
                 Win32Api.ReadFile(OpenHIDHandle, bufferR, 65, out NumberOfBytesRead, ref MyOverlapped);
-                listBox2.Items.Insert(0, "Get shutter error =" + bufferR[1].ToString());
-                Win32Api.WriteFile(OpenHIDHandle, bufferW, 65, out NumberOfBytesWrite, IntPtr.Zero);
-                Win32Api.ReadFile(OpenHIDHandle, bufferR, OpenCapabilities.InputReportByteLength, out NumberOfBytesRead1, ref MyOverlapped);
+                if (bufferR[1] != 3) {
+                    listBox2.Items.Insert(0, "Get shutter error =" + bufferR[1].ToString());
+                    Win32Api.WriteFile(OpenHIDHandle, bufferW, 65, out NumberOfBytesWrite, IntPtr.Zero);
+                    Win32Api.ReadFile(OpenHIDHandle, bufferR, OpenCapabilities.InputReportByteLength, out NumberOfBytesRead1, ref MyOverlapped);
+                }
                 if (bufferR[1] == 3) {
                     getvalue = (int)bufferR[3];
 
