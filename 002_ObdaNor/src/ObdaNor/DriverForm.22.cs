@@ -111,6 +111,9 @@ namespace ObdaNor
             
             DialogResult result = form.ShowDialog();
             form.Update();
+            form.Dispose();
+            font.Dispose();
+            fontFamily.Dispose();
             return result;
         }
 
@@ -201,6 +204,9 @@ namespace ObdaNor
             form2.TopMost = true;
             form2.ShowDialog(this);
             form2.Update();
+            form2.Dispose();
+            font.Dispose();
+            fontFamily.Dispose();
 
         }
         private void MaunalPic2_MouseClick(object sender, MouseEventArgs e)
@@ -275,6 +281,9 @@ namespace ObdaNor
             Pen redPen = new Pen(Color.White, 2);
             graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             graphics.FillEllipse(Brushes.White, new Rectangle(1, 1, calibrationPointSize -2 , calibrationPointSize -2));
+            graphics.Dispose();
+            blackPen.Dispose();
+            redPen.Dispose();
             target.BackColor = Color.Transparent;
             target2.BackColor = Color.Transparent;
             target3.BackColor = Color.Transparent;
@@ -438,6 +447,9 @@ namespace ObdaNor
             Pen redPen = new Pen(Color.White, 2);
             graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             graphics.FillEllipse(Brushes.White, new Rectangle(1, 1, calibrationPointSize - 2, calibrationPointSize - 2));
+            graphics.Dispose();
+            blackPen.Dispose();
+            redPen.Dispose();
             target.BackColor = Color.Transparent;
             target2.BackColor = Color.Transparent;
             target3.BackColor = Color.Transparent;
@@ -577,6 +589,9 @@ namespace ObdaNor
             Pen redPen = new Pen(Brushes.Red, 1);
             Pen blackPen = new Pen(Brushes.Black, 3);
             Pen YlwPen = new Pen(Brushes.Yellow, 1);
+            redPen.Dispose();
+            blackPen.Dispose();
+            YlwPen.Dispose();
         }
 
     }
