@@ -113,6 +113,11 @@ namespace ObdaNor
             CalibrationForm.KeyDown += new KeyEventHandler(CalibrationForm_KeyDown);
             CalibrationForm.Paint += new PaintEventHandler(CalibrationForm_Paint); //Call CalibrationForm_Paint By his self
             CalibrationForm.FormClosed += new FormClosedEventHandler(CalibrationForm_FormClosed);
+            CalibrationForm.Disposed += (s, ev) =>
+            {
+                img1.Dispose(); img2.Dispose(); img.Dispose(); img4.Dispose();
+                myStream1.Dispose(); myStream2.Dispose(); myStream3.Dispose(); myStream4.Dispose();
+            };
             CalibrationForm.Show();
             CalibrationForm.TopMost = true;
             //全螢幕
