@@ -296,7 +296,9 @@ namespace ObdaNor
                 System.IO.Stream file = thisExe.GetManifestResourceStream("ObdaNor.Res.LaserBeamBar2.png");
                 Bitmap resultBeamUp = new Bitmap(file);
 
+                Image oldBar = laseradjustDialog.pictureBoxBar.Image;
                 laseradjustDialog.pictureBoxBar.Image = resultBeamUp;
+                if (oldBar != null) oldBar.Dispose();
                 laseradjustDialog.pictureBoxLaser.Location = new Point((int)(screenWidth - ((screenWidth * 0.6) + (laseradjustDialog.pictureBoxLaser.Width / 2))), (int)(screenHeight - ((screenHeight * 0.5) + (laseradjustDialog.pictureBoxLaser.Height / 2))));
                 laseradjustDialog.labelExit.Location = new Point(laseradjustDialog.pictureBoxLaser.Location.X, laseradjustDialog.pictureBoxLaser.Location.Y + laseradjustDialog.pictureBoxLaser.Height + 5);
                 laseradjustDialog.pictureBoxGuidance.Location = new Point(laseradjustDialog.pictureBoxBar.Location.X + laseradjustDialog.pictureBoxBar.Width + (laseradjustDialog.pictureBoxGuidance.Width) / 2, (int)(screenHeight - ((screenHeight * 0.9) + (laseradjustDialog.pictureBoxBar.Height / 2))));
@@ -336,7 +338,9 @@ namespace ObdaNor
                 System.IO.Stream file = thisExe.GetManifestResourceStream("ObdaNor.Res.LaserBeamBar.png");
                 Bitmap resultBeamDown = new Bitmap(file);
 
+                Image oldBar = laseradjustDialog.pictureBoxBar.Image;
                 laseradjustDialog.pictureBoxBar.Image = resultBeamDown;
+                if (oldBar != null) oldBar.Dispose();
 
                 laseradjustDialog.pictureBoxLaser.Location = new Point((int)(screenWidth - ((screenWidth * 0.4) + (laseradjustDialog.pictureBoxLaser.Width / 2))), (int)(screenHeight - ((screenHeight * 0.5) + (laseradjustDialog.pictureBoxLaser.Height / 2))));
                 laseradjustDialog.labelExit.Location = new Point(laseradjustDialog.pictureBoxLaser.Location.X, laseradjustDialog.pictureBoxLaser.Location.Y + laseradjustDialog.pictureBoxLaser.Height + 5);
@@ -543,6 +547,7 @@ namespace ObdaNor
                                 if (!flag_Success)
                                 {
                                     Docheck();
+                                    break;
                                 }
 
                                 if (InputReportBuffer[1] == 4)
@@ -591,8 +596,11 @@ namespace ObdaNor
                         }
                     }
 
+                    bmp2.Dispose();
                     bmp2 = image.Clone(crop, System.Drawing.Imaging.PixelFormat.DontCare);
+                    image.Dispose();
                     FinalSource = picSizeChanged(bmp2, 4);
+                    bmp2.Dispose();
 
                     DoCapture();
 
@@ -628,6 +636,9 @@ namespace ObdaNor
                 e.Graphics.DrawString("bar R2", drawFont, drawBrush, new Point(MaskP3.X / 4 + 15, MaskP3.Y / 4 - 10));
                 e.Graphics.DrawString("bar R3", drawFont, drawBrush, new Point((MaskP3.X + MaskP4.X) / 8 + 70, (MaskP4.Y + MaskP3.Y) / 8 + 20));
             }
+            mypen.Dispose();
+            drawFont.Dispose();
+            drawBrush.Dispose();
 
         }
     }
