@@ -254,6 +254,7 @@ namespace ObdaNor
             Bitmap bitmap = new Bitmap(1280, 720, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
             if (videoDevice != null)
             {
+                bitmap.Dispose();
                 bitmap = videoSourcePlayer.GetCurrentVideoFrame();
                 System.DateTime d = System.DateTime.Now;
 
@@ -262,8 +263,13 @@ namespace ObdaNor
                 saveFileDialog1.Filter = ("PNG|*.png|BMP|*.bmp|Gif |*.gif|JPG|*.jpg");
                 if (bitmap != null && saveFileDialog1.ShowDialog() == DialogResult.OK)
                 {
-                    bitmap.Save(saveFileDialog1.FileName);
+                    System.Drawing.Imaging.ImageFormat[] formats = { System.Drawing.Imaging.ImageFormat.Png, System.Drawing.Imaging.ImageFormat.Bmp, System.Drawing.Imaging.ImageFormat.Gif, System.Drawing.Imaging.ImageFormat.Jpeg };
+                    bitmap.Save(saveFileDialog1.FileName, formats[saveFileDialog1.FilterIndex - 1]);
                 }
+            }
+            if (bitmap != null)
+            {
+                bitmap.Dispose();
             }
         }
 
@@ -668,6 +674,7 @@ namespace ObdaNor
                 bool device = false; ;
 
                 HIDDev hidDev = new HIDDev();
+                bool opened = false;
                 try
                 {
                     foreach (HIDInfo info in hids)
@@ -688,6 +695,7 @@ namespace ObdaNor
                             hidDev = new HIDDev();
                             if (hidDev.Open(hids[i2]))
                             {
+                                opened = true;
                                 DateTime start1 = System.DateTime.Now;
 
                                 for (j = 0; j < CP_NOCLOSE_BUTTON; j += 64)
@@ -779,6 +787,7 @@ namespace ObdaNor
 
 
                                 hidDev.Close();
+                                opened = false;
 
                             }
                         }
@@ -788,6 +797,13 @@ namespace ObdaNor
                 catch (Exception ex)
                 {
                     Debug.WriteLine("Full View exception >>" + ex.ToString());
+                }
+                finally
+                {
+                    if (opened)
+                    {
+                        hidDev.Close();
+                    }
                 }
             }
 
