@@ -846,6 +846,8 @@ namespace ObdaNor
                                                     index++;
                                                 }
                                             }
+                                            else
+                                                index += 32;
                                         }
                                     }
                                     _finishvalue = 0xFF;
