@@ -216,7 +216,7 @@ namespace ObdaNor
                             _retSetvalue1 = array2[3];
                             _retSetvalue2 = array2[4];
                             _finishvalue = 255;
-                            Debug.WriteLine("SetAWBGain =" + Convert.ToString((array2[4] * 256) + array2[4]));
+                            Debug.WriteLine("SetAWBGain =" + Convert.ToString((array2[4] * 256) + array2[3]));
                             hidDev.Close();
                             Debug.WriteLine("3.worker SetAWBGain thread: terminating gracefully.");
                         }
@@ -306,7 +306,7 @@ namespace ObdaNor
                             _retSetvalue1 = array2[3];
                             _retSetvalue2 = array2[4];
                             _finishvalue = 255;
-                            Debug.WriteLine("Exposure =" + Convert.ToString((array2[4] * 256) + array2[4]));
+                            Debug.WriteLine("Exposure =" + Convert.ToString((array2[4] * 256) + array2[3]));
                             hidDev.Close();
                             Debug.WriteLine("3.worker SetExposure thread: terminating gracefully.");
                         }
