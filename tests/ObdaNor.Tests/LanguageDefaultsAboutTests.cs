@@ -47,6 +47,15 @@ namespace ObdaNor.Tests
             Driver d = Driver.Start();
             Assert.Equal("右側のメニューで言語を選択してください", d.Get("NewUI.labelLanguage.Text"));
             Assert.Equal("終了", d.Get("Menu_Exit.Text"));
+            // with the language window open, a click on the calibration, touch area or touch mode choice closes it
+            foreach (string choice in new[] { "labelCalibrationSelect_Click", "labelTouchAreaSelect_Click", "labelTouchModeSelect_Click" })
+            {
+                d.Call("pictureBoxLanguageBar_Click", null, EventArgs.Empty);
+                Form langs = d.WaitForm(f => f is LangsForm);
+                d.Call(choice, null, EventArgs.Empty);
+                Assert.False(d.UI(() => langs.Visible));
+                Assert.Equal(0, d.Get("MaskOrCalibration"));
+            }
         }
 
         private static void ChooseLanguage(Driver d, string flag)
@@ -138,7 +147,8 @@ namespace ObdaNor.Tests
         }
 
         // About bar -> GetFWVersion (04 00 00) -> UserAboutBox with the stand-in's version; tray About -> About_Dlg with
-        // the same, in the INI's language; Help bar -> Menu_Help_Click: an error opening the Help folder is caught by the code and the bar reset.
+        // the same, in the INI's language; Help bar -> Menu_Help_Click: an error opening the Help folder (no program opens
+        // folders here) is shown and the bar reset.
         [Fact]
         public void AboutShowsDeviceFirmwareAndHelpKeepsRunning() =>
             Child.Pass(typeof(LanguageDefaultsAboutTests), nameof(AboutScenario), c => c.DefaultIni(language: 14));
@@ -162,8 +172,10 @@ namespace ObdaNor.Tests
             Driver.Wait(() => !d.UI(() => about.Visible));
 
             d.Call("pictureBoxSupportBar_Click", null, EventArgs.Empty);
-            d.Call("pictureBoxSupportBar_MouseUp", null, null);
-            Assert.Null(d.Get("NewUI.pictureBoxSupportBar.Image"));
+            d.Post("pictureBoxSupportBar_MouseUp", null, null);
+            Form error = d.WaitForm(f => f.GetType().Name == "MessageBoxForm");
+            d.UI(error.Close);
+            Driver.Wait(() => d.Get("NewUI.pictureBoxSupportBar.Image") == null);
         }
 
         /// <summary>Opens a confirm dialog and answers it with the button of that text.</summary>

@@ -139,8 +139,10 @@ namespace ObdaNor
         {
             if (videoDevice != null)
             {
+                var oldBmp = _UVCnoPointBmp;
                 _UVCnoPointBmp = videoSourcePlayer.GetCurrentVideoFrame();
                 troubleDialg.picturePreviewBox.Image = _UVCnoPointBmp;
+                if (oldBmp != null) oldBmp.Dispose();
                 troubleDialg.picturePreviewBox.Update();
             }
 
@@ -295,7 +297,8 @@ namespace ObdaNor
                 }
                 else
                 {
-                    autopopupDialg.Close(); // Auto/Manual
+                    if (MaskOrCalibration == 4) multilangDialog.Close();
+                    else autopopupDialg.Close(); // Auto/Manual
                     NewUI.pictureBoxCalibrationBar.Image = null;
                     NewUI.pictureBoxcalibration.BackColor = NewUI.labelCalibration.BackColor = NewUI.labelCalibrationSelect.BackColor = Color.White;
                     MaskOrCalibration = 0;
@@ -339,7 +342,8 @@ namespace ObdaNor
                 }
                 else
                 {
-                    autopopupDialg.Close(); // Auto/Manual
+                    if (MaskOrCalibration == 4) multilangDialog.Close();
+                    else autopopupDialg.Close(); // Auto/Manual
                     NewUI.pictureBoxCalibrationBar.Image = null;
                     NewUI.pictureBoxcalibration.BackColor = NewUI.labelCalibration.BackColor = NewUI.labelCalibrationSelect.BackColor = Color.White;
                     MaskOrCalibration = 0;
@@ -403,7 +407,8 @@ namespace ObdaNor
                 }
                 else
                 {
-                    autopopupDialg.Close(); // Auto/Manual
+                    if (MaskOrCalibration == 4) multilangDialog.Close();
+                    else autopopupDialg.Close(); // Auto/Manual
                     NewUI.pictureBoxTouchModeBar.Image = null;
                     NewUI.pictureBoxTouchMode.BackColor = NewUI.labelTouchMode.BackColor = NewUI.labelTouchModeSelect.BackColor = Color.White;
 
@@ -432,6 +437,7 @@ namespace ObdaNor
             }
             catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
 
