@@ -111,6 +111,7 @@ namespace ObdaNor
                 }
                 DialogResult result = DialogResult.Cancel;
                 result = autoMsgDialg.ShowDialog(this);
+                autoMsgDialg.Dispose();
 
                 if (result != DialogResult.Cancel)
                 {
@@ -207,7 +208,7 @@ namespace ObdaNor
                     new System.Drawing.Point(UIInstallDialg.pictureProcess.Location.X + UIInstallDialg.pictureProcess.Width + (UIInstallDialg.labelStep5.Width) - skr_mask_okpic,
                     UIInstallDialg.pictureProcess.Location.Y + (int)(UIInstallDialg.pictureProcess.Height * 0.8043478260869565) - (UIInstallDialg.pictureBox1OK.Height / 2)+8);
                 UIInstallDialg.pictureBox6OK.Location =
-                    new System.Drawing.Point(UIInstallDialg.pictureProcess.Location.X + UIInstallDialg.pictureProcess.Width + (UIInstallDialg.labelStep5.Width) - skr_mask_okpic,
+                    new System.Drawing.Point(UIInstallDialg.pictureProcess.Location.X + UIInstallDialg.pictureProcess.Width + (UIInstallDialg.labelStep6.Width) - skr_mask_okpic,
                     UIInstallDialg.pictureProcess.Location.Y + (int)(UIInstallDialg.pictureProcess.Height * 0.8913043478260869) - (UIInstallDialg.pictureBox1OK.Height / 2)+8);
 
             }
@@ -243,7 +244,7 @@ namespace ObdaNor
                     new System.Drawing.Point(UIInstallDialg.pictureProcess.Location.X + UIInstallDialg.pictureProcess.Width + (UIInstallDialg.labelStep5.Width) - skr_mask_okpic,
                     UIInstallDialg.pictureProcess.Location.Y + (int)(UIInstallDialg.pictureProcess.Height * 0.7934782608695652) - (UIInstallDialg.pictureBox1OK.Height / 2));
                 UIInstallDialg.pictureBox6OK.Location =
-                    new System.Drawing.Point(UIInstallDialg.pictureProcess.Location.X + UIInstallDialg.pictureProcess.Width + (UIInstallDialg.labelStep5.Width) - skr_mask_okpic,
+                    new System.Drawing.Point(UIInstallDialg.pictureProcess.Location.X + UIInstallDialg.pictureProcess.Width + (UIInstallDialg.labelStep6.Width) - skr_mask_okpic,
                     UIInstallDialg.pictureProcess.Location.Y + (int)(UIInstallDialg.pictureProcess.Height * 0.8695652173913043) - (UIInstallDialg.pictureBox1OK.Height / 2));
             }
                   
