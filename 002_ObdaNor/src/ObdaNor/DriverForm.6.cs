@@ -19,6 +19,7 @@ namespace ObdaNor
             System.Drawing.Graphics g = this.CreateGraphics();
             fScaleX = g.DpiX;
             float fScaleY = g.DpiY;
+            g.Dispose();
 
             screenWidth = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
             screenHeight = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
