@@ -15,6 +15,7 @@ namespace ObdaNor
             Graphics graphics = CreateGraphics();
             dpi = graphics.DpiX;
             float dpiY = graphics.DpiY;
+            graphics.Dispose();
             screenWidth = Screen.PrimaryScreen.Bounds.Width;
             screenHeight = Screen.PrimaryScreen.Bounds.Height;
      
