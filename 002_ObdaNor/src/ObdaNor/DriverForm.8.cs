@@ -64,6 +64,7 @@ namespace ObdaNor
                     }
                     DialogResult dr = DialogResult.Cancel;
                     dr = autoMsgDialg.ShowDialog(this);
+                    autoMsgDialg.Dispose();
                     if (dr != DialogResult.Cancel)
                     {
                         MaskProcessCeiling();
@@ -153,6 +154,7 @@ namespace ObdaNor
                     
                     DialogResult dr = DialogResult.Cancel;
                     dr = autoMsgDialg.ShowDialog(this);
+                    autoMsgDialg.Dispose();
                     if (dr != DialogResult.Cancel)
                     {
                         autoMaskToolStripMenuItem_Click(null, null);
@@ -497,6 +499,27 @@ namespace ObdaNor
                     installationDialg.picturePreviewBox.Refresh();
                     DriverForm.Global.Recoveryflag = false;
                 }
+            }
+            else if ((e.Button == MouseButtons.Left) && (MaskSetingMode == true))
+            {
+                if (ManualMaskPointIndex == 1)
+                {
+                    DriverForm.Global.MaskP1 = DMaskP1;
+                }
+                else if (ManualMaskPointIndex == 2)
+                {
+                    DriverForm.Global.MaskP2 = DMaskP2;
+                }
+                else if (ManualMaskPointIndex == 3)
+                {
+                    DriverForm.Global.MaskP3 = DMaskP3;
+                }
+                else
+                {
+                    DriverForm.Global.MaskP4 = DMaskP4;
+                }
+                Passflag = true;
+                installationDialg.picturePreviewBox.Refresh();
             }
         }
 
