@@ -92,6 +92,9 @@ namespace ObdaNor
             e.Graphics.DrawString("P2", myFont, index_drawBrush, new PointF((MaskP2.X / 32) * whtarget - labelMargin * 2, (float)((int)((MaskP2.Y / 32.0 * maskratio) * whtarget) + labelMargin)));
             e.Graphics.DrawString("P3", myFont, index_drawBrush, new PointF((MaskP3.X / 32) * whtarget - labelMargin * 3, (float)((int)((MaskP3.Y / 32.0 * maskratio) * whtarget) - labelMargin * 3)));
             e.Graphics.DrawString("P4", myFont, index_drawBrush, new PointF((MaskP4.X / 32) * whtarget + labelMargin * 2, (float)((int)((MaskP4.Y / 32.0 * maskratio) * whtarget) - labelMargin * 2)));
+            Cross_red_Pen.Dispose(); Mask_green_Pen.Dispose(); Mask_blue_Pen.Dispose(); tempPen.Dispose();
+            myFont.Dispose(); drawBrush.Dispose(); index_drawBrush.Dispose();
+            tempselectPen.Dispose(); tempselectPen1.Dispose();
 
         }
 
@@ -259,8 +262,8 @@ namespace ObdaNor
                 if (MaskOrCalibration == 0)
                 {
                     float resolution;
-                    Graphics g = this.CreateGraphics();
-                    resolution = g.DpiX;
+                    using (Graphics g = this.CreateGraphics())
+                        resolution = g.DpiX;
 
                     NewUI.pictureBoxTroubleBar.Image = null;
 
