@@ -747,11 +747,13 @@ namespace ObdaNor
 					int lin = 0;
 					int state = 0;
 					// state counts only replies whose byte 0 is 4; any other reply is ignored, and
-					// the loop ends only after 80 matching replies. Here the ReadFile return value
-					// is not examined.
+					// the loop ends after 80 matching replies. A failed ReadFile ends the preload.
 					while(state < 80)
 					{
-						Win32Api.ReadFile(OpenHIDHandle, Testbuf, SWP_SHOWWINDOW, out bytes_io, ref IOver);
+						if(!Win32Api.ReadFile(OpenHIDHandle, Testbuf, SWP_SHOWWINDOW, out bytes_io, ref IOver))
+						{
+							return;
+						}
 						if((Testbuf[0] == 4))
 						{
 							state++;
@@ -886,8 +888,8 @@ namespace ObdaNor
 							{
 								Read_Write_Thread.Abort();
 							}
-							// When no box is shown, control returns to the while loop and ReadFile
-							// is tried again, since state was not advanced.
+							// Whether or not a box is shown, the load then ends, since no further
+							// replies can be counted.
 							IntPtr hRet6 = FindWindow(null, "USB Info.");
 							if(hRet6 == IntPtr.Zero)
 							{
@@ -908,6 +910,7 @@ namespace ObdaNor
 									}
 								}
 							}
+							return;
 						}
 					}
 					// Next tile in the band; six bands of eight tiles cover the 640x360 grid.
@@ -966,8 +969,8 @@ namespace ObdaNor
 					int col = 0;
 					int lin = 0;
 					int state = 0;
-					// The loop ends only after 80 replies whose byte 0 is 4; failed reads send
-					// control to the error path without counting.
+					// The loop ends after 80 replies whose byte 0 is 4; a failed read sends
+					// control to the error path, which ends the load.
 					while (state < 80)
 					{
 						if (Win32Api.ReadFile(OpenHIDHandle, Testbuf, SWP_SHOWWINDOW, out bytes_io, ref IOver))
@@ -1041,6 +1044,7 @@ namespace ObdaNor
 									}
 								}
 							}
+							return;
 						}
 					}
 					// Advance to the next tile, and after eight tiles to the next 60-row band.
