@@ -88,6 +88,7 @@ namespace ObdaNor
                 Graphics g = this.CreateGraphics();
                 float X_Density = g.DpiX;
                 float Y_Density = g.DpiY;
+                g.Dispose();
                 if ((screenWidth <= 1024) || (screenHeight <= 768))
                 {
                     // Reached only when the height is ≤ 768 while the width is ≥ 1920, e.g.
