@@ -156,6 +156,8 @@ namespace ObdaNor
                 e.Graphics.DrawLine(pen2, ReferenceSourcePoint2, ReferenceSourcePoint3);
                 e.Graphics.DrawLine(pen2, ReferenceSourcePoint3, ReferenceSourcePoint0);
             }
+            pen.Dispose();
+            pen2.Dispose();
         }
 
         protected override void Dispose(bool disposing)
