@@ -18,7 +18,7 @@ namespace ObdaNor.Tests
             Assert.True((bool)d.Get("b_IsDeviceOn"));
             Driver.Wait(() => Device.Sent(0x04, 0x00, 0x00).Any());   // FW version read by the pooling timer
             Assert.True((bool)d.Get("NewUI.Visible"));
-            Assert.True(Driver.StartAgain(), "second start did not end");
+            Assert.Equal("Is running", Driver.StartAgain());   // the second start tells it runs already (Msg_Running), then ends
             Assert.Single(d.UI(() => Application.OpenForms.OfType<DriverForm>().ToArray()));
         }
 

@@ -146,6 +146,10 @@ namespace ObdaNor
                         _rm.GetString("Msg_Error").ToString();
                         Msg_Running = _rm.GetString("Msg_Running").ToString();
                     }
+                    MessageBox.Show(Msg_Running);
+                }
+                else
+                {
                     PostMessage(hdl, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
                 }
                 Application.Exit();
