@@ -28,6 +28,7 @@ namespace ObdaNor
             Graphics dc = this.CreateGraphics();
             float DpiX = dc.DpiX;
             float DpiY = dc.DpiY;
+            dc.Dispose();
 
             label1.Location = new Point(9, 103);
             buttonICancel.Size = new Size(72, 30);
