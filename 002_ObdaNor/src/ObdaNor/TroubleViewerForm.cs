@@ -71,6 +71,7 @@ namespace ObdaNor
             Graphics graphics = base.CreateGraphics();
             int dpiX = (int)graphics.DpiX;
             int dpiY = (int)graphics.DpiY;
+            graphics.Dispose();
 
             // These lines restore the same label and button geometry the designer sets (button
             // sizes 72x30 and 250x30), so only the pictures and panel change per screen.
