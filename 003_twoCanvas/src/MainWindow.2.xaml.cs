@@ -246,7 +246,7 @@ namespace twoCanvas
             double w = btn_ink1Tool.ActualWidth;
             double h = btn_ink1Tool.ActualHeight;
 
-            theNewPath1 = new System.Drawing.Drawing2D.GraphicsPath ();
+            theNewPath1 = RenewPath (theNewPath1);
             btn_ink1Tool_LeftTopPos = btn_ink1Tool.PointToScreen (new Point (0, 0));
             AddToolButtonPath (ref theNewPath1, ref btn_ink1Tool_LeftTopPos, w, h);
 
@@ -254,117 +254,117 @@ namespace twoCanvas
             {
                 if (modeNow == 1)
                 {
-                    theNewPath5 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath5 = RenewPath (theNewPath5);
                     btn_PenColor_Function_LeftTopPos = btn_PenColor_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath5, ref btn_PenColor_Function_LeftTopPos, w, h);
 
-                    theNewPath7 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath7 = RenewPath (theNewPath7);
                     btn_TwoZero_Function_LeftTopPos = btn_TwoZero_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath7, ref btn_TwoZero_Function_LeftTopPos, w, h);
 
-                    theNewPath9 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath9 = RenewPath (theNewPath9);
                     btn_TwoTwo_Function_LeftTopPos = btn_TwoTwo_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath9, ref btn_TwoTwo_Function_LeftTopPos, w, h);
 
-                    theNewPath10 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath10 = RenewPath (theNewPath10);
                     btn_Color2_Function_LeftTopPos = btn_Color2_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath10, ref btn_Color2_Function_LeftTopPos, w, h);
 
-                    theNewPath11 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath11 = RenewPath (theNewPath11);
                     btn_Color3_Function_LeftTopPos = btn_Color3_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath11, ref btn_Color3_Function_LeftTopPos, w, h);
 
-                    theNewPath12 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath12 = RenewPath (theNewPath12);
                     btn_Color4_Function_LeftTopPos = btn_Color4_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath12, ref btn_Color4_Function_LeftTopPos, w, h);
 
-                    theNewPath13 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath13 = RenewPath (theNewPath13);
                     btn_Color5_Function_LeftTopPos = btn_Color5_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath13, ref btn_Color5_Function_LeftTopPos, w, h);
 
-                    theNewPath14 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath14 = RenewPath (theNewPath14);
                     btn_Color6_Function_LeftTopPos = btn_Color6_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath14, ref btn_Color6_Function_LeftTopPos, w, h);
 
-                    theNewPath15 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath15 = RenewPath (theNewPath15);
                     btn_Color8_Function_LeftTopPos = btn_Color8_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath15, ref btn_Color8_Function_LeftTopPos, w, h);
 
-                    theNewPath16 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath16 = RenewPath (theNewPath16);
                     btn_Color9_Function_LeftTopPos = btn_Color9_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath16, ref btn_Color9_Function_LeftTopPos, w, h);
 
-                    theNewPath17 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath17 = RenewPath (theNewPath17);
                     btn_Color10_Function_LeftTopPos = btn_Color10_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath17, ref btn_Color10_Function_LeftTopPos, w, h);
 
-                    theNewPath18 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath18 = RenewPath (theNewPath18);
                     btn_Color11_Function_LeftTopPos = btn_Color11_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath18, ref btn_Color11_Function_LeftTopPos, w, h);
 
-                    theNewPath19 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath19 = RenewPath (theNewPath19);
                     btn_Color12_Function_LeftTopPos = btn_Color12_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath19, ref btn_Color12_Function_LeftTopPos, w, h);
 
-                    theNewPath20 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath20 = RenewPath (theNewPath20);
                     btn_Color14_Function_LeftTopPos = btn_Color14_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath20, ref btn_Color14_Function_LeftTopPos, w, h);
 
-                    theNewPath21 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath21 = RenewPath (theNewPath21);
                     btn_Color15_Function_LeftTopPos = btn_Color15_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath21, ref btn_Color15_Function_LeftTopPos, w, h);
 
-                    theNewPath22 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath22 = RenewPath (theNewPath22);
                     btn_Color16_Function_LeftTopPos = btn_Color16_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath22, ref btn_Color16_Function_LeftTopPos, w, h);
 
-                    theNewPath23 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath23 = RenewPath (theNewPath23);
                     btn_Color17_Function_LeftTopPos = btn_Color17_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath23, ref btn_Color17_Function_LeftTopPos, w, h);
 
-                    theNewPath24 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath24 = RenewPath (theNewPath24);
                     btn_Color18_Function_LeftTopPos = btn_Color18_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath24, ref btn_Color18_Function_LeftTopPos, w, h);
                 }
                 else if (modeNow == 3)
                 {
-                    theNewPath2 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath2 = RenewPath (theNewPath2);
                     btn_Eraser_Function_LeftTopPos = btn_Eraser_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath2, ref btn_Eraser_Function_LeftTopPos, w, h);
 
-                    theNewPath6 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath6 = RenewPath (theNewPath6);
                     btn_ZeroZero_Function_LeftTopPos = btn_ZeroZero_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath6, ref btn_ZeroZero_Function_LeftTopPos, w, h);
 
-                    theNewPath7 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath7 = RenewPath (theNewPath7);
                     btn_TwoZero_Function_LeftTopPos = btn_TwoZero_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath7, ref btn_TwoZero_Function_LeftTopPos, w, h);
                 }
                 else if (modeNow == 4)
                 {
-                    theNewPath4 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath4 = RenewPath (theNewPath4);
                     btn_Function_LeftTopPos = btn_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath4, ref btn_Function_LeftTopPos, w, h);
 
-                    theNewPath8 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath8 = RenewPath (theNewPath8);
                     btn_ZeroTwo_Function_LeftTopPos = btn_ZeroTwo_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath8, ref btn_ZeroTwo_Function_LeftTopPos, w, h);
 
-                    theNewPath9 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath9 = RenewPath (theNewPath9);
                     btn_TwoTwo_Function_LeftTopPos = btn_TwoTwo_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath9, ref btn_TwoTwo_Function_LeftTopPos, w, h);
                 }
                 else if (modeNow == 2)
                 {
-                    theNewPath3 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath3 = RenewPath (theNewPath3);
                     btn_PenWidth_Function_LeftTopPos = btn_PenWidth_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath3, ref btn_PenWidth_Function_LeftTopPos, w, h);
 
-                    theNewPath6 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath6 = RenewPath (theNewPath6);
                     btn_ZeroZero_Function_LeftTopPos = btn_ZeroZero_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath6, ref btn_ZeroZero_Function_LeftTopPos, w, h);
 
-                    theNewPath8 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath8 = RenewPath (theNewPath8);
                     btn_ZeroTwo_Function_LeftTopPos = btn_ZeroTwo_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath8, ref btn_ZeroTwo_Function_LeftTopPos, w, h);
                 }
@@ -373,19 +373,19 @@ namespace twoCanvas
             {
                 if (wrap_erase.Visibility == Visibility.Visible && wrap_function.Visibility == Visibility.Visible && wrap_pencolor.Visibility == Visibility.Visible && wrap_penwidth.Visibility == Visibility.Visible)
                 {
-                    theNewPath5 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath5 = RenewPath (theNewPath5);
                     btn_PenColor_Function_LeftTopPos = btn_PenColor_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath5, ref btn_PenColor_Function_LeftTopPos, w, h);
 
-                    theNewPath3 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath3 = RenewPath (theNewPath3);
                     btn_PenWidth_Function_LeftTopPos = btn_PenWidth_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath3, ref btn_PenWidth_Function_LeftTopPos, w, h);
 
-                    theNewPath2 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath2 = RenewPath (theNewPath2);
                     btn_Eraser_Function_LeftTopPos = btn_Eraser_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath2, ref btn_Eraser_Function_LeftTopPos, w, h);
 
-                    theNewPath4 = new System.Drawing.Drawing2D.GraphicsPath ();
+                    theNewPath4 = RenewPath (theNewPath4);
                     btn_Function_LeftTopPos = btn_Function.PointToScreen (new Point (0, 0));
                     AddToolButtonPath (ref theNewPath4, ref btn_Function_LeftTopPos, w, h);
                 }
@@ -404,6 +404,13 @@ namespace twoCanvas
             point[3].X = (int)p.X;
             point[3].Y = (int)p.Y + (int)offset_Y;
             path.AddPolygon (point);
+        }
+
+        private static System.Drawing.Drawing2D.GraphicsPath RenewPath (System.Drawing.Drawing2D.GraphicsPath old)
+        {
+            if (old != null)
+                old.Dispose ();
+            return new System.Drawing.Drawing2D.GraphicsPath ();
         }
     }
 }
