@@ -62,6 +62,7 @@ namespace twoCanvas
 
                 img2.Source = img.Source = bi;
 
+                bms1.Dispose();
                 bms1 = GetBitmap(img);
 
                 bms = GetBitmapSource(bms1);
@@ -70,6 +71,7 @@ namespace twoCanvas
             else
             {
                 System.Drawing.Rectangle screenSize = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
+                bms1.Dispose();
                 bms1 = new Bitmap(screenSize.Width, System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height);
                 bms = ini_bms;
             }
@@ -151,6 +153,7 @@ namespace twoCanvas
 
             this.ink1_Draw.Background = IB1;
             this.ink2_Draw.Background = IB2;
+            bms1.Dispose();
 
             //刪除螢幕圖片
             if (FICheckFile.Exists)
