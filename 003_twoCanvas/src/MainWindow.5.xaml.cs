@@ -196,6 +196,12 @@ namespace twoCanvas
                     p.WaitForExit(0);
                     p.Close();
             }
+            else
+            {
+                this.Visibility = Visibility.Visible;
+                this.WindowState = WindowState.Maximized;
+                btn_ScreenShot.IsEnabled = true;
+            }
         }
     }
 }
