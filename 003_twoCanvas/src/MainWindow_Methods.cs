@@ -143,9 +143,9 @@ namespace twoCanvas
             }
             if (checkDisPoints.Count > 0)
             {
-                for (int v = 0; v < checkDisPoints.Count; v++)
+                for (int v = checkDisPoints.Count - 1; v >= 0; v--)
                 {
-                    if (!pen1Use)
+                    if (!pen1Use && !oldPen1Use)
                     {
                         if (!oldPen1Use)
                         {
@@ -155,7 +155,7 @@ namespace twoCanvas
                         }
                         
                     }
-                    else if (!pen2Use)
+                    else if (!pen2Use && !oldPen2Use)
                     {
                         if (!oldPen2Use)
                         {
@@ -165,7 +165,7 @@ namespace twoCanvas
                         }
 
                     }
-                    else if (!pen3Use)
+                    else if (!pen3Use && !oldPen3Use)
                     {
                         if (!oldPen3Use)
                         {
@@ -174,7 +174,7 @@ namespace twoCanvas
                             pen3Use = true;
                         }
                     }
-                    else if (!pen4Use)
+                    else if (!pen4Use && !oldPen4Use)
                     {
                         if (!oldPen4Use)
                         {
@@ -183,7 +183,7 @@ namespace twoCanvas
                             pen4Use = true;
                         }
                     }
-                    else if (!pen5Use)
+                    else if (!pen5Use && !oldPen5Use)
                     {
                         if (!oldPen5Use)
                         {
