@@ -83,6 +83,7 @@ namespace twoCanvas
 
         private void setButtonPath(ref GraphicsPath path, FrameworkElement button)
         {
+            if (path != null) path.Dispose();
             path = new GraphicsPath();
             if (button.IsVisible)
             {
