@@ -585,6 +585,7 @@ namespace FENTANEX
             Graphics graphics = base.CreateGraphics();
             dpiX = graphics.DpiX;
             float num2 = graphics.DpiY;
+            graphics.Dispose();
             this.multilangDialog = new LangsForm();
             this.multilangDialog.StartPosition = FormStartPosition.Manual;
             if (((dpiX == 120f) && (Screen.PrimaryScreen.Bounds.Height == 720)) ||
