@@ -115,9 +115,11 @@ namespace FENTANEX
 
 
 
+                Icon oldIcon = notifyIcon1.Icon;
                 if (PenMode == 0) notifyIcon1.Icon = new Icon(this.GetType(), "ConnectPen.ico"); else
 
                 notifyIcon1.Icon = new Icon(this.GetType(), "ConnectTouch.ico");
+                if (oldIcon != null) oldIcon.Dispose();
 
 
 
