@@ -334,7 +334,7 @@ namespace FENTANEX
                 pictureBox1.Refresh();
                 DateTime endTime = DateTime.Now;
                 long seconds = (endTime.Ticks - startTime.Ticks) / 10000000L;
-                MessageBox.Show(seconds.ToString() + "." + ((endTime.Ticks - startTime.Ticks) % 10000000L).ToString() + " Sec 花費時間");
+                MessageBox.Show(seconds.ToString() + "." + ((endTime.Ticks - startTime.Ticks) % 10000000L).ToString("D7") + " Sec 花費時間");
             }
             catch (Exception)
             {
