@@ -11,7 +11,7 @@ using Xunit;
 namespace ObdaNor.Tests
 {
     /// <summary>
-    /// Job 4: touch area from NewUI. Auto: the camera sees the four corner points, the mask (04 01 04) is written and
+    /// Touch area from NewUI. Auto: the camera sees the four corner points, the mask (04 01 04) is written and
     /// read back. Manual: the centre point tells desktop from ceiling mounting, then the mask editor (TInstallForm).
     /// </summary>
     public class AreaTests

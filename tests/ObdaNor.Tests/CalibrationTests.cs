@@ -10,7 +10,7 @@ using Xunit;
 
 namespace ObdaNor.Tests
 {
-    /// <summary>Job 5: auto calibration (nine dots seen by the camera) and manual calibration (nine targets touched).</summary>
+    /// <summary>Auto calibration (nine dots seen by the camera) and manual calibration (nine targets touched).</summary>
     public class CalibrationTests
     {
         // dot centres in the camera frame (1280x720; the code looks at its top 430 rows), row by row

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace ObdaNor.Tests
 {
-    /// <summary>Job 1's exit, restart, session end and suspend; issue 4's INI and device read-back through the driver.</summary>
+    /// <summary>Exit, restart, session end and suspend; the INI and the device read back through the driver.</summary>
     public class ExitAndDeviceTests
     {
         // Exit_Click (tray menu Exit, session end, suspend) ends the process with Environment.Exit(0).

@@ -9,8 +9,8 @@ using Xunit;
 namespace ObdaNor.Tests
 {
     /// <summary>
-    /// Job 11: pen/touch reports from the device, warped to the screen, become mouse reports, SP10 touch reports or
-    /// light points for the white board, by mode, through the warp from the calibration the device holds at start. Job 13:
+    /// Pen/touch reports from the device, warped to the screen, become mouse reports, SP10 touch reports or
+    /// light points for the white board, by mode, through the warp from the calibration the device holds at start;
     /// the warp is refitted from the aspect ratio's corner set. The screen is 1280x800 (16:10); the calibration's corners
     /// below warp to the screen inset by calibrationMargin 0.1.
     /// </summary>

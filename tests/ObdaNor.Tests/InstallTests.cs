@@ -6,7 +6,7 @@ using Xunit;
 
 namespace ObdaNor.Tests
 {
-    /// <summary>Job 6: the installation guide (LaserInstallForm), its steps, and the restart into it.</summary>
+    /// <summary>The installation guide (LaserInstallForm), its steps, and the restart into it.</summary>
     public class InstallTests
     {
         // The camera sees nothing (black frames), so the mask step ends in the manual mask editor, whose closing

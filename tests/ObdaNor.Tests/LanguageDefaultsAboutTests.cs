@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ObdaNor.Tests
 {
-    /// <summary>Jobs 8-10: language (issue 7), restore defaults, About and Help.</summary>
+    /// <summary>Language, restore defaults, About and Help.</summary>
     public class LanguageDefaultsAboutTests
     {
         // Language bar -> LangsForm -> Lang*_Click: panel, tray menu and dialogs in the chosen language, the choice

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ObdaNor.Tests
 {
-    /// <summary>Jobs 2 and 3: touch / pen mode from the panel's popup, sensitivity from the panel's track bar.</summary>
+    /// <summary>Touch / pen mode from the panel's popup, sensitivity from the panel's track bar.</summary>
     public class ModeTests
     {
         [Fact]

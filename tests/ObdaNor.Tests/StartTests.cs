@@ -6,7 +6,7 @@ using Xunit;
 
 namespace ObdaNor.Tests
 {
-    /// <summary>Job 1: start, single instance, settings from defaultsetting.ini applied at start, device found.</summary>
+    /// <summary>Start, single instance, settings from defaultsetting.ini applied at start, device found.</summary>
     public class StartTests
     {
         [Fact]

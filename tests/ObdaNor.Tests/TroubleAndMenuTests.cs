@@ -10,7 +10,7 @@ using Xunit;
 
 namespace ObdaNor.Tests
 {
-    /// <summary>Job 7: the trouble viewer; job 12: the tray menu's preview, laser beam, threshold and device-setting items.</summary>
+    /// <summary>The trouble viewer; the tray menu's preview, laser beam, threshold and device-setting items.</summary>
     public class TroubleAndMenuTests
     {
         [Fact]
@@ -206,7 +206,7 @@ namespace ObdaNor.Tests
             d.UI(() => Array.ForEach(d.Form.OwnedForms, d.Form.RemoveOwnedForm));
         }
 
-        // Issue 17: run from the driver's build folder, tray LightPenIII finds LightPenIII.exe there and starts it (WPF
+        // Run from the driver's build folder, tray LightPenIII finds LightPenIII.exe there and starts it (WPF
         // does not run under Mono, so it ends at once) instead of saying "Could Not found LightPenIII".
         [Fact]
         public void TrayLightPenIIIStartsTheProgramBuiltBesideTheDriver() =>
