@@ -8,14 +8,14 @@ namespace ObdaNor.Res.LangStr {
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    internal class PolishStrings {
+    internal class pl {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
         private static global::System.Globalization.CultureInfo resourceCulture;
         
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal PolishStrings() {
+        internal pl() {
         }
         
         /// <summary>
@@ -25,7 +25,7 @@ namespace ObdaNor.Res.LangStr {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("ObdaNor.Res.LangStr.pl", typeof(PolishStrings).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("ObdaNor.Res.LangStr.pl", typeof(pl).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

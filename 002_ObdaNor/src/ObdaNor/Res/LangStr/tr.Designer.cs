@@ -1,11 +1,11 @@
 namespace ObdaNor.Res.LangStr
 {
     [global::System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0"), global::System.Diagnostics.DebuggerNonUserCode]
-    internal class LangStrings2
+    internal class tr
     {
         private static global::System.Resources.ResourceManager resourceMan;
         private static global::System.Globalization.CultureInfo resourceCulture;
-        internal LangStrings2()
+        internal tr()
         {
         }
 
@@ -16,7 +16,7 @@ namespace ObdaNor.Res.LangStr
             {
                 if (object.ReferenceEquals(resourceMan, null))
                 {
-                    global::System.Resources.ResourceManager resourceManager = new global::System.Resources.ResourceManager("ObdaNor.Res.LangStr.tr", typeof(LangStrings2).Assembly);
+                    global::System.Resources.ResourceManager resourceManager = new global::System.Resources.ResourceManager("ObdaNor.Res.LangStr.tr", typeof(tr).Assembly);
                     resourceMan = resourceManager;
                 }
                 return resourceMan;

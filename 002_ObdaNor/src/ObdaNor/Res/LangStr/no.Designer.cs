@@ -1,41 +1,41 @@
 namespace ObdaNor.Res.LangStr {
     /// <summary>
-    ///   Une classe de ressource fortement typée destinée, entre autres, à la consultation des chaînes localisées.
+    ///   用於查詢當地語系化字串等的強類型資源類別。
     /// </summary>
-    // Cette classe a été générée automatiquement par la classe StronglyTypedResourceBuilder
-    // à l'aide d'un outil, tel que ResGen ou Visual Studio.
-    // Pour ajouter ou supprimer un membre, modifiez votre fichier .ResX, puis réexécutez ResGen
-    // avec l'option /str ou régénérez votre projet VS.
+    // 這個類別是自動產生的，透過 StronglyTypedResourceBuilder
+    // 類別說透過工具，例如 ResGen 或 Visual Studio。
+    // 若要加入或移除member，請編輯您的 .ResX 檔，然後再重新執行 ResGen
+    // (以 /str 作為命令選項)，或重建 VS 專案。
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class LocalizedStrings {
+    internal class no {
         
         private static global::System.Resources.ResourceManager resourceMan;
-        
+
         private static global::System.Globalization.CultureInfo resourceCulture;
-        
+
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal LocalizedStrings() {
+        internal no() {
         }
-        
+
         /// <summary>
-        ///   Retourne l'instance de ResourceManager mise en cache utilisée par cette classe.
+        ///   傳回這個類別使用的快取的 ResourceManager 執行個體。
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("ObdaNor.Res.LangStr.fr", typeof(LocalizedStrings).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("ObdaNor.Res.LangStr.no", typeof(no).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
             }
         }
-        
+
         /// <summary>
-        ///   Remplace la propriété CurrentUICulture du thread actuel pour toutes les
-        ///   recherches de ressources à l'aide de cette classe de ressource fortement typée.
+        ///   覆寫目前執行緒的 CurrentUICulture 屬性。所有
+        ///   使用這個強類型資源類別的資源查閱都會使用這個屬性。
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Globalization.CultureInfo Culture {
