@@ -71,7 +71,7 @@ namespace ObdaNor.Tests
             if (Driver.Restarted())
                 return;
             Driver d = Driver.Start();
-            // the preview items stay disabled from the start (DriverForm.3.cs), so their handlers are called
+            // the preview items stay disabled from the start (DriverForm.Load.cs), so their handlers are called
             // full preview (tooling menu): 64x64 blocks over the whole sensor, a message with the time taken
             d.Call("Menu_PreviewTooling_Click", null, EventArgs.Empty);
             FullPreviewForm full = (FullPreviewForm)d.WaitForm(f => f is FullPreviewForm);
