@@ -214,7 +214,7 @@ namespace ObdaNor.Tests
 
         private static void LightPenIIIScenario()
         {
-            Directory.SetCurrentDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../002_ObdaNor/bin/Debug/net48"));
+            Directory.SetCurrentDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../ObdaNor/bin/Debug/net48"));
             Driver d = Driver.Start();
             d.Form.BeginInvoke((Action)((ToolStripMenuItem)d.Get("ExecuteLightPenIII")).PerformClick);
             Assert.Throws<TimeoutException>(() => d.WaitForm(f => f.GetType().Name.Contains("MessageBox"), 5));
