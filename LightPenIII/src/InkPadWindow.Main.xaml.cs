@@ -61,8 +61,6 @@ namespace LightPenIII
 
         private const int WM_COMMAND = 0x0111;
         private static readonly IntPtr HWND_TOPMOST = new IntPtr(-1);
-        private const int SWP_SHOWWINDOW = 0x0040;
-        private const int SWP_NOCOPYBITS = 0x0100;
         #endregion
 
         #region Fields

@@ -549,7 +549,7 @@ namespace LightPenIII
         {
             lst_ProcessList.Items.Clear();
             String wName;
-            StringBuilder sb = new StringBuilder(SWP_NOCOPYBITS);
+            StringBuilder sb = new StringBuilder(256);
             foreach (Process p in Process.GetProcesses())
             {
                 if (p.MainWindowHandle != (IntPtr)0)

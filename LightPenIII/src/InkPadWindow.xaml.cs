@@ -307,7 +307,7 @@ namespace LightPenIII
             }
             ToolbarFakeBorder.Opacity = EditorbarFakeBorder.Opacity = MediaEditorbarFakeBorder.Opacity = 0.5;
 
-            if (getOsInfo.getOSLegacy().ToString() == "XP" || getOsInfo.getOSArchitectureLegacy() == SWP_SHOWWINDOW)
+            if (getOsInfo.getOSLegacy().ToString() == "XP" || getOsInfo.getOSArchitectureLegacy() == 64)
             {
                 popDrawingTool.Width = InkCanvasStatus.btnWidth * 6;
                 popDrawingTool.HorizontalOffset = -popDrawingTool.Width;
@@ -386,7 +386,7 @@ namespace LightPenIII
             }
             ToolbarFakeBorder.Opacity = EditorbarFakeBorder.Opacity = MediaEditorbarFakeBorder.Opacity = 0.5;
 
-            if (getOsInfo.getOSLegacy().ToString() == "XP" || getOsInfo.getOSArchitectureLegacy() == SWP_SHOWWINDOW)
+            if (getOsInfo.getOSLegacy().ToString() == "XP" || getOsInfo.getOSArchitectureLegacy() == 64)
             {
                 popDrawingTool.Width = InkCanvasStatus.btnWidth * 6;
                 popWidth.Width = InkCanvasStatus.btnWidth * 5;

@@ -495,7 +495,7 @@ namespace ObdaNor
                             _SubGraph1.DrawImage(_SubClone1, 0, 0);
                         _SubGraph1.Dispose();
                         _PointBmp = _CropBmp1;
-                        Rectangle subCropCeiling = new Rectangle(CP_NOCLOSE_BUTTON, 0, 256, 256);
+                        Rectangle subCropCeiling = new Rectangle(512, 0, 256, 256);
                         _CeilingNoPointBmp = _CropBmp1.Clone(subCropCeiling, System.Drawing.Imaging.PixelFormat.Undefined);
                     }
                 }
@@ -521,7 +521,7 @@ namespace ObdaNor
                             _SubGraph2.DrawImage(_SubClone2, 0, 0);
                         _SubGraph2.Dispose();
                         _noPointBmp = _CropBmp2;
-                        Rectangle subCropCeiling = new Rectangle(CP_NOCLOSE_BUTTON, 0, 256, 256);
+                        Rectangle subCropCeiling = new Rectangle(512, 0, 256, 256);
                         _CeilingNoPointBmp = _CropBmp2.Clone(subCropCeiling, System.Drawing.Imaging.PixelFormat.Undefined);
                     }
                     else

@@ -560,7 +560,7 @@ namespace ObdaNor
                 return;
             }
 
-            if ((m & 0xFF & SWP_SHOWWINDOW) > 0)   //multi-input digitizer
+            if ((m & 0xFF & 0x40) > 0)   //multi-input digitizer
             {
                 return;
             }

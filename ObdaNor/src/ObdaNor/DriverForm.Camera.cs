@@ -665,7 +665,7 @@ namespace ObdaNor
                 int i, j, x;
                 int xi = 0, yi = 0;
 
-                byte[,] imageR = new byte[CP_NOCLOSE_BUTTON, 640];
+                byte[,] imageR = new byte[512, 640];
 
                 Bitmap image1 = new Bitmap(640, 480, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
 
@@ -698,7 +698,7 @@ namespace ObdaNor
                                 opened = true;
                                 DateTime start1 = System.DateTime.Now;
 
-                                for (j = 0; j < CP_NOCLOSE_BUTTON; j += 64)
+                                for (j = 0; j < 512; j += 64)
                                 {
                                     for (i = 0; i < 640; i += 64)
                                     {

@@ -756,7 +756,7 @@ namespace ObdaNor
             // Resize and reposition the form.
             SetWindowPos(Openhwnd, HWND_TOP,
                 0, 0, cx, cy,
-                (uint)(0x0040));
+                SWP_SHOWWINDOW);
 
             TopMost = true;
         }

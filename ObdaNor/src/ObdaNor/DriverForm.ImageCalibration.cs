@@ -443,7 +443,7 @@ namespace ObdaNor
                     if (oldPointBmp != null) oldPointBmp.Dispose();
                     fullpreviewDialog.pictureBox1.Refresh();
 
-                    Rectangle RectForZoomin = new Rectangle(SWP_SHOWWINDOW * Global.Qpreviewx, SWP_SHOWWINDOW * Global.Qpreviewy, SWP_SHOWWINDOW, SWP_SHOWWINDOW);
+                    Rectangle RectForZoomin = new Rectangle(64 * Global.Qpreviewx, 64 * Global.Qpreviewy, 64, 64);
 
                     Bitmap CloneBmp = new Bitmap(2, 2);
 
@@ -529,7 +529,7 @@ namespace ObdaNor
 
 
             Bitmap b = new Bitmap(1280, 720, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-            Rectangle RectForCeilingPoint = new Rectangle(SWP_SHOWWINDOW, 256, 256, 256);
+            Rectangle RectForCeilingPoint = new Rectangle(64, 256, 256, 256);
             Bitmap ClonePointBmp = new Bitmap(2, 2);
 
 
@@ -548,15 +548,15 @@ namespace ObdaNor
                 byte[,] source = new byte[768, 1280];
 
 
-                CursorY = SWP_SHOWWINDOW * (lastcount);
+                CursorY = 64 * (lastcount);
 
 
 
-                while (CursorY < SWP_SHOWWINDOW * (lastcount + 1))
+                while (CursorY < 64 * (lastcount + 1))
                 {
                     CursorX = 0;
 
-                    while (CursorX < SWP_SHOWWINDOW)
+                    while (CursorX < 64)
                     {
                         tmp1[0] = 0;
                         tmp1[1] = 4;
@@ -602,7 +602,7 @@ namespace ObdaNor
                                 Thread.Sleep(0);
                                 for (int i = 5; i <= 20; i++)
                                 {
-                                    if (CursorY == SWP_SHOWWINDOW * (lastcount))
+                                    if (CursorY == 64 * (lastcount))
                                     {
                                         source[testy + CursorY, testx + CursorX] = 0x00;
                                     }
@@ -612,7 +612,7 @@ namespace ObdaNor
                                     }
                                     testx++;
 
-                                    if (testx == SWP_SHOWWINDOW)
+                                    if (testx == 64)
                                         break;
 
                                 }
@@ -620,9 +620,9 @@ namespace ObdaNor
                             else
                             {
                                 Thread.Sleep(0);
-                                for (int i = 5; i <= SWP_SHOWWINDOW; i++)
+                                for (int i = 5; i <= 64; i++)
                                 {
-                                    if (CursorY == SWP_SHOWWINDOW * (lastcount))
+                                    if (CursorY == 64 * (lastcount))
                                     {
                                         source[testy + CursorY, testx + CursorX] = 0x00;
                                     }
@@ -633,7 +633,7 @@ namespace ObdaNor
                                     testx++;
 
 
-                                    if (testx == SWP_SHOWWINDOW)
+                                    if (testx == 64)
                                     {
                                         testx = 0;
                                         testy++;
@@ -644,10 +644,10 @@ namespace ObdaNor
 
                         }
 
-                        CursorX += SWP_SHOWWINDOW;
+                        CursorX += 64;
                     }
 
-                    CursorY += SWP_SHOWWINDOW;
+                    CursorY += 64;
 
                 }
 

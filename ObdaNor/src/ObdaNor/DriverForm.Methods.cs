@@ -391,7 +391,7 @@ namespace ObdaNor
             ImageCalibrationForm.Refresh();
             Thread.Sleep(500);
             _noPointBmp = CropUVCFrame();
-            _CeilingNoPointBmp = _noPointBmp.Clone(new Rectangle(CP_NOCLOSE_BUTTON, 0, 256, 256), PixelFormat.Undefined);
+            _CeilingNoPointBmp = _noPointBmp.Clone(new Rectangle(512, 0, 256, 256), PixelFormat.Undefined);
             ImageCalibrationForm.Close();
             ImageCalibrationForm.Dispose();
             checkBox3.Checked = false;

@@ -250,7 +250,7 @@ namespace ObdaNor
                     previewDialog.Msg_Detect.Visible = false;
                     previewDialog.richTextBox_Warrning.Visible = false;
                     previewDialog.pictureBox1.Width = 1280;
-                    previewDialog.pictureBox1.Height = CP_NOCLOSE_BUTTON;
+                    previewDialog.pictureBox1.Height = 512;
                     previewDialog.Height = previewDialog.pictureBox1.Height + (int)(previewDialog.btn_Exit.Height * 3.5);
                     previewDialog.Width = (int)(previewDialog.pictureBox1.Width * 1.05);
                     previewDialog.btn_Exit.Dock = DockStyle.Bottom;
@@ -451,7 +451,7 @@ namespace ObdaNor
             HIDOverlapped.OffsetHigh = 0;
             try
             {
-                for (CursorY = 0; CursorY < CP_NOCLOSE_BUTTON; CursorY += 128)
+                for (CursorY = 0; CursorY < 512; CursorY += 128)
                 {
                     for (CursorX = 0; CursorX < 768; CursorX += 128)
                     {
@@ -491,17 +491,17 @@ namespace ObdaNor
 
                                             bitPicture.SetPixel(xs + (CursorX >> 1), ys + (CursorY >> 1), DColor);
                                             xs++;
-                                            if (xs == SWP_SHOWWINDOW) break;
+                                            if (xs == 64) break;
                                         }
                                     }
                                     else
                                     {
-                                        for (z = 5; z <= SWP_SHOWWINDOW; z++)
+                                        for (z = 5; z <= 64; z++)
                                         {
                                             DColor = Color.FromArgb(0xFF, (int)inputReport[z], (int)inputReport[z], (int)inputReport[z]);//20150825 RGB32
                                             bitPicture.SetPixel(xs + (CursorX >> 1), ys + (CursorY >> 1), DColor);
                                             xs++;
-                                            if (xs == SWP_SHOWWINDOW)
+                                            if (xs == 64)
                                             {
                                                 xs = 0;
                                                 ys++;
@@ -553,7 +553,7 @@ namespace ObdaNor
             HIDOverlapped.OffsetHigh = 0;
             try
             {
-                for (CursorY = 0; CursorY < CP_NOCLOSE_BUTTON; CursorY += 256)
+                for (CursorY = 0; CursorY < 512; CursorY += 256)
                 {
 
                     for (CursorX = 0; CursorX < 768; CursorX += 256)
@@ -588,19 +588,19 @@ namespace ObdaNor
                                             DColor = Color.FromArgb(0xFF, (int)inputReport[z], (int)inputReport[z], (int)inputReport[z]);//20150825 RGB32
                                             bitPicture.SetPixel(xs + (CursorX >> 2), ys + (CursorY >> 2), DColor);
                                             xs++;
-                                            if (xs == SWP_SHOWWINDOW) break;
+                                            if (xs == 64) break;
                                         }
                                     }
 
 
                                     else
                                     {
-                                        for (z = 5; z <= SWP_SHOWWINDOW; z++)
+                                        for (z = 5; z <= 64; z++)
                                         {
                                             DColor = Color.FromArgb(0xFF, (int)inputReport[z], (int)inputReport[z], (int)inputReport[z]);//20150825 RGB32
                                             bitPicture.SetPixel(xs + (CursorX >> 2), ys + (CursorY >> 2), DColor);
                                             xs++;
-                                            if (xs == SWP_SHOWWINDOW)
+                                            if (xs == 64)
                                             {
                                                 xs = 0;
                                                 ys++;
@@ -659,7 +659,7 @@ namespace ObdaNor
             HIDOverlapped.OffsetHigh = 0;
             try
             {
-                for (CursorY = 0; CursorY < CP_NOCLOSE_BUTTON; CursorY += 256)
+                for (CursorY = 0; CursorY < 512; CursorY += 256)
                 {
 
 
@@ -707,17 +707,17 @@ namespace ObdaNor
 
                                             bitPicture.SetPixel(xs + (CursorX >> 2), ys + (CursorY >> 2), DColor);
                                             xs++;
-                                            if (xs == SWP_SHOWWINDOW) break;
+                                            if (xs == 64) break;
                                         }
                                     }
                                     else
                                     {
-                                        for (z = 5; z <= SWP_SHOWWINDOW; z++)
+                                        for (z = 5; z <= 64; z++)
                                         {
                                             DColor = Color.FromArgb(0xFF, (int)inputReport[z], (int)inputReport[z], (int)inputReport[z]);//20150825 RGB32
                                             bitPicture.SetPixel(xs + (CursorX >> 2), ys + (CursorY >> 2), DColor);
                                             xs++;
-                                            if (xs == SWP_SHOWWINDOW)
+                                            if (xs == 64)
                                             {
                                                 xs = 0;
                                                 ys++;
@@ -765,7 +765,7 @@ namespace ObdaNor
             HIDOverlapped.OffsetHigh = 0;
             try
             {
-                for (CursorY = 0; CursorY < CP_NOCLOSE_BUTTON; CursorY += 256)
+                for (CursorY = 0; CursorY < 512; CursorY += 256)
                 {
 
                     for (CursorX = 0; CursorX < 768; CursorX += 256)
@@ -804,18 +804,18 @@ namespace ObdaNor
                                             DColor = Color.FromArgb(0xFF, (int)inputReport[z], (int)inputReport[z], (int)inputReport[z]);//20150825 RGB32
                                             bitPicture.SetPixel(xs + (CursorX >> 2), ys + (CursorY >> 2), DColor);
                                             xs++;
-                                            if (xs == SWP_SHOWWINDOW) break;
+                                            if (xs == 64) break;
                                         }
                                     }
                                     else
                                     {
-                                        for (z = 5; z <= SWP_SHOWWINDOW; z++)
+                                        for (z = 5; z <= 64; z++)
                                         {
 
                                             DColor = Color.FromArgb(0xFF, (int)inputReport[z], (int)inputReport[z], (int)inputReport[z]);//20150825 RGB32
                                             bitPicture.SetPixel(xs + (CursorX >> 2), ys + (CursorY >> 2), DColor);
                                             xs++;
-                                            if (xs == SWP_SHOWWINDOW)
+                                            if (xs == 64)
                                             {
                                                 xs = 0;
                                                 ys++;

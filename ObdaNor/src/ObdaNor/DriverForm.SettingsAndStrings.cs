@@ -643,7 +643,7 @@ namespace ObdaNor
                     else if (fullpreviewDialog.radioButton2.Checked == true)
                     {
                         outbuf[4] = (byte)this.numericexposure.Value;
-                        this.numericDigital.Value = SWP_SHOWWINDOW;
+                        this.numericDigital.Value = 64;
                         outbuf[5] = (byte)this.numericDigital.Value;
                     }
                     else
@@ -657,7 +657,7 @@ namespace ObdaNor
                         else
                         {
                             outbuf[4] = (byte)this.numericexposure.Value;
-                            this.numericDigital.Value = SWP_SHOWWINDOW;
+                            this.numericDigital.Value = 64;
                             outbuf[5] = (byte)this.numericDigital.Value;
                         }
                     }
@@ -673,7 +673,7 @@ namespace ObdaNor
                     else
                     {
                         outbuf[4] = (byte)this.numericexposure.Value;
-                        this.numericDigital.Value = SWP_SHOWWINDOW;
+                        this.numericDigital.Value = 64;
                         outbuf[5] = (byte)this.numericDigital.Value;
                     }
                 }
@@ -817,7 +817,7 @@ namespace ObdaNor
         {
             int checkback = 0;
             Byte MaskValue = 0x20;
-            Byte BrightMaskValue = SWP_SHOWWINDOW;
+            Byte BrightMaskValue = 64;
 
             if (VID_List.Items.Count > 0)
             {

@@ -1137,7 +1137,7 @@ namespace ObdaNor
                                 byte[] Buffer = new byte[65];
 
                                 OutputPacketBuffer[0] = 0x00;
-                                OutputPacketBuffer[1] = SWP_SHOWWINDOW;
+                                OutputPacketBuffer[1] = 64;
                                 OutputPacketBuffer[2] = 0x00;
 
                                 OutputPacketBuffer[3] = 0x04;

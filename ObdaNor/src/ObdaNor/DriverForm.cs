@@ -691,10 +691,9 @@ namespace ObdaNor
 		{
 			int bytes_io = 0;
 			uint bytes_written;
-			// Outgoing request despite its name; both buffers are SWP_SHOWWINDOW bytes long, and
-			// every write and read uses that full length.
-			byte[] lpNumberOfBytesRead = new byte[SWP_SHOWWINDOW];
-			byte[] Testbuf = new byte[SWP_SHOWWINDOW];
+			// Both buffers are 64 bytes long, and every write and read uses that full length.
+			byte[] request = new byte[64];
+			byte[] Testbuf = new byte[64];
 			Win32Api.OVERLAPPED IOver;
 			// A zeroed OVERLAPPED is passed by reference to every ReadFile; its offsets stay 0
 			// throughout.
@@ -711,34 +710,34 @@ namespace ObdaNor
 				{
 					// Fixed request header; the leading 4 is the same value the reply loop below
 					// requires in byte 0.
-					lpNumberOfBytesRead[0] = 4;
+					request[0] = 4;
 					if((shutteropen))
 					{
-						lpNumberOfBytesRead[1] = 7;
+						request[1] = 7;
 					}
 					else
 					{
-						lpNumberOfBytesRead[1] = 3;
+						request[1] = 3;
 					}
-					lpNumberOfBytesRead[2] = 255;
-					lpNumberOfBytesRead[3] = 3;
-					lpNumberOfBytesRead[4] = 2;
-					lpNumberOfBytesRead[5] = 22;
-					lpNumberOfBytesRead[6] = 0;
+					request[2] = 255;
+					request[3] = 3;
+					request[4] = 2;
+					request[5] = 22;
+					request[6] = 0;
 					// The tile origin is encoded as (origin - 4) >> 2: CursorX 80 gives 76 >> 2 =
 					// 19, and CursorX 0 gives -1, which the mask turns into 255.
-					lpNumberOfBytesRead[7] = (byte)((((int)((CursorX - 4)) >> 2)) & 255);
+					request[7] = (byte)((((int)((CursorX - 4)) >> 2)) & 255);
 					// Y uses the same encoding in the low seven bits, with the top bit always set:
 					// CursorY 0 gives -1 & 127 = 127, then | 128 = 255.
-					lpNumberOfBytesRead[8] = (byte)((((((int)((CursorY - 4)) >> 2)) & 127)) | 128);
+					request[8] = (byte)((((((int)((CursorY - 4)) >> 2)) & 127)) | 128);
 
 					// Bytes from index 9 onward are zeroed on every tile, so the request carries
 					// only the header and the origin.
-					for(int i = 9; i < SWP_SHOWWINDOW; i++)
+					for(int i = 9; i < 64; i++)
 					{
-						lpNumberOfBytesRead[i] = 0;
+						request[i] = 0;
 					}
-					Win32Api.WriteFile(OpenHIDHandle, lpNumberOfBytesRead, SWP_SHOWWINDOW, out bytes_written, System.IntPtr.Zero);
+					Win32Api.WriteFile(OpenHIDHandle, request, 64, out bytes_written, System.IntPtr.Zero);
 					// col and lin place pixels inside the tile. Each reply adds 60 pixels and col
 					// wraps at 80, so 80 replies of 60 pixels give 4800 = 80 x 60 and fill the
 					// tile exactly. Reply 1 covers row 0, columns 0-59; reply 2 finishes row 0 and
@@ -750,7 +749,7 @@ namespace ObdaNor
 					// the loop ends after 80 matching replies. A failed ReadFile ends the preload.
 					while(state < 80)
 					{
-						if(!Win32Api.ReadFile(OpenHIDHandle, Testbuf, SWP_SHOWWINDOW, out bytes_io, ref IOver))
+						if(!Win32Api.ReadFile(OpenHIDHandle, Testbuf, 64, out bytes_io, ref IOver))
 						{
 							return;
 						}
@@ -791,8 +790,8 @@ namespace ObdaNor
 		{
 			int bytes_io = 0;
 			uint bytes_written;
-			byte[] lpNumberOfBytesRead = new byte[SWP_SHOWWINDOW];
-			byte[] Testbuf = new byte[SWP_SHOWWINDOW];
+			byte[] request = new byte[64];
+			byte[] Testbuf = new byte[64];
 			Win32Api.OVERLAPPED IOver;
 			IOver = new Win32Api.OVERLAPPED();
 			IOver.Offset = 0;
@@ -803,30 +802,30 @@ namespace ObdaNor
 				CursorX = 0;
 				while((CursorX < 640))
 				{
-					lpNumberOfBytesRead[0] = 4;
-					lpNumberOfBytesRead[1] = 7;
-					lpNumberOfBytesRead[2] = 255;
-					lpNumberOfBytesRead[3] = 3;
-					lpNumberOfBytesRead[4] = 2;
+					request[0] = 4;
+					request[1] = 7;
+					request[2] = 255;
+					request[3] = 3;
+					request[4] = 2;
 					// Rows at CursorY 0, 60 and 120 send 18 in byte 5; rows at 180, 240 and 300
 					// send 22.
 					if((CursorY >= 0) && (CursorY <= 120))
 					{
-						lpNumberOfBytesRead[5] = 18;
+						request[5] = 18;
 					}
 					else
 					{
-						lpNumberOfBytesRead[5] = 22;
+						request[5] = 22;
 					}
-					lpNumberOfBytesRead[6] = 0;
-					lpNumberOfBytesRead[7] = (byte)((((int)((CursorX - 4)) >> 2)) & 255);
-					lpNumberOfBytesRead[8] = (byte)((((((int)((CursorY - 4)) >> 2)) & 127)) | 128);
+					request[6] = 0;
+					request[7] = (byte)((((int)((CursorX - 4)) >> 2)) & 255);
+					request[8] = (byte)((((((int)((CursorY - 4)) >> 2)) & 127)) | 128);
 
-					for(int i = 9; i < SWP_SHOWWINDOW; i++)
+					for(int i = 9; i < 64; i++)
 					{
-						lpNumberOfBytesRead[i] = 0;
+						request[i] = 0;
 					}
-					Win32Api.WriteFile(OpenHIDHandle, lpNumberOfBytesRead, SWP_SHOWWINDOW, out bytes_written, System.IntPtr.Zero);
+					Win32Api.WriteFile(OpenHIDHandle, request, 64, out bytes_written, System.IntPtr.Zero);
 					int col = 0;
 					int lin = 0;
 					int state = 0;
@@ -834,7 +833,7 @@ namespace ObdaNor
 					{
 						// Unlike the preload, the ReadFile result chooses between handling the
 						// reply and the USB error path.
-						if(Win32Api.ReadFile(OpenHIDHandle, Testbuf, SWP_SHOWWINDOW, out bytes_io, ref IOver))
+						if(Win32Api.ReadFile(OpenHIDHandle, Testbuf, 64, out bytes_io, ref IOver))
 						{
 							// A tile is drawn only when it is neither at CursorX 560 nor at
 							// CursorY 0. Of the 48 tiles, the 8 in the top row and 5 more in the
@@ -929,8 +928,8 @@ namespace ObdaNor
 		{
 			int bytes_io = 0;
 			uint bytes_written;
-			byte[] lpNumberOfBytesRead = new byte[SWP_SHOWWINDOW];
-			byte[] Testbuf = new byte[SWP_SHOWWINDOW];
+			byte[] request = new byte[64];
+			byte[] Testbuf = new byte[64];
 			Win32Api.OVERLAPPED IOver;
 			IOver = new Win32Api.OVERLAPPED();
 			IOver.Offset = 0;
@@ -942,30 +941,30 @@ namespace ObdaNor
 				CursorX = 0;
 				while((CursorX < 640))
 				{
-					lpNumberOfBytesRead[0] = 4;
-					lpNumberOfBytesRead[1] = 7;
-					lpNumberOfBytesRead[2] = 255;
-					lpNumberOfBytesRead[3] = 3;
-					lpNumberOfBytesRead[4] = 2;
+					request[0] = 4;
+					request[1] = 7;
+					request[2] = 255;
+					request[3] = 3;
+					request[4] = 2;
 					// Byte 5 follows the same row rule: 18 up to CursorY 120, then 22.
 					if((CursorY >= 0) && (CursorY <= 120))
 					{
-						lpNumberOfBytesRead[5] = 18;
+						request[5] = 18;
 					}
 					else
 					{
-						lpNumberOfBytesRead[5] = 22;
+						request[5] = 22;
 					}
-					lpNumberOfBytesRead[6] = 0;
+					request[6] = 0;
 					// The last tile requested, at CursorX 560 and CursorY 300, encodes as 556 >> 2
 					// = 139 and (296 >> 2) | 128 = 74 | 128 = 202.
-					lpNumberOfBytesRead[7] = (byte)((((int)((CursorX - 4)) >> 2)) & 255);
-					lpNumberOfBytesRead[8] = (byte)((((((int)((CursorY - 4)) >> 2)) & 127)) | 128);
-					for (int i = 9; i < SWP_SHOWWINDOW; i++)
+					request[7] = (byte)((((int)((CursorX - 4)) >> 2)) & 255);
+					request[8] = (byte)((((((int)((CursorY - 4)) >> 2)) & 127)) | 128);
+					for (int i = 9; i < 64; i++)
 					{
-						lpNumberOfBytesRead[i] = 0;
+						request[i] = 0;
 					}
-					Win32Api.WriteFile(OpenHIDHandle, lpNumberOfBytesRead, SWP_SHOWWINDOW, out bytes_written, System.IntPtr.Zero);
+					Win32Api.WriteFile(OpenHIDHandle, request, 64, out bytes_written, System.IntPtr.Zero);
 					int col = 0;
 					int lin = 0;
 					int state = 0;
@@ -973,7 +972,7 @@ namespace ObdaNor
 					// control to the error path, which ends the load.
 					while (state < 80)
 					{
-						if (Win32Api.ReadFile(OpenHIDHandle, Testbuf, SWP_SHOWWINDOW, out bytes_io, ref IOver))
+						if (Win32Api.ReadFile(OpenHIDHandle, Testbuf, 64, out bytes_io, ref IOver))
 						{
 							if (CursorX != 560 && CursorY != 0)
 							{
