@@ -64,7 +64,7 @@ namespace ObdaNor
                             ret = Win32Api.ReadFile(OpenHIDHandle, InputReport, OpenCapabilities.InputReportByteLength, out NumberOfBytesReceived, ref HIDOverlapped);
                             if (!ret)
                             {
-                                Docheck();
+                                ShowUsbErrorAndReload();
                             }
                             //把沒區到的值去掉
                             if (InputReport[1] != 0x04 || !ret || InputReport[4] != PacketNo)
@@ -238,7 +238,7 @@ namespace ObdaNor
                             ret = Win32Api.ReadFile(OpenHIDHandle, InputReport, OpenCapabilities.InputReportByteLength, out NumberOfBytesReceived, ref HIDOverlapped);
                             if (!ret)
                             {
-                                Docheck();
+                                ShowUsbErrorAndReload();
                             }
                             //把沒區到的值去掉
                             if (InputReport[1] != 0x04 || !ret || InputReport[4] != PacketNo)
@@ -389,7 +389,7 @@ namespace ObdaNor
                             ret = Win32Api.ReadFile(OpenHIDHandle, InputReport, OpenCapabilities.InputReportByteLength, out NumberOfBytesReceived, ref HIDOverlapped);
                             if (!ret)
                             {
-                                Docheck();
+                                ShowUsbErrorAndReload();
                             }
                             //把沒區到的值去掉
                             if (InputReport[1] != 0x04 || !ret || InputReport[4] != PacketNo)
@@ -544,7 +544,7 @@ namespace ObdaNor
                             ret = Win32Api.ReadFile(OpenHIDHandle, InputReport, OpenCapabilities.InputReportByteLength, out NumberOfBytesReceived, ref HIDOverlapped);
                             if (!ret)
                             {
-                                Docheck();
+                                ShowUsbErrorAndReload();
                             }
                             //把沒區到的值去掉
                             if (InputReport[1] != 0x04 || !ret || InputReport[4] != PacketNo)

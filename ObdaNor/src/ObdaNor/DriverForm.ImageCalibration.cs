@@ -588,7 +588,7 @@ namespace ObdaNor
 
                             if (ReadRet == false)
                             {
-                                Docheck();
+                                ShowUsbErrorAndReload();
                             }
 
                             if (tmp2[1] != 4 || ReadRet == false || tmp2[4] != SampleCount)

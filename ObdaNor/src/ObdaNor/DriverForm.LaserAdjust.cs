@@ -482,7 +482,7 @@ namespace ObdaNor
             laseradjustDialog.btn_Previous.Font = new Font("Arial Unicode MS", 10, FontStyle.Regular);
         }
 
-        public void Docheck()
+        public void ShowUsbErrorAndReload()
         {
             DialogResult result1;
             string SMessage = USBErrorStr;
@@ -546,7 +546,7 @@ namespace ObdaNor
                                 flag_Success = Win32Api.ReadFile(OpenHIDHandle, InputReportBuffer, OpenCapabilities.InputReportByteLength, out NumberOfBytesTransferred, ref HidOverlapped);
                                 if (!flag_Success)
                                 {
-                                    Docheck();
+                                    ShowUsbErrorAndReload();
                                     break;
                                 }
 

@@ -142,7 +142,7 @@ namespace ObdaNor
                             boolType = Win32Api.ReadFile(OpenHIDHandle, Read_buff, OpenCapabilities.InputReportByteLength,
                                                       out read_length, ref ovlCheckForDataRead);
                             if (!boolType)
-                                Docheck();
+                                ShowUsbErrorAndReload();
                             if (Read_buff[1] != 4 || !boolType)
                                 break;
                             if (Read_buff[4] != i)
@@ -280,7 +280,7 @@ namespace ObdaNor
                             boolType = Win32Api.ReadFile(OpenHIDHandle, Read_buff, OpenCapabilities.InputReportByteLength,
                                                       out read_length, ref ovlCheckForDataRead);
                             if (!boolType)
-                                Docheck();
+                                ShowUsbErrorAndReload();
                             if (Read_buff[1] != 4 || !boolType)
                                 break;
                             if (Read_buff[4] != i)
@@ -387,7 +387,7 @@ namespace ObdaNor
                             boolType = Win32Api.ReadFile(OpenHIDHandle, Read_buff, OpenCapabilities.InputReportByteLength,
                                                       out read_length, ref ovlCheckForDataRead);
                             if (!boolType)
-                                Docheck();
+                                ShowUsbErrorAndReload();
                             if (Read_buff[1] != 4 || !boolType)
                                 break;
                             if (Read_buff[4] != i)
@@ -495,7 +495,7 @@ namespace ObdaNor
                             boolType = Win32Api.ReadFile(OpenHIDHandle, Read_buff, OpenCapabilities.InputReportByteLength,
                                                       out read_length, ref ovlCheckForDataRead);
                             if (!boolType)
-                                Docheck();
+                                ShowUsbErrorAndReload();
                             if (Read_buff[1] != 4 || !boolType)
                                 break;
                             if (Read_buff[4] != i)

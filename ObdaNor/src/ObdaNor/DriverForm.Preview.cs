@@ -685,7 +685,7 @@ namespace ObdaNor
                             if (!a)
                             {
                                 imagetimer.Stop();
-                                Docheck();
+                                ShowUsbErrorAndReload();
                                 break;
                             }
                             if (inputReport[1] == 4)
