@@ -108,7 +108,7 @@ namespace ObdaNor.Tests
             Child.Pass(typeof(CalibrationTests), nameof(ManualScenario), x =>
             {
                 x.DefaultIni();
-                x.Env["OBDANOR_DEVICE_INPUT"] = x.File_("pen.txt", "");
+                x.Env["OBDANOR_DEVICE_INPUT"] = x.WriteFile("pen.txt", "");
             });
 
         // pen positions (device units) touched on the nine targets, in the order they are shown:
@@ -149,7 +149,7 @@ namespace ObdaNor.Tests
 
         private static string NineDots(Child c)
         {
-            string path = c.File_("dots.png", "");
+            string path = c.WriteFile("dots.png", "");
             using (Bitmap b = new Bitmap(1280, 720))
             using (Graphics g = Graphics.FromImage(b))
             {

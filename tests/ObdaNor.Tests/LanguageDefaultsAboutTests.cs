@@ -19,7 +19,7 @@ namespace ObdaNor.Tests
             Child first = Child.Pass(typeof(LanguageDefaultsAboutTests), nameof(ChooseLanguagesScenario), c => c.DefaultIni(language: 1));
             string ini = first.Read("SP12/defaultsetting.ini");
             Assert.Contains("Language=4", ini);
-            Child.Pass(typeof(LanguageDefaultsAboutTests), nameof(NextStartScenario), c => c.File_("SP12/defaultsetting.ini", ini));
+            Child.Pass(typeof(LanguageDefaultsAboutTests), nameof(NextStartScenario), c => c.WriteFile("SP12/defaultsetting.ini", ini));
         }
 
         private static void ChooseLanguagesScenario()
