@@ -174,7 +174,7 @@ namespace twoCanvas
 
         private void MainWindow_Loaded(object sender, RoutedEventArgs e)
         {
-            show2();
+            SlideInkBackgroundsUp();
             GetinitialObjectPos();
             // 白板開好了：驅動程式把筆的座標送過來
             setPointMode();

@@ -17,7 +17,7 @@ namespace twoCanvas
     /// </summary>
     public partial class MainWindow
     {
-        private void show2()
+        private void SlideInkBackgroundsUp()
         {
             int showSpeed = 2; //showSpeed 值越低表示二個動畫同時播放越越慢
             int value = 500; //Duration 動畫的播放時間長度
