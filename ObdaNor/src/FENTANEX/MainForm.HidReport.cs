@@ -445,6 +445,7 @@ namespace FENTANEX
 
                             closePress[1].mi.dwExtraInfo = (IntPtr)(0);
 
+                            SendInput((uint)closePress.Length, closePress, Marshal.SizeOf(typeof(INPUT)));
                             cursorControl = true;
 
                             buttonDown = true;
@@ -471,7 +472,7 @@ namespace FENTANEX
 
                             closePress[0].mi.dwExtraInfo = (IntPtr)(0);
 
-
+                            SendInput((uint)closePress.Length, closePress, Marshal.SizeOf(typeof(INPUT)));
 
                         }
 
@@ -604,6 +605,8 @@ namespace FENTANEX
                         pressRelease[0].mi.time = 0;
 
                         pressRelease[0].mi.dwExtraInfo = (IntPtr)(0);
+
+                        SendInput((uint)pressRelease.Length, pressRelease, Marshal.SizeOf(typeof(INPUT)));
 
 
 
