@@ -272,7 +272,7 @@ namespace FENTANEX
                         packet = 0;
                         while (packet < 69)
                         {
-                            device.Read(response);
+                            streaming = device.Read(response);
                             if (response[1] != 4 || !streaming)
                             {
                                 break;
