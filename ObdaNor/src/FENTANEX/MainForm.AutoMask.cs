@@ -45,16 +45,16 @@ namespace FENTANEX
                            case 2:
                               MaskBuffer[2] = new Point((PointArray[2].X + (int)(BoxA * AutoMaskArrayRatioXD[2])) * 16, (PointArray[2].Y - (int)(BoxA * AutoMaskArrayRatioYD[2])) * 16);
                               break;
-                           case 3: 
+                           case 7:
                                MaskBuffer[7] = new Point((PointArray[3].X  - (int)(BoxA * AutoMaskArrayRatioXD[7])) * 16, (PointArray[3].Y  - (int)(BoxA * AutoMaskArrayRatioYD[7])) * 16);
                                break;
-                           case 5:
+                           case 3:
                                MaskBuffer[3] = new Point((PointArray[5].X  + (int)(BoxA * AutoMaskArrayRatioXD[3])) * 16, (PointArray[5].Y  - (int)(BoxA * AutoMaskArrayRatioYD[3])) * 16);
                                break;
                            case 6:
                                MaskBuffer[6] = new Point((PointArray[6].X  - (int)(BoxB * AutoMaskArrayRatioXD[6])) * 16, (PointArray[6].Y  + (int)(BoxB * AutoMaskArrayRatioYD[6])) * 16);
                                break;
-                           case 7:
+                           case 5:
                                MaskBuffer[5] = new Point((PointArray[7].X  + (int)(BoxB * AutoMaskArrayRatioXD[5])) * 16, (PointArray[7].Y  + (int)(BoxB * AutoMaskArrayRatioYD[5])) * 16);
                                break;
                            case 4:
@@ -75,16 +75,16 @@ namespace FENTANEX
                            case 2:
                                MaskBuffer[2] = new Point((PointArray[2].X + (int)(BoxA * AutoMaskArrayRatioX[2])) * 16, (PointArray[2].Y - (int)(BoxA * AutoMaskArrayRatioY[2])) * 16);
                                break;
-                           case 3:
+                           case 7:
                                MaskBuffer[7] = new Point((PointArray[3].X - (int)(BoxA * AutoMaskArrayRatioX[7])) * 16, (PointArray[3].Y - (int)(BoxA * AutoMaskArrayRatioY[7])) * 16);
                                break;
-                           case 5:
+                           case 3:
                                MaskBuffer[3] = new Point((PointArray[5].X + (int)(BoxA * AutoMaskArrayRatioX[3])) * 16, (PointArray[5].Y - (int)(BoxA * AutoMaskArrayRatioY[3])) * 16);
                                break;
                            case 6:
                                MaskBuffer[6] = new Point((PointArray[6].X - (int)(BoxB * AutoMaskArrayRatioX[6])) * 16, (PointArray[6].Y + (int)(BoxB * AutoMaskArrayRatioY[6])) * 16);
                                break;
-                           case 7:
+                           case 5:
                                MaskBuffer[5] = new Point((PointArray[7].X + (int)(BoxB * AutoMaskArrayRatioX[5])) * 16, (PointArray[7].Y + (int)(BoxB * AutoMaskArrayRatioY[5])) * 16);
                                break;
                            case 4:
