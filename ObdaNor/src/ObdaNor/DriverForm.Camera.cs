@@ -84,7 +84,8 @@ namespace ObdaNor
                         #region ReadFile
                         while (InputPacketBuffer[1] != 0x12)
                         {
-                            Win32Api.ReadFile(OpenHIDHandle, InputPacketBuffer, 65, out temp2, ref HIDOverlapped);
+                            if (!Win32Api.ReadFile(OpenHIDHandle, InputPacketBuffer, 65, out temp2, ref HIDOverlapped))
+                                break;
                         }
                         #endregion
 
