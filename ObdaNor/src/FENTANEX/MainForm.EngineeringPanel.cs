@@ -192,7 +192,7 @@ namespace FENTANEX
                     if (TimeoutCnt > CmdTimeout) { workerObject.RequestStop(); break; }
                 }
 
-                textBoxMSG.Text = "Reser USB >> Done ";
+                textBoxMSG.Text = "Reser USB >> " + (statusWait == 0xFF ? "Done " : "Fail ");
                 workerThread.Abort();
             }
             Read_Write_Thread.Abort();
@@ -792,7 +792,7 @@ namespace FENTANEX
                     if (TimeoutCnt > CmdTimeout) { workerObject.RequestStop(); break; }
                 }
 
-                textBoxMSG.Text = "Default >> OK ";
+                textBoxMSG.Text = "Default >> " + (statusWait == 0xFF ? "OK " : "Fail ");
                 workerThread.Abort();
             }
         }

@@ -72,7 +72,7 @@ namespace FENTANEX
                         break;
                     }
                 }
-                this.textBoxMSG.Text = "Save Parameter >> OK";
+                this.textBoxMSG.Text = "Save Parameter >> " + (num == 0xff ? "OK" : "Fail");
                 thread.Abort();
             }
         }
